@@ -1,0 +1,71 @@
+// Stand-in for the outside Nevron.UI library: the enumerations of it that the controls library
+// names (border, rounding, shadow, image, texture and gripper styles, interaction states,
+// directions). Only the values the library uses are declared.
+namespace Nevron.UI
+{
+	public enum BorderStyle3D
+	{
+		None,
+		Flat,
+		Fixed3D,
+		Raised,
+		Sunken
+	}
+
+	[System.Flags]
+	public enum RoundingEdges
+	{
+		None = 0,
+		Top = 1,
+		Bottom = 2,
+		All = Top | Bottom
+	}
+
+	public enum ShadowStyle
+	{
+		LinearBlur
+	}
+
+	public enum ImageDrawMode
+	{
+		Stretch
+	}
+
+	public enum TextureMode
+	{
+		Normal,
+		Center,
+		Stretch,
+		Tile,
+		TileFlipX,
+		TileFlipY,
+		TileFlipXY
+	}
+
+	public enum GripperStyle
+	{
+		Default,
+		Rectangles,
+		RectangleRaised,
+		RectangleEmboss,
+		Flat,
+		FlatRaised,
+		FlatEmboss
+	}
+
+	public enum InteractiveState
+	{
+		Default,
+		Hovered,
+		Pressed
+	}
+
+	public enum Direction
+	{
+		None,
+		Up,
+		Down,
+		Left,
+		Right
+	}
+}

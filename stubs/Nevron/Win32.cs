@@ -1,0 +1,245 @@
+// Stand-in for the outside Nevron.Utility library's Windows API wrappers (NUser32, NGdi32, NWin32,
+// NU32). Windows is not here: the constants and structs are as the controls library uses them, and
+// each function does its meaning through Windows Forms and System.Drawing (window handles are the
+// handles of Windows Forms controls, bitmap handles those of Bitmap.GetHbitmap, device contexts
+// are small records of the object selected into them); where there is none it returns the neutral
+// value. No Windows DLL is called.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace Nevron.Utility
+{
+	public static class NWin32
+	{
+		public const uint WS_POPUP = 0x80000000;
+
+		public struct POINT
+		{
+			public int x;
+			public int y;
+		}
+
+		public struct SIZE
+		{
+			public int cx;
+			public int cy;
+		}
+	}
+
+	public static class NU32
+	{
+		public const int IMAGE_BITMAP = 0;
+		public const int LR_CREATEDIBSECTION = 0x2000;
+		public const int LR_LOADFROMFILE = 0x10;
+	}
+
+	public static class NUser32
+	{
+		public const int SW_HIDE = 0;
+		public const int SW_SHOWNOACTIVATE = 4;
+		public const int WS_EX_TOPMOST = 0x8;
+		public const int WS_EX_TRANSPARENT = 0x20;
+		public const int WS_EX_TOOLWINDOW = 0x80;
+		public const int WS_EX_LAYERED = 0x80000;
+
+		public struct BLENDFUNCTION
+		{
+			public byte BlendOp;
+			public byte BlendFlags;
+			public byte SourceConstantAlpha;
+			public byte AlphaFormat;
+		}
+
+		/// <summary>
+		/// Loads a bitmap file (LR_LOADFROMFILE) and returns its bitmap handle; anything else, or a
+		/// file that cannot be read, gives IntPtr.Zero.
+		/// </summary>
+		public static IntPtr LoadImage(IntPtr hInstance, string name, int type, int cx, int cy, int flags)
+		{
+			if (type != NU32.IMAGE_BITMAP || (flags & NU32.LR_LOADFROMFILE) == 0)
+				return IntPtr.Zero;
+			try
+			{
+				using (Bitmap bitmap = new Bitmap(name))
+					return bitmap.GetHbitmap(Color.FromArgb(0));
+			}
+			catch (Exception)
+			{
+				return IntPtr.Zero;
+			}
+		}
+
+		/// <summary>
+		/// Shows (any command but SW_HIDE) or hides the control of the window handle; returns whether
+		/// it was visible before.
+		/// </summary>
+		public static bool ShowWindow(IntPtr hWnd, int nCmdShow)
+		{
+			Control control = Control.FromHandle(hWnd);
+			if (control == null)
+				return false;
+			bool wasVisible = control.Visible;
+			control.Visible = nCmdShow != SW_HIDE;
+			return wasVisible;
+		}
+
+		/// <summary>
+		/// There is no device context to hand out: the neutral IntPtr.Zero (the screen).
+		/// </summary>
+		public static IntPtr GetDC(IntPtr hWnd)
+		{
+			return IntPtr.Zero;
+		}
+
+		public static int ReleaseDC(IntPtr hWnd, IntPtr hDC)
+		{
+			return 1;
+		}
+
+		/// <summary>
+		/// Moves and sizes the window to pptDst/psize and paints onto it the bitmap selected into
+		/// hdcSrc, from pptSrc on, with its per-pixel alpha scaled by the constant alpha.
+		/// </summary>
+		public static bool UpdateLayeredWindow(IntPtr hwnd, IntPtr hdcDst, ref NWin32.POINT pptDst, ref NWin32.SIZE psize, IntPtr hdcSrc, ref NWin32.POINT pptSrc, int crKey, ref BLENDFUNCTION pblend, int dwFlags)
+		{
+			Control control = Control.FromHandle(hwnd);
+			IntPtr hBitmap = NGdi32.GetSelectedObject(hdcSrc);
+			if (control == null || hBitmap == IntPtr.Zero)
+				return false;
+
+			control.Bounds = new Rectangle(pptDst.x, pptDst.y, psize.cx, psize.cy);
+			using (Image image = Image.FromHbitmap(hBitmap))
+			using (Graphics g = control.CreateGraphics())
+			using (ImageAttributes attributes = new ImageAttributes())
+			{
+				ColorMatrix matrix = new ColorMatrix();
+				matrix.Matrix33 = pblend.SourceConstantAlpha / 255f;
+				attributes.SetColorMatrix(matrix);
+				g.DrawImage(image, new Rectangle(0, 0, psize.cx, psize.cy), pptSrc.x, pptSrc.y, psize.cx, psize.cy, GraphicsUnit.Pixel, attributes);
+			}
+			return true;
+		}
+	}
+
+	public static class NGdi32
+	{
+		public struct BITMAP
+		{
+			public int bmType;
+			public int bmWidth;
+			public int bmHeight;
+			public int bmWidthBytes;
+			public short bmPlanes;
+			public short bmBitsPixel;
+			public IntPtr bmBits;
+		}
+
+		// Device contexts: handle -> the object selected into it. Bitmaps asked for their bits:
+		// handle -> the bits, kept until DeleteObject.
+		static readonly Dictionary<IntPtr, IntPtr> s_DCs = new Dictionary<IntPtr, IntPtr>();
+		static readonly Dictionary<IntPtr, IntPtr> s_Bits = new Dictionary<IntPtr, IntPtr>();
+		static int s_NextDC;
+
+		public static IntPtr CreateCompatibleDC(IntPtr hdc)
+		{
+			lock (s_DCs)
+			{
+				IntPtr handle = new IntPtr(++s_NextDC);
+				s_DCs[handle] = IntPtr.Zero;
+				return handle;
+			}
+		}
+
+		/// <summary>
+		/// Selects the object into the device context and returns the one selected before.
+		/// </summary>
+		public static IntPtr SelectObject(IntPtr hdc, IntPtr hObject)
+		{
+			lock (s_DCs)
+			{
+				IntPtr old = GetSelectedObject(hdc);
+				s_DCs[hdc] = hObject;
+				return old;
+			}
+		}
+
+		internal static IntPtr GetSelectedObject(IntPtr hdc)
+		{
+			lock (s_DCs)
+			{
+				IntPtr selected;
+				return s_DCs.TryGetValue(hdc, out selected) ? selected : IntPtr.Zero;
+			}
+		}
+
+		public static bool DeleteDC(IntPtr hdc)
+		{
+			lock (s_DCs)
+				return s_DCs.Remove(hdc);
+		}
+
+		/// <summary>
+		/// Frees the bits handed out for a bitmap handle by GetObjectBitmap.
+		/// </summary>
+		public static bool DeleteObject(IntPtr hObject)
+		{
+			lock (s_Bits)
+			{
+				IntPtr bits;
+				if (s_Bits.TryGetValue(hObject, out bits))
+				{
+					Marshal.FreeHGlobal(bits);
+					s_Bits.Remove(hObject);
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Describes the bitmap of the handle as a 32-bit device-independent bitmap whose rows run
+		/// bottom-up; bmBits points at its pixels. Returns the bytes written (0 for no bitmap).
+		/// </summary>
+		public static int GetObjectBitmap(IntPtr hObject, int size, ref BITMAP bitmapInfo)
+		{
+			Bitmap bitmap;
+			try
+			{
+				bitmap = Image.FromHbitmap(hObject);
+			}
+			catch (Exception)
+			{
+				return 0;
+			}
+			using (bitmap)
+			{
+				int width = bitmap.Width, height = bitmap.Height, stride = width * 4;
+				IntPtr bits = Marshal.AllocHGlobal(stride * height);
+				BitmapData data = bitmap.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+				byte[] row = new byte[stride];
+				for (int y = 0; y < height; y++)
+				{
+					Marshal.Copy(new IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride), row, 0, stride);
+					Marshal.Copy(row, 0, new IntPtr(bits.ToInt64() + (long)(height - 1 - y) * stride), stride);
+				}
+				bitmap.UnlockBits(data);
+
+				DeleteObject(hObject);
+				lock (s_Bits)
+					s_Bits[hObject] = bits;
+
+				bitmapInfo.bmType = 0;
+				bitmapInfo.bmWidth = width;
+				bitmapInfo.bmHeight = height;
+				bitmapInfo.bmWidthBytes = stride;
+				bitmapInfo.bmPlanes = 1;
+				bitmapInfo.bmBitsPixel = 32;
+				bitmapInfo.bmBits = bits;
+				return size;
+			}
+		}
+	}
+}
