@@ -45,6 +45,7 @@ namespace Nevron.UI.WinForm.Controls
 				// A popup with no parent is placed in screen coordinates, which is why ShowWindow
 				// takes a screen location.
 				cp.Parent = IntPtr.Zero;
+				cp.Caption = this.Text;
 				cp.Style = unchecked((int)(NWin32.WS_POPUP));
 
 				// WS_EX_LAYERED is required for UpdateLayeredWindow; WS_EX_TOOLWINDOW keeps the
@@ -104,8 +105,8 @@ namespace Nevron.UI.WinForm.Controls
 						}
 						break;
 
-                    // WM_PAINT and WM_ERASEBKGND: the window content is supplied through UpdateLayeredWindow
-                    case 15:
+                    // WM_ERASEBKGND: the window content is supplied through UpdateLayeredWindow; WM_PAINT
+                    // goes to the base, which validates the window with the empty OnPaint
                     case 20:
                         return;
 			 }

@@ -83,6 +83,10 @@ namespace Nevron.Utility
 			if (control == null)
 				return false;
 			bool wasVisible = control.Visible;
+			// A window made without WS_VISIBLE is hidden although Visible is already true: hiding it
+			// first makes Windows Forms show it.
+			if (nCmdShow != SW_HIDE && wasVisible)
+				control.Visible = false;
 			control.Visible = nCmdShow != SW_HIDE;
 			return wasVisible;
 		}
