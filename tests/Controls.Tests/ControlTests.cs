@@ -1,0 +1,205 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using Nevron.UI;
+using Nevron.UI.WinForm.Controls;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Controls.Tests
+{
+    public class ControlTests : IDisposable
+    {
+        private readonly Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), ClientSize = new Size(400, 300) };
+
+        public void Dispose()
+        {
+            form.Dispose();
+        }
+
+        private void Show()
+        {
+            form.Show();
+            Application.DoEvents();
+        }
+
+        private static Bitmap Paint(Control control)
+        {
+            Bitmap bitmap = new Bitmap(control.Width, control.Height);
+            control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
+            return bitmap;
+        }
+
+        [Fact]
+        public void LineControlDrawsItsEtchedLineInThePaletteColoursAndOrientation()
+        {
+            NUIPalette palette = new NUIPalette();
+            palette.ColorTable.Control = Color.FromArgb(200, 120, 40);
+            NLineControl line = new NLineControl { Width = 50 };
+            line.ApplyPalette(palette);
+            form.Controls.Add(line);
+            Show();
+
+            Assert.Equal(new Size(50, 2), line.Size);
+            using (Bitmap bitmap = Paint(line))
+            {
+                Assert.Equal(ControlPaint.Dark(palette.ColorTable.Control).ToArgb(), bitmap.GetPixel(25, 0).ToArgb());
+                Assert.Equal(ControlPaint.LightLight(palette.ColorTable.Control).ToArgb(), bitmap.GetPixel(25, 1).ToArgb());
+            }
+
+            line.Orientation = Orientation.Vertical;
+            line.Height = 40;
+            line.Width = 10;
+            Assert.Equal(new Size(2, 40), line.Size);
+            using (Bitmap bitmap = Paint(line))
+            {
+                Assert.Equal(ControlPaint.Dark(palette.ColorTable.Control).ToArgb(), bitmap.GetPixel(0, 20).ToArgb());
+                Assert.Equal(ControlPaint.LightLight(palette.ColorTable.Control).ToArgb(), bitmap.GetPixel(1, 20).ToArgb());
+            }
+        }
+
+        private class DraggedSplitter : NSplitter
+        {
+            public void Drag(int dx)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 2, 20, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, 2 + dx, 20, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 2 + dx, 20, 0));
+            }
+        }
+
+        [Fact]
+        public void SplitterResizesItsDockedNeighbourWhenDragged()
+        {
+            Panel neighbour = new Panel { Dock = DockStyle.Left, Width = 100 };
+            DraggedSplitter splitter = new DraggedSplitter { Dock = DockStyle.Left };
+            form.Controls.AddRange(new Control[] { new Panel { Dock = DockStyle.Fill }, splitter, neighbour });
+            Show();
+
+            splitter.Drag(40);
+            Application.DoEvents();
+
+            Assert.Equal(140, neighbour.Width);
+            Assert.Equal(140, splitter.Left);
+        }
+
+        [Fact]
+        public void SplitterKeepsItsMinimumSizeAndCentresItsGripper()
+        {
+            NSplitter splitter = new NSplitter { Dock = DockStyle.Top, Height = 1, Width = 100 };
+            form.Controls.Add(splitter);
+
+            Assert.Equal(5, splitter.Height);
+            Assert.Equal(Orientation.Horizontal, splitter.Orientation);
+            Assert.Equal(GripperStyle.FlatRaised, splitter.GripperStyle);
+            splitter.GripperStyle = GripperStyle.Rectangles;
+            Assert.Equal(new Rectangle(splitter.Width / 2 - 20, 1, 40, 3), splitter.GetGripperRect());
+        }
+
+        [Fact]
+        public void SpinButtonsReportPressesAndHovers()
+        {
+            Control host = new Control { Size = new Size(20, 20) };
+            form.Controls.Add(host);
+            Show();
+            NSpinButton up = new NSpinButton(host) { m_Direction = Direction.Up, hitBounds = new Rectangle(0, 0, 20, 10) };
+            NSpinButton down = new NSpinButton(host) { m_Direction = Direction.Down, hitBounds = new Rectangle(0, 10, 20, 10) };
+
+            Cursor.Position = host.PointToScreen(new Point(5, 15));
+            down.mouseCaptured = true;
+            up.UpdateStateFromMouse();
+            down.UpdateStateFromMouse();
+            Assert.Equal(InteractiveState.Default, up.InteractiveState);
+            Assert.Equal(InteractiveState.Pressed, down.InteractiveState);
+            Assert.Equal(Direction.Down, down.Direction);
+
+            // The pressed button shows Hovered while the mouse is off it; the other one hovers.
+            Cursor.Position = host.PointToScreen(new Point(5, 5));
+            up.UpdateStateFromMouse();
+            down.UpdateStateFromMouse();
+            Assert.Equal(InteractiveState.Hovered, up.InteractiveState);
+            Assert.Equal(InteractiveState.Hovered, down.InteractiveState);
+        }
+
+        [Fact]
+        public void LayeredWindowShowsItsBackgroundImageAsPopupAtTheScreenPoint()
+        {
+            Show();
+            Bitmap image = new Bitmap(60, 40);
+            using (Graphics g = Graphics.FromImage(image))
+                g.Clear(Color.FromArgb(255, 0, 0));
+            using (NLayeredWindow popup = new NLayeredWindow { BackgroundImage = image })
+            {
+                popup.ShowWindow(new Point(420, 330));
+                Application.DoEvents();
+
+                Assert.Null(popup.Parent);
+                Assert.Equal(new Rectangle(420, 330, 60, 40), popup.Bounds);
+                using (Bitmap screen = new Bitmap(1, 1))
+                {
+                    using (Graphics g = Graphics.FromImage(screen))
+                        g.CopyFromScreen(450, 350, 0, 0, new Size(1, 1));
+                    Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), screen.GetPixel(0, 0).ToArgb());
+                }
+
+                // A preferred size given later stretches a new image to it.
+                popup.PreferredSize = new Size(30, 20);
+                popup.BackgroundImage = image;
+                popup.ShowWindow(new Point(430, 340));
+                Assert.Equal(new Rectangle(430, 340, 30, 20), popup.Bounds);
+            }
+        }
+
+        private DataGrid GridWithDates(DataTable table, NDataGridDateTimeColumnStyle column)
+        {
+            table.TableName = "Tasks";
+            table.Columns.Add("Due", typeof(double));
+            table.Rows.Add(new DateTime(2024, 3, 15).ToOADate());
+            DataGrid grid = new DataGrid { Dock = DockStyle.Fill, DataSource = table };
+            DataGridTableStyle style = new DataGridTableStyle { MappingName = "Tasks" };
+            column.MappingName = "Due";
+            style.GridColumnStyles.Add(column);
+            grid.TableStyles.Add(style);
+            form.Controls.Add(grid);
+            Show();
+            return grid;
+        }
+
+        [Fact]
+        public void DateColumnShowsAndEditsTheGridsDatesInItsFormat()
+        {
+            DataTable table = new DataTable();
+            NDataGridDateTimeColumnStyle column = new NDataGridDateTimeColumnStyle(DataGridDateTimeFormat.Date, null, CultureInfo.InvariantCulture);
+            DataGrid grid = GridWithDates(table, column);
+            DateTimePicker picker = (DateTimePicker)grid.Controls.Cast<Control>().First(c => c is DateTimePicker);
+
+            Assert.Equal("d", column.Format);
+            Assert.Equal(DateTimePickerFormat.Short, picker.Format);
+
+            grid.BeginEdit(column, 0);
+            Application.DoEvents();
+            Assert.True(picker.Visible);
+            Assert.Equal(new DateTime(2024, 3, 15), picker.Value);
+
+            picker.Value = new DateTime(2024, 5, 1);
+            grid.EndEdit(column, 0, false);
+            Assert.False(picker.Visible);
+            Assert.Equal(new DateTime(2024, 5, 1).ToOADate(), (double)table.Rows[0]["Due"]);
+        }
+
+        [Fact]
+        public void LicensedControlsGoOnInEvaluationWhenTheLicenceIsRefused()
+        {
+            Assert.False(LicenseManager.IsValid(typeof(NLineControl)));
+            Assert.Throws<LicenseException>(() => LicenseManager.Validate(typeof(NSplitter)));
+
+            using (NLineControl line = new NLineControl())
+                Assert.NotNull(line.Palette);
+        }
+    }
+}
