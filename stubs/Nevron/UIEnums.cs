@@ -69,3 +69,29 @@ namespace Nevron.UI
 		Right
 	}
 }
+
+namespace Nevron.UI
+{
+	public enum ItemState
+	{
+		None,
+		Default,
+		Normal,
+		Hot,
+		Hovered,
+		MouseOver,
+		MouseDown,
+		Pressed,
+		Disabled
+	}
+
+	[System.Flags]
+	public enum AutoSizeMask
+	{
+		None = 0,
+		Width = 1,
+		Height = 2,
+		WidthSizable = 4,
+		HeightSizable = 8
+	}
+}
