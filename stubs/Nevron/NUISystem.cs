@@ -18,7 +18,8 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
-		/// Copies every instance field that source's class and its bases declare into target.
+		/// Copies every instance field that source's class and its bases declare into target, but
+		/// those marked NNonCloneableField, which the owner copies member by member.
 		/// </summary>
 		public static void CopyFields(object source, object target)
 		{
@@ -26,7 +27,10 @@ namespace Nevron.UI
 			for (Type type = source.GetType(); type != null && type != typeof(object); type = type.BaseType)
 			{
 				foreach (FieldInfo field in type.GetFields(flags))
-					field.SetValue(target, field.GetValue(source));
+				{
+					if (!field.IsDefined(typeof(Nevron.Utility.NNonCloneableFieldAttribute), false))
+						field.SetValue(target, field.GetValue(source));
+				}
 			}
 		}
 

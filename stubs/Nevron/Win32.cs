@@ -28,6 +28,40 @@ namespace Nevron.Utility
 			public int cx;
 			public int cy;
 		}
+
+		public struct RECT
+		{
+			public int left;
+			public int top;
+			public int right;
+			public int bottom;
+		}
+
+		public struct SCROLLINFO
+		{
+			public int cbSize;
+			public int fMask;
+			public int nMin;
+			public int nMax;
+			public int nPage;
+			public int nPos;
+		}
+
+		/// <summary>
+		/// The message a window-procedure hook sees.
+		/// </summary>
+		public struct CWPSTRUCT
+		{
+			public int msg;
+		}
+
+		public struct MOUSEHOOKSTRUCT
+		{
+		}
+
+		public struct MSLLHOOKSTRUCT
+		{
+		}
 	}
 
 	public static class NU32
@@ -52,6 +86,14 @@ namespace Nevron.Utility
 			public byte BlendFlags;
 			public byte SourceConstantAlpha;
 			public byte AlphaFormat;
+		}
+
+		public struct MSG
+		{
+			public IntPtr hwnd;
+			public int msg;
+			public IntPtr wParam;
+			public IntPtr lParam;
 		}
 
 		/// <summary>
