@@ -41,5 +41,13 @@ namespace Nevron.Utility
 		{
 			get { return true; }
 		}
+
+		/// <summary>
+		/// Always false: no licence is installed, so none comes through another product either.
+		/// </summary>
+		public bool DependentLicensedMode
+		{
+			get { return false; }
+		}
 	}
 }
