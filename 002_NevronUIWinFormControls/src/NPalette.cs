@@ -48,7 +48,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// starting at the Windows colour of its part.
 	/// </summary>
 	[Serializable]
-	public class NPaletteColorTable : NColorTable
+	public partial class NPaletteColorTable : NColorTable
 	{
 		public NPaletteColorTable()
 		{
@@ -128,6 +128,14 @@ namespace Nevron.UI.WinForm.Controls
 			this.OnPaletteChanged(new PaletteChangeEventArgs());
 		}
 
+		/// <summary>
+		/// Whether the palette differs from a new one, so the designer has to write it.
+		/// </summary>
+		public bool ShouldSerialize()
+		{
+			return !m_ColorTable.Equals(new NPaletteColorTable()) || paletteInheritance != PaletteInheritance.All || m_ColorScheme != ColorScheme.WindowsDefault;
+		}
+
 		#endregion
 
 		#region Properties
@@ -144,12 +152,29 @@ namespace Nevron.UI.WinForm.Controls
 			}
 		}
 
+		/// <summary>
+		/// Whether the Windows XP theme is drawn: the theme API reports no theme here.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsXPThemeEnabled
+		{
+			get
+			{
+				return false;
+			}
+		}
+
 		#endregion
 
 		#region Implementation
 
+		/// <summary>
+		/// Raises PaletteChanged, except while an overall change (m_OverallChange above 0) is made.
+		/// </summary>
 		protected virtual void OnPaletteChanged(PaletteChangeEventArgs e)
 		{
+			if (m_OverallChange > 0)
+				return;
 			if (PaletteChanged != null)
 				PaletteChanged(this, e);
 		}
@@ -160,6 +185,20 @@ namespace Nevron.UI.WinForm.Controls
 
 		internal NPaletteColorTable m_ColorTable;
 		internal PaletteInheritance paletteInheritance;
+		internal ColorScheme m_ColorScheme;
+		internal int m_OverallChange;
+
+		internal PaletteInheritance m_PaletteInheritance
+		{
+			get
+			{
+				return paletteInheritance;
+			}
+			set
+			{
+				paletteInheritance = value;
+			}
+		}
 
 		#endregion
 	}

@@ -21,6 +21,11 @@ namespace Nevron.UI.WinForm.Controls
 			}
 		}
 
+		/// <summary>
+		/// The number of the property where the sender has one (0 otherwise).
+		/// </summary>
+		public int PropId;
+
 		internal string m_PropertyName;
 	}
 

@@ -11,7 +11,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// Base render info class.
 	/// </summary>
 	[TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
-	public abstract class NRenderInfo : NDisposableObject
+	public abstract partial class NRenderInfo : NDisposableObject
 	{
 		#region Data Members	
 		

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 
 using Nevron.Utility;
 
@@ -29,6 +31,48 @@ namespace Nevron.UI.WinForm.Controls
 
 			// Evaluation mode: the control is created and works as licensed.
 		}
+
+		/// <summary>
+		/// Hands palette to control when it paints with one (INPaletteProvider); otherwise, with
+		/// recurse, to the controls inside it.
+		/// </summary>
+		public static void ApplyPalette(Control control, NPalette palette, bool recurse)
+		{
+			INPaletteProvider provider = control as INPaletteProvider;
+			if (provider != null)
+				provider.ApplyPalette(palette);
+			else if (recurse)
+				UpdateChildControls(control, palette);
+		}
+
+		/// <summary>
+		/// Hands palette to every control inside parent.
+		/// </summary>
+		public static void UpdateChildControls(Control parent, NPalette palette)
+		{
+			foreach (Control child in parent.Controls)
+				ApplyPalette(child, palette, true);
+		}
+
+		/// <summary>
+		/// The bounds of the primary screen.
+		/// </summary>
+		public static Rectangle ScreenArea
+		{
+			get
+			{
+				return Screen.PrimaryScreen.Bounds;
+			}
+		}
+
+		#endregion
+
+		#region Fields
+
+		/// <summary>
+		/// The palette of the controls that have none of their own.
+		/// </summary>
+		internal static NPalette m_Palette = new NUIPalette();
 
 		#endregion
 	}

@@ -5,7 +5,8 @@ namespace Nevron.Utility
 {
 	public enum EditionType
 	{
-		DevEdition
+		DevEdition,
+		PE
 	}
 
 	public sealed class NLicenseManager

@@ -18,6 +18,14 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
+		/// Drop shadows of popup windows are available (the window system draws or ignores them).
+		/// </summary>
+		public static bool IsWinXpOrLater
+		{
+			get { return true; }
+		}
+
+		/// <summary>
 		/// Copies every instance field that source's class and its bases declare into target.
 		/// </summary>
 		public static void CopyFields(object source, object target)

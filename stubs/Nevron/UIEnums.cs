@@ -50,7 +50,8 @@ namespace Nevron.UI
 		RectangleEmboss,
 		Flat,
 		FlatRaised,
-		FlatEmboss
+		FlatEmboss,
+		DoubleCentered
 	}
 
 	public enum InteractiveState

@@ -35,6 +35,10 @@ namespace Nevron.Utility
 		public const int IMAGE_BITMAP = 0;
 		public const int LR_CREATEDIBSECTION = 0x2000;
 		public const int LR_LOADFROMFILE = 0x10;
+		public const int WS_POPUP = unchecked((int)0x80000000);
+		public const int WS_EX_TOPMOST = 0x8;
+		public const int WS_EX_TOOLWINDOW = 0x80;
+		public const int CS_DROPSHADOW = 0x20000;
 	}
 
 	public static class NUser32
@@ -89,6 +93,32 @@ namespace Nevron.Utility
 				control.Visible = false;
 			control.Visible = nCmdShow != SW_HIDE;
 			return wasVisible;
+		}
+
+		/// <summary>
+		/// Puts the window of the handle on top of the others (a form stays there).
+		/// </summary>
+		public static void SetTopMost(IntPtr hWnd)
+		{
+			Control control = Control.FromHandle(hWnd);
+			Form form = control as Form;
+			if (form != null)
+				form.TopMost = true;
+			else if (control != null)
+				control.BringToFront();
+		}
+
+		/// <summary>
+		/// Brings the window of the handle in front of its siblings, activating it if asked.
+		/// </summary>
+		public static void BringToFront(IntPtr hWnd, bool activate)
+		{
+			Control control = Control.FromHandle(hWnd);
+			if (control == null)
+				return;
+			control.BringToFront();
+			if (activate)
+				control.Focus();
 		}
 
 		/// <summary>

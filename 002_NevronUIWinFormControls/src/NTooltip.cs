@@ -1,0 +1,40 @@
+using System;
+using System.Windows.Forms;
+
+namespace Nevron.UI.WinForm.Controls
+{
+	/// <summary>
+	/// A tooltip: shows a title and a text at the mouse over a control, after a delay, until the
+	/// mouse leaves it. (Smallest piece the tooltip window needs; stage S4 owns the fuller one.)
+	/// </summary>
+	public class NTooltip : IDisposable
+	{
+		public NTooltip()
+		{
+			TooltipWindow = new TooltipControl(this);
+		}
+
+		/// <summary>
+		/// Shows title and text for control: the window appears at the mouse after the delay when
+		/// the mouse is over control, and hides when it leaves.
+		/// </summary>
+		public void SetTooltip(Control control, string title, string text)
+		{
+			TooltipWindow.TitleItem.Text = title;
+			TooltipWindow.BodyItem.Text = text;
+			TooltipWindow.SetTooltip(control);
+		}
+
+		public void RemoveTooltip()
+		{
+			TooltipWindow.RemoveTooltip();
+		}
+
+		public void Dispose()
+		{
+			TooltipWindow.Dispose();
+		}
+
+		internal TooltipControl TooltipWindow;
+	}
+}

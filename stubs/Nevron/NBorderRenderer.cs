@@ -1,0 +1,135 @@
+// Stand-in for the outside Nevron.UI library's border and glyph painters: NBorderRenderer (focus
+// rectangles, sunken borders), NGlyphRenderer (the caption glyphs: close, minimize, maximize,
+// restore, minus) and their enumerations (CommonGlyphs, ImageSegment, FocusCues), drawn with
+// System.Drawing.
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace Nevron.UI
+{
+	public enum CommonGlyphs
+	{
+		None,
+		SmallRestore,
+		SmallMinimize,
+		SmallMaximize,
+		Close,
+		Maximize,
+		Minimize,
+		Minus,
+		Restore,
+		X
+	}
+
+	[Flags]
+	public enum ImageSegment
+	{
+		None = 0,
+		TopLeft = 1,
+		Top = 2,
+		TopRight = 4,
+		Left = 8,
+		Center = 16,
+		Right = 32,
+		BottomLeft = 64,
+		Bottom = 128,
+		BottomRight = 256,
+		All = TopLeft | Top | TopRight | Left | Center | Right | BottomLeft | Bottom | BottomRight
+	}
+
+	public enum FocusCues
+	{
+		HideFocus,
+		ShowFocus
+	}
+
+	public static class NBorderRenderer
+	{
+		/// <summary>
+		/// A dotted rectangle along rect's edges (right and bottom edges included).
+		/// </summary>
+		public static void DrawFocusRect(Graphics g, Rectangle rect, Color color)
+		{
+			using (Pen pen = new Pen(color))
+			{
+				pen.DashStyle = DashStyle.Dot;
+				g.DrawRectangle(pen, rect);
+			}
+		}
+
+		/// <summary>
+		/// A one-pixel sunken frame inside rect: dark top and left edges, light bottom and right.
+		/// </summary>
+		public static void DrawLightSunkenBorder(Graphics g, Rectangle rect, Color lightColor, Color darkColor)
+		{
+			if (rect.Width <= 0 || rect.Height <= 0)
+				return;
+			int right = rect.Right - 1, bottom = rect.Bottom - 1;
+			using (Pen pen = new Pen(darkColor))
+			{
+				g.DrawLine(pen, rect.Left, rect.Top, right, rect.Top);
+				g.DrawLine(pen, rect.Left, rect.Top, rect.Left, bottom);
+				pen.Color = lightColor;
+				g.DrawLine(pen, rect.Left, bottom, right, bottom);
+				g.DrawLine(pen, right, rect.Top, right, bottom);
+			}
+		}
+	}
+
+	public static class NGlyphRenderer
+	{
+		/// <summary>
+		/// Draws the glyph in rect in the given colour; bold draws its strokes two pixels wide.
+		/// </summary>
+		public static void DrawGlyph(Graphics g, Rectangle rect, CommonGlyphs glyph, Color color, bool bold)
+		{
+			if (glyph == CommonGlyphs.None || rect.Width <= 0 || rect.Height <= 0)
+				return;
+
+			int w = bold ? 2 : 1;
+			int l = rect.Left, t = rect.Top, r = rect.Right - 1, b = rect.Bottom - 1;
+			SmoothingMode mode = g.SmoothingMode;
+			g.SmoothingMode = SmoothingMode.None;
+			using (Pen pen = new Pen(color, w))
+			using (SolidBrush brush = new SolidBrush(color))
+			{
+				switch (glyph)
+				{
+					case CommonGlyphs.Close:
+					case CommonGlyphs.X:
+						g.SmoothingMode = SmoothingMode.AntiAlias;
+						g.DrawLine(pen, l, t, r, b);
+						g.DrawLine(pen, l, b, r, t);
+						break;
+					case CommonGlyphs.Minimize:
+					case CommonGlyphs.SmallMinimize:
+						g.FillRectangle(brush, l, rect.Bottom - w, rect.Width, w);
+						break;
+					case CommonGlyphs.Minus:
+						g.FillRectangle(brush, l, t + (rect.Height - w) / 2, rect.Width, w);
+						break;
+					case CommonGlyphs.Maximize:
+					case CommonGlyphs.SmallMaximize:
+						DrawWindow(g, pen, brush, new Rectangle(l, t, rect.Width, rect.Height), w);
+						break;
+					case CommonGlyphs.Restore:
+					case CommonGlyphs.SmallRestore:
+						int d = Math.Max(2, rect.Width / 3);
+						DrawWindow(g, pen, brush, new Rectangle(l + d, t, rect.Width - d, rect.Height - d), w);
+						DrawWindow(g, pen, brush, new Rectangle(l, t + d, rect.Width - d, rect.Height - d), w);
+						break;
+				}
+			}
+			g.SmoothingMode = mode;
+		}
+
+		// A window outline with a title bar of the stroke width.
+		static void DrawWindow(Graphics g, Pen pen, Brush brush, Rectangle r, int w)
+		{
+			using (Pen thin = new Pen(pen.Color))
+				g.DrawRectangle(thin, r.X, r.Y, r.Width - 1, r.Height - 1);
+			g.FillRectangle(brush, r.X, r.Y, r.Width, w + 1);
+		}
+	}
+}
