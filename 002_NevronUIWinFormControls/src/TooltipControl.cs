@@ -139,6 +139,7 @@ namespace Nevron.UI.WinForm.Controls
 				CreateParams cp = new CreateParams();
 				
 				cp.Parent = IntPtr.Zero;
+				cp.Caption = this.Text;
 				cp.Style |= NU32.WS_POPUP;
 				cp.ExStyle |= NU32.WS_EX_TOOLWINDOW | NU32.WS_EX_TOPMOST;
 

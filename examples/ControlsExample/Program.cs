@@ -12,7 +12,7 @@ namespace ControlsExample {
     using Nevron.UI;
     using Nevron.UI.WinForm.Controls;
 
-    internal static class Program {
+    internal static partial class Program {
         [STAThread]
         private static void Main(string[] args) {
             Application.EnableVisualStyles();
@@ -53,6 +53,7 @@ namespace ControlsExample {
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };
             form.Shown += delegate { popup.ShowWindow(form.PointToScreen(new Point(form.ClientSize.Width - 150, 300))); };
             form.FormClosed += delegate { popup.Dispose(); };
+            form.Shown += delegate { new Form { Text = "Controls example: S5", ClientSize = new Size(440, 390), StartPosition = FormStartPosition.Manual, Location = new Point(760, 20), Controls = { BuildS5Page() } }.Show(form); };
 
             if (args.Length > 0) {
                 Timer timer = new Timer { Interval = (int)(double.Parse(args[0], CultureInfo.InvariantCulture) * 1000) };

@@ -20,12 +20,7 @@ namespace Nevron.UI
 		public bool AutoLayout
 		{
 			get { return m_bAutoLayout; }
-			set
-			{
-				m_bAutoLayout = value;
-				if (value)
-					this.PerformLayout();
-			}
+			set { m_bAutoLayout = value; }
 		}
 
 		public NPadding Padding

@@ -23,7 +23,8 @@ namespace Nevron.UI
 
 	public enum ShadowStyle
 	{
-		LinearBlur
+		LinearBlur,
+		Solid
 	}
 
 	public enum ImageDrawMode
