@@ -18,6 +18,14 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
+		/// Drop shadows of popup windows are available (the window system draws or ignores them).
+		/// </summary>
+		public static bool IsWinXpOrLater
+		{
+			get { return true; }
+		}
+
+		/// <summary>
 		/// Copies every instance field that source's class and its bases declare into target, but
 		/// those marked NNonCloneableField, which the owner copies member by member.
 		/// </summary>

@@ -23,7 +23,8 @@ namespace Nevron.UI
 
 	public enum ShadowStyle
 	{
-		LinearBlur
+		LinearBlur,
+		Solid
 	}
 
 	public enum ImageDrawMode
@@ -50,7 +51,8 @@ namespace Nevron.UI
 		RectangleEmboss,
 		Flat,
 		FlatRaised,
-		FlatEmboss
+		FlatEmboss,
+		DoubleCentered
 	}
 
 	public enum InteractiveState
