@@ -31,6 +31,16 @@ namespace Nevron.UI.WinForm.Controls
 	public delegate void PaletteChangeEventHandler(NPalette palette, PaletteChangeEventArgs e);
 
 	/// <summary>
+	/// The look a palette gives the controls: their own drawing (Default), or the look of the
+	/// Windows user interface (UI).
+	/// </summary>
+	public enum LookAndFeel
+	{
+		Default,
+		UI
+	}
+
+	/// <summary>
 	/// Implemented by the controls that paint in the colours of a palette.
 	/// </summary>
 	public interface INPaletteProvider
@@ -87,6 +97,18 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		internal NColorInfo loadedPaneHeaderBorder;
+
+		// The names the controls use for the colours of their parts.
+		internal NColorInfo m_ControlBorder { get { return ControlBorderInfo; } }
+		internal NColorInfo m_ControlText { get { return ControlTextInfo; } }
+		internal NColorInfo _ControlText { get { return ControlTextInfo; } }
+		internal NColorInfo _BorderColor { get { return BorderInfo; } }
+		// Spin buttons: the arrow, the border, the hovered and pressed fills and their border.
+		internal NColorInfo lII1l1I11 { get { return ControlTextInfo; } }
+		internal NColorInfo lIIlIlIll { get { return ControlBorderInfo; } }
+		internal NColorInfo l1IlIl1l1 { get { return HighlightLightInfo; } }
+		internal NColorInfo l111l1IIl { get { return PressedLightInfo; } }
+		internal NColorInfo l11Ill1II { get { return HighlightInfo; } }
 	}
 
 	/// <summary>
@@ -124,13 +146,46 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			m_ColorTable.Copy(palette.m_ColorTable);
 			paletteInheritance = palette.paletteInheritance;
+			m_ColorScheme = palette.m_ColorScheme;
+			m_LookAndFeel = palette.m_LookAndFeel;
+			m_UseThemes = palette.m_UseThemes;
+			FlatBorders = palette.FlatBorders;
 
 			this.OnPaletteChanged(new PaletteChangeEventArgs());
+		}
+
+		/// <summary>
+		/// True when the palette differs from a new one, so the designer has to write it.
+		/// </summary>
+		public bool ShouldSerialize()
+		{
+			return !m_ColorTable.Equals(new NPaletteColorTable()) || paletteInheritance != PaletteInheritance.All;
+		}
+
+		/// <summary>
+		/// Releases the listeners of PaletteChanged.
+		/// </summary>
+		public void Dispose()
+		{
+			PaletteChanged = null;
 		}
 
 		#endregion
 
 		#region Properties
+
+		/// <summary>
+		/// True when the controls draw with the visual-styles theme: the palette uses themes and
+		/// one is active.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsXPThemeEnabled
+		{
+			get
+			{
+				return m_UseThemes && Nevron.Utility.NUxTheme.IsThemeActive();
+			}
+		}
 
 		/// <summary>
 		/// The colours of the palette.
@@ -160,6 +215,20 @@ namespace Nevron.UI.WinForm.Controls
 
 		internal NPaletteColorTable m_ColorTable;
 		internal PaletteInheritance paletteInheritance;
+		internal ColorScheme m_ColorScheme;
+		internal LookAndFeel m_LookAndFeel;
+		internal bool m_UseThemes = true;
+		internal bool FlatBorders;
+
+		// The names the controls use for the inheritance, the colour scheme and the theme state.
+		internal PaletteInheritance l1lllI11 { get { return paletteInheritance; } set { paletteInheritance = value; } }
+		internal PaletteInheritance m_InheritFlags { get { return paletteInheritance; } set { paletteInheritance = value; } }
+		internal PaletteInheritance m_PaletteInheritance { get { return paletteInheritance; } set { paletteInheritance = value; } }
+		internal ColorScheme l1llll1I { get { return m_ColorScheme; } }
+		internal ColorScheme PaletteStyle { get { return m_ColorScheme; } }
+		internal bool m_XPThemeEnabled { get { return IsXPThemeEnabled; } }
+		internal bool m_bUseThemes { get { return IsXPThemeEnabled; } }
+		internal bool l1IIIII1l { get { return IsXPThemeEnabled; } }
 
 		#endregion
 	}

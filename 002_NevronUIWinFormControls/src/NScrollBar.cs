@@ -14,7 +14,7 @@ namespace Nevron.UI.WinForm.Controls
 	[DefaultProperty("Value")]
 	[Designer(typeof(NButtonDesigner))]
 	[LicenseProvider(typeof(NLicenseProvider))]
-	public abstract class NScrollBar : Control, INRendererProvider, INPaletteProvider, INUpdateable
+	public abstract partial class NScrollBar : Control, INRendererProvider, INPaletteProvider, INUpdateable
 	{
 		/// <summary>
 		/// This holds the active scroll bar renderer. It is replaced only through the Renderer

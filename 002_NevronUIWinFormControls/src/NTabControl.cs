@@ -19,7 +19,7 @@ namespace Nevron.UI.WinForm.Controls
 	[ToolboxBitmap(typeof(NTabControl), "Resources.ToolboxBitmaps.NTabControl.bmp")]
 	[LicenseProvider(typeof(NLicenseProvider))]
 	[Designer(typeof(NTabControlDesigner))]
-	public class NTabControl : UserControl, INRendererProvider, INPaletteProvider, INImageListProvider, INUpdateable
+	public partial class NTabControl : UserControl, INRendererProvider, INPaletteProvider, INImageListProvider, INUpdateable
 	{
 		#region Constructor
 		public NTabControl()

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 using Nevron.Utility;
 
@@ -28,6 +29,23 @@ namespace Nevron.UI.WinForm.Controls
 				return;
 
 			// Evaluation mode: the control is created and works as licensed.
+		}
+
+		/// <summary>
+		/// Hands palette down to the controls inside parent: each palette provider whose palette
+		/// inherits anything applies it (and passes it on to its own children); the children of
+		/// other controls are searched in turn.
+		/// </summary>
+		public static void UpdateChildControls(Control parent, NPalette palette)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				INPaletteProvider provider = child as INPaletteProvider;
+				if (provider == null)
+					UpdateChildControls(child, palette);
+				else if (provider.Palette.paletteInheritance != PaletteInheritance.None)
+					provider.ApplyPalette(palette);
+			}
 		}
 
 		#endregion

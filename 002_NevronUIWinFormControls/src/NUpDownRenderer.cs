@@ -29,7 +29,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		protected internal virtual void DrawButton(Graphics g, NSpinButton button)
 		{
-			if (this.m_Palette.l1llll1I == Nevron.UI.WinForm.Controls.Style.WindowsDefault)
+			if (this.m_Palette.l1llll1I == ColorScheme.WindowsDefault)
 			{
 				this.DrawButtonWindowsDefault(g, button);
 				return;

@@ -5,7 +5,10 @@ namespace Nevron.Utility
 {
 	public enum EditionType
 	{
-		DevEdition
+		DevEdition,
+		Professional,
+		Enterprise,
+		COMMUNITY
 	}
 
 	public sealed class NLicenseManager

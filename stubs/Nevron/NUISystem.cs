@@ -31,6 +31,23 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
+		/// Copies the fields marked NCloneableField that source's class and its bases declare into
+		/// target.
+		/// </summary>
+		public static void CopyCloneableFields(object source, object target)
+		{
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+			for (Type type = source.GetType(); type != null && type != typeof(object); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(flags))
+				{
+					if (field.IsDefined(typeof(Nevron.Utility.NCloneableFieldAttribute), false))
+						field.SetValue(target, field.GetValue(source));
+				}
+			}
+		}
+
+		/// <summary>
 		/// True when any property of obj differs from its default, so the designer has to write it.
 		/// </summary>
 		public static bool ShouldSerializeObject(object obj)

@@ -1,5 +1,6 @@
 // Stand-in for the outside Nevron libraries that the controls library names (Nevron.Utility,
-// Nevron.UI): they are not in this repository. This file only opens their namespaces; the types
-// the library calls are in the other files of this folder.
+// Nevron.UI, Nevron.GraphicsCore): they are not in this repository. This file only opens their
+// namespaces; the types the library calls are in the other files of this folder.
 namespace Nevron.Utility { }
 namespace Nevron.UI { }
+namespace Nevron.GraphicsCore { }

@@ -9,7 +9,12 @@ namespace Nevron.UI
 		Flat,
 		Fixed3D,
 		Raised,
-		Sunken
+		Sunken,
+		Rectangle,
+		RaisedInner,
+		SunkenInner,
+		Flat3D,
+		FlatThick
 	}
 
 	[System.Flags]
