@@ -731,6 +731,10 @@ namespace Nevron.UI.WinForm.Controls
 
 			base.SetBoundsCore (x, y, width, height, specified);
 
+			// Mono runs this also for the constructor's Size = DefaultSize, before the buttons exist.
+			if (FirstButton == null)
+				return;
+
 			// Update size
 			UpdateButtons();
 			// The buttons and thumb are laid out again after the base resize, because their

@@ -1,7 +1,7 @@
-// Makes a form with the controls library's controls in code, as a user of the library does:
-// a splitter between a list and the rest, line controls in palette colours, fills and a shadow
-// painted by the library's render infos, a data grid whose date column edits in a date picker,
-// and a layered popup window. An optional argument closes the program after that many seconds.
+// Makes a form with the controls library's controls in code, as a user of the library does: a
+// tab control with a page per stage. The first holds a splitter between a list and the rest, line
+// controls in palette colours, fills and a shadow painted by the library's render infos and a
+// data grid whose date column edits in a date picker; a layered popup window shows beside it. An optional argument closes the program after that many seconds.
 namespace ControlsExample {
     using System;
     using System.Data;
@@ -12,17 +12,47 @@ namespace ControlsExample {
     using Nevron.UI;
     using Nevron.UI.WinForm.Controls;
 
-    internal static class Program {
+    internal static partial class Program {
         [STAThread]
         private static void Main(string[] args) {
             Application.EnableVisualStyles();
             Form form = new Form { Text = "Controls example", ClientSize = new Size(720, 460), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) };
 
+            // One tab page per stage of the library.
+            NTabControl tabs = new NTabControl { Dock = DockStyle.Fill };
+            form.Controls.Add(tabs);
+            AddPage(tabs, "Basics", BuildBasicsPage());
+            AddPage(tabs, "Scroll, group, tabs", BuildS4Page());
+
+            // A layered popup window showing its background image next to the form.
+            NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };
+            form.Shown += delegate { popup.ShowWindow(form.PointToScreen(new Point(form.ClientSize.Width - 150, 300))); };
+            form.FormClosed += delegate { popup.Dispose(); };
+
+            if (args.Length > 0) {
+                Timer timer = new Timer { Interval = (int)(double.Parse(args[0], CultureInfo.InvariantCulture) * 1000) };
+                timer.Tick += delegate { form.Close(); };
+                timer.Start();
+            }
+            Application.Run(form);
+        }
+
+        private static void AddPage(NTabControl tabs, string title, Control content) {
+            NTabPage page = new NTabPage { Text = title };
+            content.Dock = DockStyle.Fill;
+            page.Controls.Add(content);
+            tabs.TabPages.Add(page);
+        }
+
+        // The first stages: a splitter between a list and the rest, line controls, fills and a
+        // shadow, and the date column grid.
+        private static Control BuildBasicsPage() {
+            Panel page = new Panel();
             Panel content = new Panel { Dock = DockStyle.Fill };
             ListBox list = new ListBox { Dock = DockStyle.Left, Width = 140 };
             list.Items.AddRange(new object[] { "Drag the splitter", "to resize this list" });
             NSplitter splitter = new NSplitter { Dock = DockStyle.Left, Width = 8 };
-            form.Controls.AddRange(new Control[] { content, splitter, list });
+            page.Controls.AddRange(new Control[] { content, splitter, list });
 
             // Line controls in the colours of a palette.
             NUIPalette palette = new NUIPalette();
@@ -48,18 +78,7 @@ namespace ControlsExample {
             style.GridColumnStyles.Add(new NDataGridDateTimeColumnStyle(DataGridDateTimeFormat.LongDate, null, CultureInfo.InvariantCulture) { MappingName = "Due", HeaderText = "Due", Width = 220 });
             grid.TableStyles.Add(style);
             content.Controls.Add(grid);
-
-            // A layered popup window showing its background image next to the form.
-            NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };
-            form.Shown += delegate { popup.ShowWindow(form.PointToScreen(new Point(form.ClientSize.Width - 150, 300))); };
-            form.FormClosed += delegate { popup.Dispose(); };
-
-            if (args.Length > 0) {
-                Timer timer = new Timer { Interval = (int)(double.Parse(args[0], CultureInfo.InvariantCulture) * 1000) };
-                timer.Tick += delegate { form.Close(); };
-                timer.Start();
-            }
-            Application.Run(form);
+            return page;
         }
 
         private static Bitmap PaintFills() {
