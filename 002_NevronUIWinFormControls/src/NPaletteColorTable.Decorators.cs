@@ -17,7 +17,6 @@ namespace Nevron.UI.WinForm.Controls
 		internal NColorInfo m_Text = new NColorInfo(SystemColors.ControlText);
 		internal NColorInfo m_ColorSchemes = new NColorInfo(SystemColors.ControlDark);
 		internal NColorInfo _Button = new NColorInfo(SystemColors.Control);
-		internal NColorInfo _BorderColor = new NColorInfo(SystemColors.ControlDark);
 		internal NColorInfo _SafeButtonText = new NColorInfo(SystemColors.ControlText);
 		internal NColorInfo m_ButtonNormalBegin = new NColorInfo(SystemColors.ControlLightLight);
 		internal NColorInfo m_ButtonNormalEnd = new NColorInfo(SystemColors.Control);

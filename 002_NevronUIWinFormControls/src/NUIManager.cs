@@ -46,12 +46,20 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
-		/// Hands palette to every control inside parent.
+		/// Hands palette down to the controls inside parent: each palette provider whose palette
+		/// inherits anything applies it (and passes it on to its own children); the children of
+		/// other controls are searched in turn.
 		/// </summary>
 		public static void UpdateChildControls(Control parent, NPalette palette)
 		{
 			foreach (Control child in parent.Controls)
-				ApplyPalette(child, palette, true);
+			{
+				INPaletteProvider provider = child as INPaletteProvider;
+				if (provider == null)
+					UpdateChildControls(child, palette);
+				else if (provider.Palette.paletteInheritance != PaletteInheritance.None)
+					provider.ApplyPalette(palette);
+			}
 		}
 
 		/// <summary>

@@ -6,7 +6,10 @@ namespace Nevron.Utility
 	public enum EditionType
 	{
 		DevEdition,
-		PE
+		PE,
+		Professional,
+		Enterprise,
+		COMMUNITY
 	}
 
 	public sealed class NLicenseManager
