@@ -287,7 +287,7 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			get
 			{
-				if (this.m_Renderer.m_Palette.l1llll1I == Nevron.UI.WinForm.Controls.Style.WindowsDefault)
+				if (this.m_Renderer.m_Palette.l1llll1I == ColorScheme.WindowsDefault)
 				{
 					if (this.m_Renderer.m_Palette.l1IIIII1l)
 					{

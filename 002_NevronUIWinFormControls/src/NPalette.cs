@@ -235,6 +235,10 @@ namespace Nevron.UI.WinForm.Controls
 		internal bool m_XPThemeEnabled { get { return IsXPThemeEnabled; } }
 		internal bool m_bUseThemes { get { return IsXPThemeEnabled; } }
 		internal bool l1IIIII1l { get { return IsXPThemeEnabled; } }
+		internal bool UseThemes { get { return IsXPThemeEnabled; } }
+		internal bool UseWindowsThemes { get { return IsXPThemeEnabled; } }
+		internal KnownThemes Theme { get { return m_ColorScheme == ColorScheme.WindowsDefault ? KnownThemes.WindowsDefault : KnownThemes.Scheme; } }
+		internal ColorTableStyle TableStyle { get { return m_ColorScheme == ColorScheme.WindowsDefault ? ColorTableStyle.WindowsDefault : ColorTableStyle.Scheme; } }
 
 		#endregion
 	}

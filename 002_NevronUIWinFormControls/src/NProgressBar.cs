@@ -408,7 +408,7 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			get
 			{
-				if(m_Renderer.m_Palette.l1llll1I == PaletteMode.Widget)
+				if(m_Renderer.m_Palette.l1llll1I == ColorScheme.WindowsDefault)
 					return m_Renderer.m_Palette.l1IIIII1l ? BorderStyle3D.Flat : BorderStyle3D.Lowered;
 				else
 					return BorderStyle3D.Raised;

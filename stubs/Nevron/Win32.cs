@@ -62,6 +62,51 @@ namespace Nevron.Utility
 		public struct MSLLHOOKSTRUCT
 		{
 		}
+
+		/// <summary>
+		/// The header of a notification (WM_NOTIFY) message.
+		/// </summary>
+		public struct NMHDR
+		{
+			public IntPtr hwndFrom;
+			public IntPtr idFrom;
+			public int code;
+		}
+
+		/// <summary>
+		/// A custom-draw notification: the stage, the device context and the item it is about.
+		/// </summary>
+		public struct NMCUSTOMDRAW
+		{
+			public NMHDR hdr;
+			public int dwDrawStage;
+			public IntPtr hdc;
+			public RECT rc;
+			public IntPtr dwItemSpec;
+			public int uItemState;
+			public IntPtr lItemlParam;
+		}
+
+		/// <summary>
+		/// A tree view's custom-draw notification, with the item's text colours.
+		/// </summary>
+		public struct NMTVCUSTOMDRAW
+		{
+			public NMCUSTOMDRAW nmcd;
+			public uint clrText;
+			public uint clrTextBk;
+		}
+
+		/// <summary>
+		/// A tree view item's state as TVM_GETITEM reads it.
+		/// </summary>
+		public struct TV_ITEM
+		{
+			public int mask;
+			public IntPtr hItem;
+			public int state;
+			public int stateMask;
+		}
 	}
 
 	public static class NU32
