@@ -55,6 +55,41 @@ namespace Nevron.Utility
 		public const int SCRBS_HOT = 2;
 		public const int SCRBS_PRESSED = 3;
 
+		// Button parts and the states of the check box and radio button parts
+		public enum ButtonPart
+		{
+			BP_RADIOBUTTON = 2,
+			BP_CHECKBOX = 3
+		}
+
+		public enum CheckBoxState
+		{
+			CBS_UNCHECKEDNORMAL = 1,
+			CBS_UNCHECKEDHOT,
+			CBS_UNCHECKEDPRESSED,
+			CBS_UNCHECKEDDISABLED,
+			CBS_CHECKEDNORMAL,
+			CBS_CHECKEDHOT,
+			CBS_CHECKEDPRESSED,
+			CBS_CHECKEDDISABLED,
+			CBS_MIXEDNORMAL,
+			CBS_MIXEDHOT,
+			CBS_MIXEDPRESSED,
+			CBS_MIXEDDISABLED
+		}
+
+		public enum RadioButtonState
+		{
+			RB_UNCHECKEDNORMAL = 1,
+			RB_UNCHECKEDHOT,
+			RB_UNCHECKEDPRESSED,
+			RB_UNCHECKEDDISABLED,
+			RB_CHECKEDNORMAL,
+			RB_CHECKEDHOT,
+			RB_CHECKEDPRESSED,
+			RB_CHECKEDDISABLED
+		}
+
 		/// <summary>
 		/// False: no visual-styles theme is active here.
 		/// </summary>
