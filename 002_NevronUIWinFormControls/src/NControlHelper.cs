@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 namespace Nevron.UI.WinForm.Controls
@@ -45,5 +47,61 @@ namespace Nevron.UI.WinForm.Controls
 			if (invalidate)
 				control.Invalidate(true);
 		}
+
+		/// <summary>
+		/// An image of the client area of control as it paints now, its visible children included.
+		/// </summary>
+		public static Bitmap PrintClient(Control control)
+		{
+			return PrintClient(control, control.ClientRectangle);
+		}
+
+		/// <summary>
+		/// An image of the part rect (client coordinates) of control as it paints now, its visible
+		/// children included.
+		/// </summary>
+		public static Bitmap PrintClient(Control control, Rectangle rect)
+		{
+			Bitmap bitmap = new Bitmap(System.Math.Max(1, rect.Width), System.Math.Max(1, rect.Height));
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				g.TranslateTransform(-rect.X, -rect.Y);
+				g.SetClip(rect);
+				s_Printer.Print(control, g, rect);
+			}
+			return bitmap;
+		}
+
+		/// <summary>
+		/// Paints controls into a graphics: a control may have any other paint through the
+		/// protected InvokePaintBackground and InvokePaint.
+		/// </summary>
+		private sealed class ControlPrinter : Control
+		{
+			internal void Print(Control control, Graphics g, Rectangle clip)
+			{
+				PaintEventArgs e = new PaintEventArgs(g, clip);
+				InvokePaintBackground(control, e);
+				InvokePaint(control, e);
+
+				// The first child is the topmost, so the children paint from the last one.
+				for (int i = control.Controls.Count - 1; i >= 0; i--)
+				{
+					Control child = control.Controls[i];
+					Rectangle childClip = Rectangle.Intersect(clip, child.Bounds);
+					if (!child.Visible || childClip.IsEmpty)
+						continue;
+
+					GraphicsState state = g.Save();
+					g.TranslateTransform(child.Left, child.Top);
+					childClip.Offset(-child.Left, -child.Top);
+					g.IntersectClip(childClip);
+					Print(child, g, childClip);
+					g.Restore(state);
+				}
+			}
+		}
+
+		private static readonly ControlPrinter s_Printer = new ControlPrinter();
 	}
 }

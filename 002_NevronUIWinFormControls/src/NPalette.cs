@@ -135,6 +135,11 @@ namespace Nevron.UI.WinForm.Controls
 		/// </summary>
 		public event PaletteChangeEventHandler PaletteChanged;
 
+		/// <summary>
+		/// Occurs when a value of the palette changes, as PaletteChanged does.
+		/// </summary>
+		public event PropertyChangedEventHandler PropertyChanged;
+
 		#endregion
 
 		#region Public Methods
@@ -155,6 +160,16 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
+		/// A new palette with the values of this one.
+		/// </summary>
+		public NPalette GetCopy()
+		{
+			NPalette copy = new NUIPalette();
+			copy.Copy(this);
+			return copy;
+		}
+
+		/// <summary>
 		/// Whether the palette differs from a new one, so the designer has to write it.
 		/// </summary>
 		public bool ShouldSerialize()
@@ -168,6 +183,7 @@ namespace Nevron.UI.WinForm.Controls
 		public void Dispose()
 		{
 			PaletteChanged = null;
+			PropertyChanged = null;
 		}
 
 		#endregion
@@ -188,6 +204,66 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
+		/// The palette of the controls that have none of their own.
+		/// </summary>
+		public static NPalette Default
+		{
+			get
+			{
+				return NUIManager.m_Palette;
+			}
+		}
+
+		/// <summary>
+		/// The colour scheme the controls paint in.
+		/// </summary>
+		public ColorScheme ColorScheme
+		{
+			get
+			{
+				return m_ColorScheme;
+			}
+			set
+			{
+				if (m_ColorScheme == value)
+					return;
+				m_ColorScheme = value;
+				this.OnPaletteChanged(new PaletteChangeEventArgs());
+			}
+		}
+
+		/// <summary>
+		/// Which values of a higher level palette the palette takes over when that one changes.
+		/// </summary>
+		public PaletteInheritance PaletteInheritance
+		{
+			get
+			{
+				return paletteInheritance;
+			}
+			set
+			{
+				paletteInheritance = value;
+			}
+		}
+
+		/// <summary>
+		/// Whether the palette sets the back colour of the control that owns it.
+		/// </summary>
+		[Browsable(false)]
+		public bool IsBackColorChangeable
+		{
+			get
+			{
+				return m_bBackColorChangeable;
+			}
+			set
+			{
+				m_bBackColorChangeable = value;
+			}
+		}
+
+		/// <summary>
 		/// The colours of the palette.
 		/// </summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -204,14 +280,18 @@ namespace Nevron.UI.WinForm.Controls
 		#region Implementation
 
 		/// <summary>
-		/// Raises PaletteChanged, except while an overall change (m_OverallChange above 0) is made.
+		/// Raises PaletteChanged and PropertyChanged, except while an overall change
+		/// (m_OverallChange above 0) is made or the owner holds changes back (m_DisableChanges,
+		/// m_DisableRender above 0).
 		/// </summary>
 		protected virtual void OnPaletteChanged(PaletteChangeEventArgs e)
 		{
-			if (m_OverallChange > 0)
+			if (m_OverallChange > 0 || m_DisableChanges > 0 || m_DisableRender > 0)
 				return;
 			if (PaletteChanged != null)
 				PaletteChanged(this, e);
+			if (PropertyChanged != null)
+				PropertyChanged(this, new PropertyChangedEventArgs(null));
 		}
 
 		#endregion
@@ -222,6 +302,9 @@ namespace Nevron.UI.WinForm.Controls
 		internal PaletteInheritance paletteInheritance;
 		internal ColorScheme m_ColorScheme;
 		internal int m_OverallChange;
+		internal int m_DisableChanges;
+		internal int m_DisableRender;
+		internal bool m_bBackColorChangeable;
 		internal LookAndFeel m_LookAndFeel;
 		internal bool m_UseThemes = true;
 		internal bool FlatBorders;
@@ -235,6 +318,7 @@ namespace Nevron.UI.WinForm.Controls
 		internal bool m_XPThemeEnabled { get { return IsXPThemeEnabled; } }
 		internal bool m_bUseThemes { get { return IsXPThemeEnabled; } }
 		internal bool l1IIIII1l { get { return IsXPThemeEnabled; } }
+		internal bool m_EnableVisualStyles { get { return IsXPThemeEnabled; } }
 
 		#endregion
 	}

@@ -31,7 +31,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		public NUIRenderer()
 		{
-			m_Palette = CreatePaletteCore();
+			CreatePaletteCore();
 			m_Brush = new SolidBrush(Color.Black);
 			m_Pen = new Pen(Color.Black);
 		}
@@ -43,9 +43,9 @@ namespace Nevron.UI.WinForm.Controls
 		/// <summary>
 		/// Called by the constructor to create the palette of the renderer.
 		/// </summary>
-		protected virtual NPalette CreatePaletteCore()
+		protected virtual void CreatePaletteCore()
 		{
-			return new NUIPalette();
+			m_Palette = new NUIPalette();
 		}
 
 		public virtual void Dispose()

@@ -1,5 +1,5 @@
 // Stand-in for the outside Nevron.UI library's border and glyph painters: NBorderRenderer (focus
-// rectangles, sunken borders), NGlyphRenderer (the caption glyphs: close, minimize, maximize,
+// rectangles, sunken and raised borders), NGlyphRenderer (the caption glyphs: close, minimize, maximize,
 // restore, minus) and their enumerations (CommonGlyphs, ImageSegment, FocusCues), drawn with
 // System.Drawing.
 using System;
@@ -75,10 +75,48 @@ namespace Nevron.UI
 				g.DrawLine(pen, right, rect.Top, right, bottom);
 			}
 		}
+
+		/// <summary>
+		/// A one-pixel raised frame inside rect: light top and left edges, dark bottom and right.
+		/// </summary>
+		public static void DrawLightRaisedBorder(Graphics g, Rectangle rect, Color lightColor, Color darkColor)
+		{
+			DrawLightSunkenBorder(g, rect, darkColor, lightColor);
+		}
 	}
 
 	public static class NGlyphRenderer
 	{
+		/// <summary>
+		/// Two chevrons, one behind the other, pointing in dir, filling rect.
+		/// </summary>
+		public static void DrawDoubleArrow(Graphics g, Rectangle rect, Direction dir, Color color)
+		{
+			bool vertical = dir == Direction.Up || dir == Direction.Down;
+			if (!vertical && dir != Direction.Left && dir != Direction.Right)
+				return;
+
+			// Each chevron is half as deep as it is wide; the second one follows the first.
+			int across = vertical ? rect.Width : rect.Height;
+			int depth = Math.Max(1, across / 2);
+			int along = vertical ? rect.Height : rect.Width;
+			int start = (along - 2 * depth) / 2;
+			bool forward = dir == Direction.Down || dir == Direction.Right;
+			using (Pen pen = new Pen(color, 2))
+			{
+				for (int i = 0; i < 2; i++)
+				{
+					int offset = start + i * depth;
+					int tail = forward ? offset : along - offset;
+					int tip = forward ? offset + depth : along - offset - depth;
+					Point a = vertical ? new Point(rect.Left, rect.Top + tail) : new Point(rect.Left + tail, rect.Top);
+					Point b = vertical ? new Point(rect.Left + across / 2, rect.Top + tip) : new Point(rect.Left + tip, rect.Top + across / 2);
+					Point c = vertical ? new Point(rect.Right, rect.Top + tail) : new Point(rect.Left + tail, rect.Bottom);
+					g.DrawLines(pen, new Point[] { a, b, c });
+				}
+			}
+		}
+
 		/// <summary>
 		/// Draws the glyph in rect in the given colour; bold draws its strokes two pixels wide.
 		/// </summary>

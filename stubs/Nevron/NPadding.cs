@@ -60,6 +60,32 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
+		/// Left plus right.
+		/// </summary>
+		[Browsable(false)]
+		public int Width
+		{
+			get { return m_Left + m_Right; }
+		}
+
+		/// <summary>
+		/// Top plus bottom.
+		/// </summary>
+		[Browsable(false)]
+		public int Height
+		{
+			get { return m_Top + m_Bottom; }
+		}
+
+		/// <summary>
+		/// Drops the listeners of PropertyChanged.
+		/// </summary>
+		public void ClearEvents()
+		{
+			PropertyChanged = null;
+		}
+
+		/// <summary>
 		/// Records the object the padding belongs to.
 		/// </summary>
 		public void UpdateReferences(object owner)

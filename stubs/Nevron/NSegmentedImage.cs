@@ -1,27 +1,54 @@
-// Stand-in for the outside Nevron.UI library's NSegmentedImage, the image cut into border
-// segments that fills use as a skin. Only the change notification the library listens to and the
-// painting: this stand-in holds no image yet, so nothing raises it and painting draws nothing.
+// Stand-in for the outside Nevron.UI library's NSegmentedImage, the image that fills use as a skin.
+// It holds an image (none by default), tells its listeners when the image changes, paints it
+// stretched over the bounds and disposes it with itself.
+using System;
 using System.ComponentModel;
 using System.Drawing;
 
 namespace Nevron.UI
 {
-	public class NSegmentedImage
+	public class NSegmentedImage : IDisposable
 	{
-#pragma warning disable 67
 		public event PropertyChangedEventHandler PropertyChanged;
-#pragma warning restore 67
 
 		/// <summary>
-		/// Paints the segments of the image into bounds: with no image held, nothing.
+		/// The image painted; null paints nothing.
+		/// </summary>
+		[DefaultValue(null)]
+		public Image Image
+		{
+			get { return m_Image; }
+			set
+			{
+				if (m_Image == value)
+					return;
+				m_Image = value;
+				if (PropertyChanged != null)
+					PropertyChanged(this, new PropertyChangedEventArgs("Image"));
+			}
+		}
+
+		/// <summary>
+		/// Paints the image over bounds; with no image held, nothing.
 		/// </summary>
 		public void Paint(Graphics g, Rectangle bounds, ImageSegment segments)
 		{
+			if (m_Image != null)
+				g.DrawImage(m_Image, bounds);
 		}
 
 		public void Paint(Graphics g, Rectangle bounds)
 		{
 			this.Paint(g, bounds, ImageSegment.All);
 		}
+
+		public void Dispose()
+		{
+			if (m_Image != null)
+				m_Image.Dispose();
+			m_Image = null;
+		}
+
+		Image m_Image;
 	}
 }

@@ -153,7 +153,7 @@ namespace Nevron.UI
 		/// Tells the listeners and the auto-layout parent (or, for the root, the host) that the
 		/// element has to be measured and arranged again.
 		/// </summary>
-		public void RequestLayout()
+		public virtual void RequestLayout()
 		{
 			if (LayoutRequested != null)
 				LayoutRequested(this, EventArgs.Empty);
@@ -188,10 +188,18 @@ namespace Nevron.UI
 			return m_bVisible && m_Bounds.Contains(pt) ? this : null;
 		}
 
-		public virtual void OnClick(EventArgs e)
+		protected virtual void OnClick(EventArgs e)
 		{
 			if (Click != null)
 				Click(this, e);
+		}
+
+		/// <summary>
+		/// Clicks the element, as the host does when a press is released over it.
+		/// </summary>
+		internal void PerformClick()
+		{
+			this.OnClick(EventArgs.Empty);
 		}
 
 		protected virtual Size CalcPreferredSize()

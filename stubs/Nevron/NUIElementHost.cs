@@ -206,7 +206,7 @@ namespace Nevron.UI
 				pressed.ItemState = target == pressed ? ItemState.Hot : ItemState.Normal;
 			pressed.OnMouseUp(e);
 			if (target == pressed)
-				pressed.OnClick(EventArgs.Empty);
+				pressed.PerformClick();
 			this.SetHot(target);
 		}
 
@@ -253,9 +253,21 @@ namespace Nevron.UI
 				return;
 			if (m_Hot != null && m_Hot.ItemState == ItemState.Hot)
 				m_Hot.ItemState = ItemState.Normal;
+			// An item with a cursor of its own shows it while the mouse is over it.
+			if (m_SavedCursor != null)
+			{
+				this.Cursor = m_SavedCursor;
+				m_SavedCursor = null;
+			}
 			m_Hot = target;
 			if (target != null && target.ItemState == ItemState.Normal)
 				target.ItemState = ItemState.Hot;
+			NUIItem item = target as NUIItem;
+			if (item != null && item.Cursor != null)
+			{
+				m_SavedCursor = this.Cursor;
+				this.Cursor = item.Cursor;
+			}
 		}
 
 		#endregion
@@ -265,6 +277,7 @@ namespace Nevron.UI
 		internal INUIElement m_Element;
 		internal NUIElement m_Hot;
 		internal NUIElement m_Pressed;
+		internal Cursor m_SavedCursor;
 		internal bool m_bDisposed;
 
 		#endregion

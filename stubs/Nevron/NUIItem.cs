@@ -2,7 +2,8 @@
 // inside its padding. It measures them (its preferred size) and paints them aligned in its bounds,
 // either as one block (TreatAsOneEntity, placed by ContentAlign) or each by its own alignment.
 // A font set on the item is kept as property entry 18 (ContainsPropEntry); without one the item
-// uses the font of its host control.
+// uses the font of its host control. A change of a property that needs a new layout is raised as
+// OnPropertyChanged with the property's number and requests the layout (held while suspended).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -15,8 +16,12 @@ namespace Nevron.UI
 	{
 		#region Constants
 
+		internal const int TextEntry = 1;
+		internal const int ImageEntry = 2;
+		internal const int ImageSizeEntry = 3;
+		internal const int PaddingEntry = 4;
+		internal const int SpacingEntry = 5;
 		internal const int FontEntry = 18;
-		internal const int ImageTextSpacing = 3;
 
 		#endregion
 
@@ -30,7 +35,7 @@ namespace Nevron.UI
 				if (m_Text == value)
 					return;
 				m_Text = value;
-				this.RequestLayout();
+				this.OnLayoutPropertyChanged(TextEntry);
 			}
 		}
 
@@ -42,7 +47,7 @@ namespace Nevron.UI
 				if (m_Image == value)
 					return;
 				m_Image = value;
-				this.RequestLayout();
+				this.OnLayoutPropertyChanged(ImageEntry);
 			}
 		}
 
@@ -57,7 +62,7 @@ namespace Nevron.UI
 				if (m_ImageSize == value)
 					return;
 				m_ImageSize = value;
-				this.RequestLayout();
+				this.OnLayoutPropertyChanged(ImageSizeEntry);
 			}
 		}
 
@@ -66,7 +71,7 @@ namespace Nevron.UI
 			get { return m_Padding; }
 		}
 
-		public Font Font
+		public virtual Font Font
 		{
 			get
 			{
@@ -82,7 +87,7 @@ namespace Nevron.UI
 					m_Props.Remove(FontEntry);
 				else
 					m_Props[FontEntry] = value;
-				this.RequestLayout();
+				this.OnLayoutPropertyChanged(FontEntry);
 			}
 		}
 
@@ -126,6 +131,39 @@ namespace Nevron.UI
 			set { m_bTreatAsOneEntity = value; this.Invalidate(); }
 		}
 
+		/// <summary>
+		/// The room between the image and the text.
+		/// </summary>
+		public int ImageTextSpacing
+		{
+			get { return m_iImageTextSpacing; }
+			set
+			{
+				if (m_iImageTextSpacing == value)
+					return;
+				m_iImageTextSpacing = value;
+				this.OnLayoutPropertyChanged(SpacingEntry);
+			}
+		}
+
+		/// <summary>
+		/// The smallest size the item asks for.
+		/// </summary>
+		public virtual Size MinimumSize
+		{
+			get { return m_MinimumSize; }
+			set { m_MinimumSize = value; }
+		}
+
+		/// <summary>
+		/// The cursor the host shows while the mouse is over the item; null keeps the host's.
+		/// </summary>
+		public Cursor Cursor
+		{
+			get { return m_Cursor; }
+			set { m_Cursor = value; }
+		}
+
 		public TextRenderMode TextRenderMode
 		{
 			get { return m_TextRenderMode; }
@@ -142,23 +180,48 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
-		/// Paints the image and the text in the bounds less the padding.
+		/// Holds back the layout requests of the item until Resume.
 		/// </summary>
+		public void Suspend()
+		{
+			m_iSuspended++;
+		}
+
+		/// <summary>
+		/// Ends a Suspend; with performLayout, a layout requested meanwhile is requested now.
+		/// </summary>
+		public void Resume(bool performLayout)
+		{
+			if (m_iSuspended == 0 || --m_iSuspended > 0)
+				return;
+			bool pending = m_bLayoutPending;
+			m_bLayoutPending = false;
+			if (pending && performLayout)
+				this.RequestLayout();
+		}
+
 		public override void Paint(NPaintContext context)
 		{
-			if (!this.Visible)
-				return;
+			if (this.Visible)
+				this.PaintContent(context);
+		}
 
-			Graphics g = context.Graphics;
+		/// <summary>
+		/// Where the image and the text go in the bounds less the padding, with the font and text
+		/// to draw: either side by side as one block (TreatAsOneEntity, placed by ContentAlign) or
+		/// each by its own alignment, the text clipped to the content.
+		/// </summary>
+		public NUIItemRenderCache GetRenderCache(Graphics g)
+		{
+			NUIItemRenderCache cache = new NUIItemRenderCache();
 			Rectangle content = this.ContentRect;
 			Size imageSize = this.DrawnImageSize;
 			Size textSize = this.TextSize;
-			bool hasText = !textSize.IsEmpty;
+			int spacing = m_Image != null && !textSize.IsEmpty ? m_iImageTextSpacing : 0;
 
 			Rectangle imageRect, textRect;
 			if (m_bTreatAsOneEntity)
 			{
-				int spacing = m_Image != null && hasText ? ImageTextSpacing : 0;
 				Size block = new Size(imageSize.Width + spacing + textSize.Width, Math.Max(imageSize.Height, textSize.Height));
 				Rectangle blockRect = Align(content, block, m_ContentAlign);
 				imageRect = Align(new Rectangle(blockRect.X, blockRect.Y, imageSize.Width, blockRect.Height), imageSize, ContentAlignment.MiddleLeft);
@@ -168,18 +231,32 @@ namespace Nevron.UI
 			{
 				imageRect = Align(content, imageSize, m_ImageAlign);
 				Rectangle textArea = content;
-				if (m_Image != null)
-				{
-					textArea.X += imageSize.Width + ImageTextSpacing;
-					textArea.Width -= imageSize.Width + ImageTextSpacing;
-				}
+				textArea.X += imageSize.Width + spacing;
+				textArea.Width -= imageSize.Width + spacing;
 				textRect = Align(textArea, textSize, m_TextAlign);
 			}
+			textRect.Intersect(content);
 
-			if (m_Image != null)
-				g.DrawImage(m_Image, imageRect);
+			cache.Font = this.Font;
+			cache.Text = m_Text;
+			cache.Image = m_Image;
+			cache.ImageBounds = m_Image != null ? imageRect : Rectangle.Empty;
+			cache.TextBounds = textSize.IsEmpty ? Rectangle.Empty : textRect;
+			return cache;
+		}
 
-			if (hasText)
+		/// <summary>
+		/// Paints the image and the text where GetRenderCache places them.
+		/// </summary>
+		protected virtual void PaintContent(NPaintContext context)
+		{
+			Graphics g = context.Graphics;
+			NUIItemRenderCache cache = this.GetRenderCache(g);
+
+			if (cache.Image != null)
+				g.DrawImage(cache.Image, cache.ImageBounds);
+
+			if (!cache.TextBounds.IsEmpty)
 			{
 				Color color = m_ForeColor;
 				if (color.IsEmpty)
@@ -187,9 +264,38 @@ namespace Nevron.UI
 					NUIElementHost host = this.Host;
 					color = host != null ? host.ForeColor : Color.Black;
 				}
-				textRect.Intersect(content);
-				TextRenderer.DrawText(g, m_Text, this.Font, textRect, color, TextFormatFlags.NoPrefix | TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.EndEllipsis);
+				TextRenderer.DrawText(g, cache.Text, cache.Font, cache.TextBounds, color, TextFormatFlags.NoPrefix | TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.EndEllipsis);
 			}
+		}
+
+		/// <summary>
+		/// Whether a change of the property with this number needs a new layout.
+		/// </summary>
+		protected virtual bool IsLayoutProperty(int propId)
+		{
+			switch (propId)
+			{
+				case TextEntry:
+				case ImageEntry:
+				case ImageSizeEntry:
+				case PaddingEntry:
+				case SpacingEntry:
+				case FontEntry:
+					return true;
+			}
+			return false;
+		}
+
+		void OnLayoutPropertyChanged(int propId)
+		{
+			NPropertyChangedEventArgs e = new NPropertyChangedEventArgs(null);
+			e.PropId = propId;
+			this.OnPropertyChanged(e);
+
+			if (m_iSuspended > 0)
+				m_bLayoutPending = true;
+			else
+				this.RequestLayout();
 		}
 
 		/// <summary>
@@ -199,13 +305,16 @@ namespace Nevron.UI
 		{
 			Size imageSize = this.DrawnImageSize;
 			Size textSize = this.TextSize;
-			if (m_Image == null && textSize.IsEmpty)
-				return Size.Empty;
-
-			int spacing = m_Image != null && !textSize.IsEmpty ? ImageTextSpacing : 0;
-			return new Size(
-				imageSize.Width + spacing + textSize.Width + m_Padding.Left + m_Padding.Right,
-				Math.Max(imageSize.Height, textSize.Height) + m_Padding.Top + m_Padding.Bottom);
+			Size size = Size.Empty;
+			if (m_Image != null || !textSize.IsEmpty)
+			{
+				int spacing = m_Image != null && !textSize.IsEmpty ? m_iImageTextSpacing : 0;
+				size = new Size(
+					imageSize.Width + spacing + textSize.Width + m_Padding.Left + m_Padding.Right,
+					Math.Max(imageSize.Height, textSize.Height) + m_Padding.Top + m_Padding.Bottom);
+			}
+			Size minimum = this.MinimumSize;
+			return new Size(Math.Max(size.Width, minimum.Width), Math.Max(size.Height, minimum.Height));
 		}
 
 		protected virtual bool ShouldSerializeItemStyle()
@@ -229,8 +338,9 @@ namespace Nevron.UI
 			m_ImageAlign = ContentAlignment.MiddleLeft;
 			m_ContentAlign = ContentAlignment.MiddleLeft;
 			m_bTreatAsOneEntity = true;
+			m_iImageTextSpacing = 3;
 			m_Padding = new NPadding();
-			m_Padding.PropertyChanged += delegate { this.RequestLayout(); };
+			m_Padding.PropertyChanged += delegate { this.OnLayoutPropertyChanged(PaddingEntry); };
 		}
 
 		/// <summary>
@@ -294,6 +404,11 @@ namespace Nevron.UI
 		internal ContentAlignment m_ContentAlign;
 		internal bool m_bTreatAsOneEntity;
 		internal TextRenderMode m_TextRenderMode;
+		internal int m_iImageTextSpacing;
+		internal Size m_MinimumSize;
+		internal Cursor m_Cursor;
+		internal int m_iSuspended;
+		internal bool m_bLayoutPending;
 
 		#endregion
 	}

@@ -73,22 +73,30 @@ namespace Nevron.UI
 		Up,
 		Down,
 		Left,
-		Right
+		Right,
+		// The compass names of the same directions.
+		Undefined = None,
+		South = Down,
+		East = Right
 	}
 }
 
 namespace Nevron.UI
 {
+	/// <summary>
+	/// The state of an item; the library names the same state in more than one way (Default and
+	/// Normal, Hot, Hovered and MouseOver, MouseDown and Pressed), so those names share a value.
+	/// </summary>
 	public enum ItemState
 	{
 		None,
-		Default,
 		Normal,
+		Default = Normal,
 		Hot,
-		Hovered,
-		MouseOver,
-		MouseDown,
+		Hovered = Hot,
+		MouseOver = Hot,
 		Pressed,
+		MouseDown = Pressed,
 		Disabled
 	}
 

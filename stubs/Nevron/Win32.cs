@@ -138,6 +138,23 @@ namespace Nevron.Utility
 		}
 
 		/// <summary>
+		/// Whether the control of the window handle is shown (with all its parents).
+		/// </summary>
+		public static bool IsWindowVisible(IntPtr hWnd)
+		{
+			Control control = Control.FromHandle(hWnd);
+			return control != null && control.Visible;
+		}
+
+		/// <summary>
+		/// The name of the visual-styles colour scheme; there is no theme here, so it is empty.
+		/// </summary>
+		public static string GetCurrentTheme()
+		{
+			return string.Empty;
+		}
+
+		/// <summary>
 		/// Puts the window of the handle on top of the others (a form stays there).
 		/// </summary>
 		public static void SetTopMost(IntPtr hWnd)
