@@ -10,7 +10,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>   
 	[Browsable(false)]
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	public class CommandLayout2
+	public partial class CommandLayout2
 	{                         
 		#region Constructors	
 		internal CommandLayout2(NCommand parent)

@@ -16,6 +16,10 @@ namespace Nevron.UI.WinForm.Controls
 		/// <summary>
 		/// The element is resized.
 		/// </summary>
-		Resize = 2
+		Resize = 2,
+		/// <summary>
+		/// The element keeps its full size, past the bounds.
+		/// </summary>
+		ExceedBounds = 3
 	}
 }

@@ -14,7 +14,7 @@ namespace Nevron.UI.WinForm.Controls
 [DefaultProperty("ImageList")]
 [ToolboxBitmap(typeof(NCommandBarsManager), "Resources.ToolboxBitmaps.NCommandBarsManager.bmp")]
 [Designer(typeof(CommandBarsDesigner))]
-public class NCommandBarsManager : 
+public partial class NCommandBarsManager : 
 	Component,
 	INImageListProvider,
 	INPaletteProvider,

@@ -13,7 +13,7 @@ namespace Nevron.UI.WinForm.Controls
 /// </summary>
 [System.ComponentModel.TypeConverter(typeof(ExpandableObjectConverter))]
 [System.Serializable]
-public class NCommandProperties : ICloneable, INImageListProvider, IDisposable, INPaletteProvider
+public partial class NCommandProperties : ICloneable, INImageListProvider, IDisposable, INPaletteProvider
 {
 	/// <summary>
 	/// Creates a new NCommandProperties instance.

@@ -906,7 +906,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	[LicenseProvider(typeof(NLicenseProvider))]
-	public class NContextMenu2 : NMenuWindow, INHookProvider
+	public partial class NContextMenu2 : NMenuWindow, INHookProvider
 	{
 		#region Constructors And Disposer
 		

@@ -303,7 +303,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// Class that represents NCommandCollection.
 	/// </summary>
 	[Editor(typeof(NCommandCollectionEditor), typeof(UITypeEditor))]
-	public class NCommandCollection : NCollectionBase
+	public partial class NCommandCollection : NCollectionBase
 	{
 		#region Fields
 		[NonSerialized]

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace Nevron.UI.WinForm.Controls {
 	[ToolboxBitmap(typeof(NToolbar), "Resources.ToolboxBitmaps.NToolbar.bmp"), LicenseProvider(typeof(NLicenseProvider))]
 	[ToolboxItem(true), Designer(typeof(NToolbarDesigner))]
-	public class NToolbar : NCommandParent, INHookProvider {
+	public partial class NToolbar : NCommandParent, INHookProvider {
 		[NonSerialized()]
 		internal MessageLoopHook MessageHook;
 		internal bool LoopActive;
