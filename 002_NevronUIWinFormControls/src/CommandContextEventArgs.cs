@@ -15,6 +15,24 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>
 	public class CommandContextEventArgs : EventArgs
 	{
+		public CommandContextEventArgs(NCommandContext context, NCommand command)
+		{
+			m_Context = context;
+			m_Command = command;
+		}
+
+		public NCommandContext Context
+		{
+			get { return m_Context; }
+		}
+
+		public NCommand Command
+		{
+			get { return m_Command; }
+		}
+
+		readonly NCommandContext m_Context;
+		readonly NCommand m_Command;
 	}
 
 	/// <summary>
@@ -23,5 +41,23 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>
 	public class CommandContextCancelEventArgs : CancelEventArgs
 	{
+		public CommandContextCancelEventArgs(NCommandContext context, NCommand command)
+		{
+			m_Context = context;
+			m_Command = command;
+		}
+
+		public NCommandContext Context
+		{
+			get { return m_Context; }
+		}
+
+		public NCommand Command
+		{
+			get { return m_Command; }
+		}
+
+		readonly NCommandContext m_Context;
+		readonly NCommand m_Command;
 	}
 }

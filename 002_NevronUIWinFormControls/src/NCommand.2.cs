@@ -119,7 +119,7 @@ namespace Nevron.UI.WinForm.Controls
     /// Base class for the scroll info classes.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    public abstract class NScrollInfo
+    public abstract partial class NScrollInfo
     {
         #region Constructors
 

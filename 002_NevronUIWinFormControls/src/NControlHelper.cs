@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Nevron.UI.WinForm.Controls
@@ -45,5 +47,52 @@ namespace Nevron.UI.WinForm.Controls
 			if (invalidate)
 				control.Invalidate(true);
 		}
+
+		/// <summary>
+		/// The outermost parent of control (its form, or the control itself).
+		/// </summary>
+		public static Control GetTopLevelParent(Control control)
+		{
+			while (control.Parent != null)
+				control = control.Parent;
+			return control;
+		}
+
+		/// <summary>
+		/// The control's window bounds in screen coordinates.
+		/// </summary>
+		public static Rectangle GetWindowRect(Control control)
+		{
+			if (control.Parent == null)
+				return control.Bounds;
+			return control.Parent.RectangleToScreen(control.Bounds);
+		}
+
+		/// <summary>
+		/// Whether the control's window has a horizontal scroll bar (WS_HSCROLL).
+		/// </summary>
+		public static bool HScroll(Control control)
+		{
+			return (GetStyle(control) & WS_HSCROLL) != 0;
+		}
+
+		/// <summary>
+		/// Whether the control's window has a vertical scroll bar (WS_VSCROLL).
+		/// </summary>
+		public static bool VScroll(Control control)
+		{
+			return (GetStyle(control) & WS_VSCROLL) != 0;
+		}
+
+		private static int GetStyle(Control control)
+		{
+			CreateParams cp = (CreateParams)s_CreateParams.GetValue(control, null);
+			return cp.Style;
+		}
+
+		private const int WS_HSCROLL = 0x00100000;
+		private const int WS_VSCROLL = 0x00200000;
+		private static readonly PropertyInfo s_CreateParams = typeof(Control).GetProperty("CreateParams",
+			BindingFlags.Instance | BindingFlags.NonPublic);
 	}
 }

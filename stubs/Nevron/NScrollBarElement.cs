@@ -1,16 +1,34 @@
 // Stand-in for the outside Nevron.UI library's scroll-bar elements: the scroll bar as a whole
 // (orientation, shaft, pressed track, thumb), its arrow buttons and its thumb, as element
-// renderers draw them. The controls library fills them in from its scroll-bar controls.
+// renderers draw them. The controls library fills them in from its scroll-bar controls. A scroll
+// bar is a range element: a request to change its value goes to whoever handles
+// ValueUpdateRequested.
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Nevron.UI
 {
-	public class NScrollBarElement
+	public class NScrollBarElement : Nevron.Utility.NRangeElement
 	{
 		public NScrollBarElement()
 		{
 			m_Thumb = new NThumbElement();
+			m_Enabled = true;
+		}
+
+		public bool Enabled
+		{
+			get { return m_Enabled; }
+			set { m_Enabled = value; }
+		}
+
+		public event EventHandler<NValueUpdateEventArgs> ValueUpdateRequested;
+
+		public override void RequestValueUpdate(NValueUpdateEventArgs args)
+		{
+			if (ValueUpdateRequested != null)
+				ValueUpdateRequested(this, args);
 		}
 
 		public Orientation Orientation
@@ -43,6 +61,7 @@ namespace Nevron.UI
 		internal Orientation m_Orientation;
 		internal Rectangle m_ShaftBounds;
 		internal Rectangle m_ThumbTrackRect;
+		internal bool m_Enabled;
 		readonly NThumbElement m_Thumb;
 	}
 
