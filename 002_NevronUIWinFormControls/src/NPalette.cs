@@ -116,7 +116,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// palette and raises PaletteChanged.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class NPalette
+	public partial class NPalette
 	{
 		#region Constructors
 
@@ -150,6 +150,7 @@ namespace Nevron.UI.WinForm.Controls
 			m_LookAndFeel = palette.m_LookAndFeel;
 			m_UseThemes = palette.m_UseThemes;
 			FlatBorders = palette.FlatBorders;
+			CopyCommandValues(palette);
 
 			this.OnPaletteChanged(new PaletteChangeEventArgs());
 		}

@@ -9,7 +9,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// Library-wide services of the controls.
 	/// </summary>
-	public sealed class NUIManager
+	public sealed partial class NUIManager
 	{
 		#region Constructors
 
@@ -81,6 +81,24 @@ namespace Nevron.UI.WinForm.Controls
 		/// The palette of the controls that have none of their own.
 		/// </summary>
 		internal static NPalette m_Palette = new NUIPalette();
+
+		/// <summary>
+		/// The mark the font lists draw beside fonts shown at their size (a blank placeholder).
+		/// </summary>
+		internal static ImageList s_BitmapStyleLarge
+		{
+			get
+			{
+				if (s_StyleImages == null)
+				{
+					s_StyleImages = new ImageList();
+					s_StyleImages.Images.Add(new Bitmap(16, 16));
+				}
+				return s_StyleImages;
+			}
+		}
+
+		static ImageList s_StyleImages;
 
 		#endregion
 	}

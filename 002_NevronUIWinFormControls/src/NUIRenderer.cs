@@ -25,7 +25,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// The base of the renderers: it holds the palette the control paints with, a brush and a pen
 	/// that the drawing methods recolour, and the shared drawing helpers.
 	/// </summary>
-	public class NUIRenderer : IDisposable
+	public partial class NUIRenderer : IDisposable
 	{
 		#region Constructors
 
@@ -34,6 +34,7 @@ namespace Nevron.UI.WinForm.Controls
 			m_Palette = CreatePaletteCore();
 			m_Brush = new SolidBrush(Color.Black);
 			m_Pen = new Pen(Color.Black);
+			m_StringFormat = new StringFormat(StringFormat.GenericDefault);
 		}
 
 		#endregion
@@ -52,6 +53,7 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			m_Brush.Dispose();
 			m_Pen.Dispose();
+			m_StringFormat.Dispose();
 		}
 
 		/// <summary>
@@ -93,6 +95,51 @@ namespace Nevron.UI.WinForm.Controls
 					DrawEdge(g, rect, dark, light);
 					rect.Inflate(-1, -1);
 					DrawEdge(g, rect, darkDark, baseColor);
+					break;
+				default:
+					DrawBorder3DMore(g, rect, style, baseColor, borderColor);
+					break;
+			}
+		}
+
+		/// <summary>
+		/// The styles of DrawBorder3D beyond the first ten: Etched and Bump are a sunken and a
+		/// raised line one in the other, the outer styles one line in light and dark, Double two
+		/// lines in borderColor with a gap, the rest one line in borderColor.
+		/// </summary>
+		static void DrawBorder3DMore(Graphics g, Rectangle rect, BorderStyle3D style, Color baseColor, Color borderColor)
+		{
+			Color light = ControlPaint.LightLight(baseColor), dark = ControlPaint.Dark(baseColor);
+			switch (style)
+			{
+				case BorderStyle3D.Etched:
+				case BorderStyle3D.RaisedInnerSunkenOuter:
+					DrawEdge(g, rect, dark, light);
+					rect.Inflate(-1, -1);
+					DrawEdge(g, rect, light, dark);
+					break;
+				case BorderStyle3D.Bump:
+				case BorderStyle3D.SunkenInnerRaisedOuter:
+				case BorderStyle3D.Float:
+				case BorderStyle3D.FloatDiamond:
+					DrawEdge(g, rect, light, dark);
+					rect.Inflate(-1, -1);
+					DrawEdge(g, rect, dark, light);
+					break;
+				case BorderStyle3D.Raised2:
+					DrawBorder3D(g, rect, BorderStyle3D.Raised, baseColor, borderColor);
+					break;
+				case BorderStyle3D.RaisedOuter:
+					DrawEdge(g, rect, light, ControlPaint.DarkDark(baseColor));
+					break;
+				case BorderStyle3D.SunkenOuter:
+				case BorderStyle3D.Lowered:
+					DrawEdge(g, rect, dark, light);
+					break;
+				case BorderStyle3D.Double:
+					DrawEdge(g, rect, borderColor, borderColor);
+					rect.Inflate(-2, -2);
+					DrawEdge(g, rect, borderColor, borderColor);
 					break;
 				default:
 					DrawEdge(g, rect, borderColor, borderColor);
@@ -172,7 +219,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// The base of the renderers that draw for one control, their parent.
 	/// </summary>
-	public class NControlRenderer : NUIRenderer
+	public partial class NControlRenderer : NUIRenderer
 	{
 		public NControlRenderer(Control parent)
 		{

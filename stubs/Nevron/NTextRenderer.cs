@@ -48,6 +48,15 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
+		/// Draws text horizontally into bounds in the given colour with the DrawText flags of
+		/// formatMask.
+		/// </summary>
+		public static void DrawText(Graphics g, Font font, Rectangle bounds, string text, Color color, int formatMask)
+		{
+			DrawText(g, font, bounds, text, color, formatMask, TextOrientation.Horizontal);
+		}
+
+		/// <summary>
 		/// The size of text laid out in bounds with the DrawText flags of formatMask.
 		/// </summary>
 		public static Size MeasureText(Graphics g, Rectangle bounds, string text, Font font, int formatMask)

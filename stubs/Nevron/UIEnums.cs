@@ -14,7 +14,23 @@ namespace Nevron.UI
 		RaisedInner,
 		SunkenInner,
 		Flat3D,
-		FlatThick
+		FlatThick,
+		Default,
+		Single,
+		Solid,
+		Double,
+		Etched,
+		Bump,
+		Lowered,
+		Raised2,
+		RaisedOuter,
+		SunkenOuter,
+		RaisedInnerSunkenOuter,
+		SunkenInnerRaisedOuter,
+		StaticFlat,
+		Float,
+		FloatDiamond,
+		WindowsXP
 	}
 
 	[System.Flags]
