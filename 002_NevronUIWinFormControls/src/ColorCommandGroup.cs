@@ -13,7 +13,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>
 	[ToolboxItem(false)]
 	[EditorBrowsable(EditorBrowsableState.Never)]
-	internal class ColorCommandGroup : NCommandGroup
+	internal partial class ColorCommandGroup : NCommandGroup
 	{
 		#region Constructors
 		/// <summary>

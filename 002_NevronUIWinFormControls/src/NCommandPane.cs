@@ -124,7 +124,7 @@ namespace Nevron.UI.WinForm.Controls
 		/// <summary>
 		/// Creates the pane that holds the group's commands.
 		/// </summary>
-		protected virtual NCommandPane CreatePaneCore()
+		protected virtual Control CreatePaneCore()
 		{
 			return new NCommandPane(this);
 		}

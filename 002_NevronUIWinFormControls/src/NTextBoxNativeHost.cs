@@ -121,29 +121,28 @@ namespace Nevron.UI.WinForm.Controls
 			if (m_Handle == IntPtr.Zero || (!m_HScrollBar.Visible && !m_VScrollBar.Visible))
 				return;
 
-			IntPtr hdc = NUser32.GetWindowDC(m_Handle);
-			if (hdc == IntPtr.Zero)
+			Message m = Message.Create(m_Handle, WM_NCPAINT, (IntPtr)1, IntPtr.Zero);
+			PaintEventArgs e = NControlBorder.BeginWindowPaint(ref m);
+			if (e == null)
 				return;
 			try
 			{
-				using (Graphics g = Graphics.FromHdc(hdc))
+				Graphics g = e.Graphics;
+				NScrollBarElementRenderer renderer = NScrollBarElementRenderer.For(Palette);
+				if (m_HScrollBar.Visible)
+					PaintBar(g, renderer, m_HScrollBar, false);
+				if (m_VScrollBar.Visible)
+					PaintBar(g, renderer, m_VScrollBar, true);
+				if (m_HScrollBar.Visible && m_VScrollBar.Visible)
 				{
-					NScrollBarElementRenderer renderer = NScrollBarElementRenderer.For(Palette);
-					if (m_HScrollBar.Visible)
-						PaintBar(g, renderer, m_HScrollBar, false);
-					if (m_VScrollBar.Visible)
-						PaintBar(g, renderer, m_VScrollBar, true);
-					if (m_HScrollBar.Visible && m_VScrollBar.Visible)
-					{
-						Rectangle corner = new Rectangle(m_VBounds.X, m_HBounds.Y, m_VBounds.Width, m_HBounds.Height);
-						using (SolidBrush brush = new SolidBrush(SystemColors.Control))
-							g.FillRectangle(brush, corner);
-					}
+					Rectangle corner = new Rectangle(m_VBounds.X, m_HBounds.Y, m_VBounds.Width, m_HBounds.Height);
+					using (SolidBrush brush = new SolidBrush(SystemColors.Control))
+						g.FillRectangle(brush, corner);
 				}
 			}
 			finally
 			{
-				NUser32.ReleaseDC(m_Handle, hdc);
+				NControlBorder.EndWindowPaint(ref m, e);
 			}
 		}
 
@@ -202,6 +201,8 @@ namespace Nevron.UI.WinForm.Controls
 			bool rtl = m_Owner.RightToLeft == RightToLeft.Yes;
 			m_VBounds = v ? new Rectangle(rtl ? bw : size.Width - bw - vw, bw, vw, Math.Max(0, size.Height - 2 * bw - (h ? hh : 0))) : Rectangle.Empty;
 			m_HBounds = h ? new Rectangle(bw + (rtl && v ? vw : 0), size.Height - bw - hh, Math.Max(0, size.Width - 2 * bw - (v ? vw : 0)), hh) : Rectangle.Empty;
+			m_VScrollBar.Bounds = m_VBounds;
+			m_HScrollBar.Bounds = m_HBounds;
 			m_VScrollBar.Width = m_VBounds.Width;
 			m_HScrollBar.Width = m_HBounds.Width;
 

@@ -9,7 +9,9 @@ namespace Nevron.Utility
 		PE,
 		Professional,
 		Enterprise,
-		COMMUNITY
+		COMMUNITY,
+		PRO,
+		Industrial
 	}
 
 	public sealed class NLicenseManager

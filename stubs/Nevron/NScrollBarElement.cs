@@ -31,6 +31,15 @@ namespace Nevron.UI
 				ValueUpdateRequested(this, args);
 		}
 
+		/// <summary>
+		/// The bar's bounds in its window.
+		/// </summary>
+		public Rectangle Bounds
+		{
+			get { return m_Bounds; }
+			set { m_Bounds = value; }
+		}
+
 		public Orientation Orientation
 		{
 			get { return m_Orientation; }
@@ -62,6 +71,7 @@ namespace Nevron.UI
 		internal Rectangle m_ShaftBounds;
 		internal Rectangle m_ThumbTrackRect;
 		internal bool m_Enabled;
+		internal Rectangle m_Bounds;
 		readonly NThumbElement m_Thumb;
 	}
 

@@ -1,0 +1,117 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Nevron.UI.WinForm.Controls
+{
+	public sealed partial class NUIManager
+	{
+		#region Components
+		/// <summary>
+		/// Registers a component (a command bars manager) with the library.
+		/// </summary>
+		public static void RegisterComponent(Component component)
+		{
+			if (!s_Components.Contains(component))
+				s_Components.Add(component);
+		}
+
+		public static void UnregisterComponent(Component component)
+		{
+			s_Components.Remove(component);
+		}
+		#endregion
+
+		#region Windows
+		/// <summary>
+		/// Hands palette to control and, when it is no palette provider, to the controls inside it.
+		/// </summary>
+		public static void ApplyPalette(Control control, NPalette palette)
+		{
+			ApplyPalette(control, palette, true);
+		}
+
+		/// <summary>
+		/// The focused control of the active form, following nested containers; null when no form
+		/// of the application is active.
+		/// </summary>
+		public static Control GetActiveControl()
+		{
+			ContainerControl container = Form.ActiveForm;
+			Control active = container;
+			while (container != null && container.ActiveControl != null)
+			{
+				active = container.ActiveControl;
+				container = active as ContainerControl;
+			}
+			return active;
+		}
+
+		/// <summary>
+		/// The application's main window: the active form, else the first open form.
+		/// </summary>
+		public static Control MainWindow
+		{
+			get
+			{
+				if (Form.ActiveForm != null)
+					return Form.ActiveForm;
+				return Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+			}
+		}
+
+		/// <summary>
+		/// The working area of the screen under the mouse.
+		/// </summary>
+		public static Rectangle WorkingArea
+		{
+			get { return Screen.FromPoint(Control.MousePosition).WorkingArea; }
+		}
+
+		internal static int ThreadID
+		{
+			get { return Thread.CurrentThread.ManagedThreadId; }
+		}
+		#endregion
+
+		#region Menu defaults
+		/// <summary>
+		/// The library-wide menu settings: the default menu window type, the delay before a
+		/// submenu opens, the popup animation and its length, and the drop shadow.
+		/// </summary>
+		internal sealed class MenuDefaults
+		{
+			internal Type lIl1lIIll = typeof(NMenuWindow);
+			internal int m_PopupDelay = 250;
+			internal MenuAnimation PopupAnimation = MenuAnimation.None;
+			internal int PopupAnimationInterval = 150;
+			internal bool DropShadow = true;
+		}
+
+		internal static MenuDefaults l1ll1IlI1
+		{
+			get { return s_MenuDefaults; }
+		}
+
+		internal static MenuDefaults m_Defaults
+		{
+			get { return s_MenuDefaults; }
+		}
+
+		internal static MenuDefaults MenuSettings
+		{
+			get { return s_MenuDefaults; }
+		}
+		#endregion
+
+		#region Fields
+		internal static bool s_bComponentsInitializing;
+		internal static readonly ArrayList s_Components = new ArrayList();
+		static readonly MenuDefaults s_MenuDefaults = new MenuDefaults();
+
+		#endregion
+	}
+}
