@@ -7,9 +7,9 @@ namespace Nevron.UI.WinForm.Controls
 {
 	/// <summary>
 	/// The modal loop of a toolbar or context menu while its menus are open. It filters the
-	/// application's messages: the owner, its menu windows and the windows listed in l1ll11III get
-	/// theirs; a mouse press anywhere else ends the loop; keys go to the keyboard tool of the
-	/// innermost open menu.
+	/// messages the loop takes from the queue: the owner, its menu windows and the windows listed
+	/// in l1ll11III get theirs; a mouse press anywhere else ends the loop; keys go to the keyboard
+	/// tool of the innermost open menu.
 	/// </summary>
 	internal class MessageLoopHook : MessageHookManager
 	{
@@ -19,25 +19,9 @@ namespace Nevron.UI.WinForm.Controls
 			l1ll11III = new ArrayList();
 		}
 
-		public override void BeginMessageLoop()
-		{
-			// The loop pumps the application's queue, so the loop sees the messages as a filter.
-			AddFilter();
-			base.BeginMessageLoop(false);
-		}
-
-		public new void EndMessageLoop()
-		{
-			RemoveFilter();
-			base.EndMessageLoop();
-		}
-
 		public override bool PreFilterMessage(ref Message m)
 		{
 			int msg = m.Msg;
-			// The loop's own fetch hands over nothing to dispatch.
-			if(msg == WM_NULL)
-				return true;
 			if(!LoopEntered || m_Owner.IsDisposing)
 				return false;
 
@@ -121,7 +105,6 @@ namespace Nevron.UI.WinForm.Controls
 				EndMessageLoop();
 		}
 
-		private const int WM_NULL = 0x0000;
 		private const int WM_KEYDOWN = 0x0100;
 		private const int WM_KEYUP = 0x0101;
 		private const int WM_CHAR = 0x0102;

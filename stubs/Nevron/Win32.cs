@@ -75,7 +75,7 @@ namespace Nevron.Utility
 		public const int CS_DROPSHADOW = 0x20000;
 	}
 
-	public static class NUser32
+	public static partial class NUser32
 	{
 		public const int SW_HIDE = 0;
 		public const int SW_SHOWNOACTIVATE = 4;

@@ -1,0 +1,336 @@
+// Stand-in for the outside Nevron.Utility library's Windows API wrappers (NUser32): messages,
+// message loops, hooks, capture and scrolling. Windows is not here. A message to a window handle
+// goes to the Windows Forms control (or native window) of the handle through its window
+// procedure; a modal loop fetches the application's queued messages by pumping it
+// (Application.DoEvents) while a message filter takes them, and dispatches them one by one;
+// system hooks can't be installed, so a hook is a handle that is never called; what has no
+// Windows Forms meaning (capture owner, window subclassing, native scroll bars) gives the
+// neutral value. No Windows DLL is called.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Nevron.Utility
+{
+	public static partial class NUser32
+	{
+		#region Messages
+
+		/// <summary>
+		/// Runs a message through the window procedure of the handle's window; returns its result
+		/// (0 for no window).
+		/// </summary>
+		public static int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
+		{
+			Message m = Message.Create(hWnd, msg, wParam, lParam);
+			return CallWindowProcedure(ref m) ? m.Result.ToInt32() : 0;
+		}
+
+		public static int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam)
+		{
+			return SendMessage(hWnd, msg, new IntPtr(wParam), new IntPtr(lParam));
+		}
+
+		/// <summary>
+		/// Delivers the message later, on the window's thread.
+		/// </summary>
+		public static bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
+		{
+			Control control = Control.FromHandle(hWnd);
+			if(control == null || !control.IsHandleCreated)
+				return false;
+			control.BeginInvoke(new MethodInvoker(delegate { SendMessage(hWnd, msg, wParam, lParam); }));
+			return true;
+		}
+
+		/// <summary>
+		/// The subclassed window procedure is the window's own one.
+		/// </summary>
+		public static int CallWindowProc(IntPtr lpPrevWndFunc, IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
+		{
+			return SendMessage(hWnd, msg, wParam, lParam);
+		}
+
+		/// <summary>
+		/// Has the window work out its frame again: here it is repainted with its frame.
+		/// </summary>
+		public static void SendNCCalcSize(IntPtr hWnd)
+		{
+			Control control = Control.FromHandle(hWnd);
+			if(control != null)
+				control.Invalidate(true);
+		}
+
+		public static int LoWord(IntPtr value)
+		{
+			return (short)(value.ToInt64() & 0xFFFF);
+		}
+
+		public static int HiWord(IntPtr value)
+		{
+			return (short)((value.ToInt64() >> 16) & 0xFFFF);
+		}
+
+		#endregion
+
+		#region Message loop
+
+		/// <summary>
+		/// Takes the next message of the application's queue, or WM_NULL when none came within a
+		/// short wait; always 1 (there is no WM_QUIT here).
+		/// </summary>
+		public static int GetMessage(ref MSG msg, IntPtr hWnd, int wMsgFilterMin, int wMsgFilterMax)
+		{
+			while(true)
+			{
+				lock(s_Queue)
+				{
+					if(s_Queue.Count != 0)
+					{
+						msg = (MSG)s_Queue.Dequeue();
+						return 1;
+					}
+				}
+				// The queue is pumped with a filter that takes every message from it instead of
+				// dispatching it.
+				bool added = false;
+				if(!s_Catcher.Active)
+				{
+					s_Catcher.Active = added = true;
+					Application.AddMessageFilter(s_Catcher);
+				}
+				try
+				{
+					Application.DoEvents();
+				}
+				finally
+				{
+					if(added)
+					{
+						Application.RemoveMessageFilter(s_Catcher);
+						s_Catcher.Active = false;
+					}
+				}
+				lock(s_Queue)
+				{
+					if(s_Queue.Count != 0)
+						continue;
+				}
+				// Timers and invokes ran in the pump without queuing anything: after a short wait
+				// an empty message (WM_NULL) lets the caller's loop look at its state.
+				Thread.Sleep(10);
+				msg = new MSG();
+				return 1;
+			}
+		}
+
+		public static bool TranslateMessage(ref MSG msg)
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// Gives a message to its window: keys first to the control's key preprocessing, then
+		/// the window procedure.
+		/// </summary>
+		public static IntPtr DispatchMessage(ref MSG msg)
+		{
+			Message m = Message.Create(msg.hwnd, msg.msg, msg.wParam, msg.lParam);
+			if(msg.msg >= WM_KEYFIRST && msg.msg <= WM_KEYLAST)
+			{
+				Control control = Control.FromHandle(msg.hwnd);
+				if(control != null && control.PreProcessControlMessage(ref m) == PreProcessControlState.MessageProcessed)
+					return IntPtr.Zero;
+			}
+			CallWindowProcedure(ref m);
+			return m.Result;
+		}
+
+		/// <summary>
+		/// Ends the application's message loop on this thread.
+		/// </summary>
+		public static void PostQuitMessage(int exitCode)
+		{
+			Application.ExitThread();
+		}
+
+		#endregion
+
+		#region Hooks
+
+		/// <summary>
+		/// System hooks can't be installed: the hook is a handle its procedure is never called
+		/// through.
+		/// </summary>
+		public static IntPtr SetWindowsHookEx(int idHook, Delegate lpfn, IntPtr hMod, int dwThreadId)
+		{
+			return new IntPtr(Interlocked.Increment(ref s_NextHook));
+		}
+
+		public static bool UnhookWindowsHookEx(IntPtr hhk)
+		{
+			return hhk != IntPtr.Zero;
+		}
+
+		public static int CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, ref Message m)
+		{
+			return 0;
+		}
+
+		public static int CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, ref NWin32.MOUSEHOOKSTRUCT hook)
+		{
+			return 0;
+		}
+
+		public static int CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, ref NWin32.MSLLHOOKSTRUCT hook)
+		{
+			return 0;
+		}
+
+		public static int CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, ref NWin32.CWPSTRUCT cwp)
+		{
+			return 0;
+		}
+
+		public static int CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, IntPtr lParam)
+		{
+			return 0;
+		}
+
+		/// <summary>
+		/// Window procedures can't be replaced: nothing was there before (IntPtr.Zero).
+		/// </summary>
+		public static IntPtr SetWindowLong(IntPtr hWnd, int nIndex, WindowProc newProc)
+		{
+			return IntPtr.Zero;
+		}
+
+		public static IntPtr SetWindowLong(IntPtr hWnd, int nIndex, IntPtr newProc)
+		{
+			return IntPtr.Zero;
+		}
+
+		#endregion
+
+		#region Windows
+
+		/// <summary>
+		/// Shows (or, with AW_HIDE, hides) the window without activating it; the animation itself
+		/// is not played.
+		/// </summary>
+		public static bool AnimateWindow(IntPtr hWnd, int time, int flags)
+		{
+			ShowWindow(hWnd, (flags & AW_HIDE) != 0 ? SW_HIDE : SW_SHOWNOACTIVATE);
+			return true;
+		}
+
+		/// <summary>
+		/// Menus can have drop shadows (they draw them themselves).
+		/// </summary>
+		public static bool CanHaveShadow()
+		{
+			return true;
+		}
+
+		public static IntPtr GetActiveWindow()
+		{
+			Form form = Form.ActiveForm;
+			return form != null ? form.Handle : IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// Which window holds the mouse is not known here: none.
+		/// </summary>
+		public static IntPtr GetCapture()
+		{
+			return IntPtr.Zero;
+		}
+
+		public static bool ReleaseCapture()
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// There are no native scroll bars to set: returns the position asked for.
+		/// </summary>
+		public static int SetScrollInfo(IntPtr hWnd, int fnBar, ref NWin32.SCROLLINFO info, bool redraw)
+		{
+			return info.nPos;
+		}
+
+		/// <summary>
+		/// Scrolls the window's contents: its child controls move by (dx, dy) with
+		/// SW_SCROLLCHILDREN, and the window is repainted.
+		/// </summary>
+		public static int ScrollWindowEx(IntPtr hWnd, int dx, int dy, IntPtr prcScroll, ref NWin32.RECT scroll, IntPtr hrgnUpdate, ref NWin32.RECT clip, int flags)
+		{
+			Control control = Control.FromHandle(hWnd);
+			if(control == null)
+				return 0;
+			if((flags & SW_SCROLLCHILDREN) != 0)
+			{
+				foreach(Control child in control.Controls)
+					child.Location = new Point(child.Left + dx, child.Top + dy);
+			}
+			control.Invalidate(true);
+			return 1;
+		}
+
+		#endregion
+
+		/// <summary>
+		/// Calls the window procedure of the native window (or control) of the handle.
+		/// </summary>
+		private static bool CallWindowProcedure(ref Message m)
+		{
+			object window = NativeWindow.FromHandle(m.HWnd);
+			MethodInfo method = s_NativeWndProc;
+			if(window == null)
+			{
+				window = Control.FromHandle(m.HWnd);
+				method = s_ControlWndProc;
+			}
+			if(window == null)
+				return false;
+			object[] args = new object[] { m };
+			method.Invoke(window, args);
+			m = (Message)args[0];
+			return true;
+		}
+
+		/// <summary>
+		/// Takes every message of the queue into s_Queue while GetMessage pumps it.
+		/// </summary>
+		private class MessageCatcher : IMessageFilter
+		{
+			public bool PreFilterMessage(ref Message m)
+			{
+				MSG msg = new MSG();
+				msg.hwnd = m.HWnd;
+				msg.msg = m.Msg;
+				msg.wParam = m.WParam;
+				msg.lParam = m.LParam;
+				lock(s_Queue)
+					s_Queue.Enqueue(msg);
+				return true;
+			}
+
+			internal bool Active;
+		}
+
+		private static readonly Queue s_Queue = new Queue();
+		private static readonly MessageCatcher s_Catcher = new MessageCatcher();
+		private static readonly MethodInfo s_NativeWndProc = typeof(NativeWindow).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+		private static readonly MethodInfo s_ControlWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+		private static int s_NextHook;
+
+		private const int WM_KEYFIRST = 0x0100;
+		private const int WM_KEYLAST = 0x0108;
+		private const int AW_HIDE = 0x00010000;
+		private const int SW_SCROLLCHILDREN = 0x0001;
+	}
+}
