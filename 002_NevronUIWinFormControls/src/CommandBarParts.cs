@@ -177,6 +177,17 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
+		/// Gets the manager's image list, which commands without their own take.
+		/// </summary>
+		internal ImageList AssignedImageList
+		{
+			get
+			{
+				return ImageListValue;
+			}
+		}
+
+		/// <summary>
 		/// Lays the docks out again.
 		/// </summary>
 		internal void UpdateLayout()
@@ -202,6 +213,126 @@ namespace Nevron.UI.WinForm.Controls
 			foreach(NDockingToolbar toolbar in DockingToolbars)
 				toolbar.AllowDrop = false;
 		}
+	}
+
+	public partial class NCommandProperties
+	{
+		/// <summary>
+		/// Gets or sets the command's image list without marking it as its own (an inherited
+		/// list).
+		/// </summary>
+		internal ImageList AssignedImageList
+		{
+			get
+			{
+				return m_ImageList;
+			}
+			set
+			{
+				m_ImageList = value;
+			}
+		}
+		internal int Id
+		{
+			get
+			{
+				return m_ID;
+			}
+		}
+
+		// Further names of the properties' flags.
+		internal ref bool m_CanSelect
+		{
+			get
+			{
+				return ref m_Selectable;
+			}
+		}
+		internal ref bool m_bBeginGroup
+		{
+			get
+			{
+				return ref m_BeginGroup;
+			}
+		}
+		internal ref bool m_bBeginSection
+		{
+			get
+			{
+				return ref m_BeginGroup;
+			}
+		}
+		internal ref bool m_bExitLoopOnClick
+		{
+			get
+			{
+				return ref m_CloseMenuOnClick;
+			}
+		}
+		internal ref bool lIl1II11I
+		{
+			get
+			{
+				return ref m_CloseMenuOnClick;
+			}
+		}
+		internal ref bool m_HasOwnImageList
+		{
+			get
+			{
+				return ref m_ImageListAssigned;
+			}
+		}
+		internal ref bool m_bLocalImageList
+		{
+			get
+			{
+				return ref m_ImageListAssigned;
+			}
+		}
+		internal ref bool m_Customizable
+		{
+			get
+			{
+				return ref m_Designable;
+			}
+		}
+		internal ref ShowArrowStyle m_EmptyArrowVisibility
+		{
+			get
+			{
+				return ref m_ShowArrowStyle;
+			}
+		}
+		/// <summary>
+		/// The command a pendant copy stands for (its QueryUIState state is the source's).
+		/// </summary>
+		internal ref object m_ReferencedCommand
+		{
+			get
+			{
+				return ref m_Tag;
+			}
+		}
+
+		/// <summary>
+		/// Identifies the built-in commands of a control's own context menu.
+		/// </summary>
+		internal int m_iInternalID;
+		/// <summary>
+		/// The object (command) a copy of a hosted-control command was made from.
+		/// </summary>
+		internal object l1II1lIIl;
+		/// <summary>
+		/// Whether the command is selected while the bars are customized (drawn with a frame).
+		/// </summary>
+		internal bool m_bSelected;
+		internal bool m_AllowHover = true;
+		internal bool m_bIconColumn = true;
+		/// <summary>
+		/// Whether the command answers to the mnemonic of its text.
+		/// </summary>
+		internal bool l111IIIll = true;
 	}
 
 	public partial class NCommandManager

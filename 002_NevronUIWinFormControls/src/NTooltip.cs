@@ -25,9 +25,25 @@ namespace Nevron.UI.WinForm.Controls
 			TooltipWindow.SetTooltip(control);
 		}
 
+		/// <summary>
+		/// Shows the title and text set last for another control.
+		/// </summary>
+		public void SetTooltip(Control control)
+		{
+			TooltipWindow.SetTooltip(control);
+		}
+
 		public void RemoveTooltip()
 		{
 			TooltipWindow.RemoveTooltip();
+		}
+
+		/// <summary>
+		/// Removes the tooltip, after the short hide delay when delay is set.
+		/// </summary>
+		public void RemoveTooltip(bool delay)
+		{
+			TooltipWindow.RemoveTooltip(delay);
 		}
 
 		public void Dispose()
