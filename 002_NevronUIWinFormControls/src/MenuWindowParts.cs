@@ -23,6 +23,7 @@ namespace Nevron.UI.WinForm.Controls
 			get
 			{
 				CreateParams cp = new CreateParams();
+				cp.Caption = Text;
 				cp.Parent = IntPtr.Zero;
 				cp.Style |= NU32.WS_POPUP;
 				cp.ExStyle |= NU32.WS_EX_TOOLWINDOW | NU32.WS_EX_TOPMOST;

@@ -28,7 +28,6 @@ namespace Nevron.UI.WinForm.Controls
 			TooltipsEnabled = true;
 			DropDownDelayEnabled = true;
 			BorderEnabled = false;
-			OwnsCommands = true;
 			BackgroundMode = BackgroundType.ControlSpecific;
 			DefaultStyle = CommandStyle.Image;
 			CurrentLayout = CommandLayout.HorizontalSingleRow;
@@ -37,6 +36,8 @@ namespace Nevron.UI.WinForm.Controls
 
 			PreInit();
 			CommandItems = CreateCommandsCore();
+			// A parent without its own collection (a menu window) shows commands of another.
+			OwnsCommands = CommandItems != null;
 			if(CommandItems != null)
 			{
 				CommandItems.AfterInsert += new EventHandler(OnAfterInsertCommand);

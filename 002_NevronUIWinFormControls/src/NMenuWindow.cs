@@ -15,7 +15,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>
 	[ToolboxItem(false)]
 	[LicenseProvider(typeof(NLicenseProvider))]
-	public class NMenuWindow : Nevron.UI.WinForm.Controls.NCommandParent
+	public partial class NMenuWindow : Nevron.UI.WinForm.Controls.NCommandParent
 	{
 		#region Constructors And Disposer
 
@@ -54,6 +54,7 @@ namespace Nevron.UI.WinForm.Controls
 				// is a bare popup with no child style. WS_EX_TOOLWINDOW keeps it off the taskbar,
 				// and WS_EX_TOPMOST keeps it above other windows.
 				CreateParams cp = new CreateParams();
+				cp.Caption = Text;
 				cp.Style = WS_POPUP;
 		
 				// Use the main window since in N2.0 NDockManger and NFloatingWindow, etc

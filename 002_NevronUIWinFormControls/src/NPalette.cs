@@ -144,6 +144,10 @@ namespace Nevron.UI.WinForm.Controls
 		/// </summary>
 		public void Copy(NPalette palette)
 		{
+			// Nothing to copy from (the command bars manager copies its palette into its docks
+			// before it has made it).
+			if(palette == null)
+				return;
 			m_ColorTable.Copy(palette.m_ColorTable);
 			paletteInheritance = palette.paletteInheritance;
 			m_ColorScheme = palette.m_ColorScheme;
