@@ -115,6 +115,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// The colours and look that a control paints with. Copy takes over the values of another
 	/// palette and raises PaletteChanged.
 	/// </summary>
+	[Serializable]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public partial class NPalette
 	{
@@ -133,6 +134,7 @@ namespace Nevron.UI.WinForm.Controls
 		/// <summary>
 		/// Occurs when the values of the palette change.
 		/// </summary>
+		[field: NonSerialized]
 		public event PaletteChangeEventHandler PaletteChanged;
 
 		#endregion
@@ -247,6 +249,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// The palette a control creates for itself.
 	/// </summary>
+	[Serializable]
 	public class NUIPalette : NPalette
 	{
 	}
