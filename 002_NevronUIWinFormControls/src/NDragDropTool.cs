@@ -151,8 +151,14 @@ namespace Nevron.UI.WinForm.Controls
 
 			m_DragStart = new Point(e.X, e.Y);
 			m_Command = comm;
-			if(m_Parent.CommandBarsManager != null)
-				m_Parent.CommandBarsManager.SetSelectedCommand(comm);
+			NCommandBarsManager manager = m_Parent.CommandBarsManager;
+			if(manager != null)
+			{
+				if(manager.SelectedCommand != null && manager.SelectedCommand != comm)
+					manager.SelectedCommand.m_Properties.m_bSelected = false;
+				manager.SetSelectedCommand(comm);
+			}
+			comm.m_Properties.m_bSelected = true;
 			m_Parent.InvalidateCommand(comm);
 			return true;
 		}
@@ -191,8 +197,12 @@ namespace Nevron.UI.WinForm.Controls
 		internal void l1lll1lI1()
 		{
 			m_Command = null;
-			if(m_Parent.CommandBarsManager != null)
-				m_Parent.CommandBarsManager.ClearDroppedCommands(true);
+			NCommandBarsManager manager = m_Parent.CommandBarsManager;
+			if(manager == null)
+				return;
+			if(manager.SelectedCommand != null)
+				manager.SelectedCommand.m_Properties.m_bSelected = false;
+			manager.ClearDroppedCommands(true);
 		}
 
 		internal NCommandParent m_Parent;
