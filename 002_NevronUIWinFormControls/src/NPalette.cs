@@ -115,8 +115,9 @@ namespace Nevron.UI.WinForm.Controls
 	/// The colours and look that a control paints with. Copy takes over the values of another
 	/// palette and raises PaletteChanged.
 	/// </summary>
+	[Serializable]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class NPalette
+	public partial class NPalette
 	{
 		#region Constructors
 
@@ -133,6 +134,7 @@ namespace Nevron.UI.WinForm.Controls
 		/// <summary>
 		/// Occurs when the values of the palette change.
 		/// </summary>
+		[field: NonSerialized]
 		public event PaletteChangeEventHandler PaletteChanged;
 
 		/// <summary>
@@ -149,12 +151,17 @@ namespace Nevron.UI.WinForm.Controls
 		/// </summary>
 		public void Copy(NPalette palette)
 		{
+			// Nothing to copy from (the command bars manager copies its palette into its docks
+			// before it has made it).
+			if(palette == null)
+				return;
 			m_ColorTable.Copy(palette.m_ColorTable);
 			paletteInheritance = palette.paletteInheritance;
 			m_ColorScheme = palette.m_ColorScheme;
 			m_LookAndFeel = palette.m_LookAndFeel;
 			m_UseThemes = palette.m_UseThemes;
 			FlatBorders = palette.FlatBorders;
+			CopyCommandValues(palette);
 
 			this.OnPaletteChanged(new PaletteChangeEventArgs());
 		}
@@ -330,6 +337,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// The palette a control creates for itself.
 	/// </summary>
+	[Serializable]
 	public class NUIPalette : NPalette
 	{
 	}
