@@ -14,7 +14,7 @@ using Nevron.UI;
 
 namespace Nevron.UI.WinForm.Controls
 {
-    public class NFillInfo : NRenderInfo
+    public partial class NFillInfo : NRenderInfo
     {
 		#region Constructors
 

@@ -99,8 +99,8 @@ namespace Nevron.UI.WinForm.Controls
 			this.m_Pen.Color = this.m_Palette.m_ColorTable.l11Ill1II.Color;
 			g.DrawRectangle( this.m_Pen, this.m_FillRect );
 
-			// The inner white highlight is drawn only for blended palettes below full intensity.
-			if(this.m_Palette.BlendStyle == BlendStyle.NoBlend || this.m_Palette.l1llll1I == ColorIntensity.Intensity100)
+			// The inner white highlight is drawn only for blended palettes with a border highlight.
+			if(this.m_Palette.BlendStyle == BlendStyle.NoBlend || this.m_Palette.m_BorderHighlight == 0)
 				return;
 			
 			// Draw highlight

@@ -31,7 +31,7 @@ namespace Nevron.UI.WinForm.Controls
 		/// as the image and the item are high, plus 6 pixels, when a column is shown), then the
 		/// text up to the right edge. g may be null.
 		/// </summary>
-		public virtual void UpdateRects(Graphics g, NListBoxItem item)
+		protected internal virtual void UpdateRects(Graphics g, NListBoxItem item)
 		{
 			Rectangle rect = item.ItemRect;
 			m_FillRect = rect;

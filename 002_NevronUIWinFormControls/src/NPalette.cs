@@ -320,7 +320,7 @@ namespace Nevron.UI.WinForm.Controls
 		internal PaletteInheritance l1lllI11 { get { return paletteInheritance; } set { paletteInheritance = value; } }
 		internal PaletteInheritance m_InheritFlags { get { return paletteInheritance; } set { paletteInheritance = value; } }
 		internal PaletteInheritance m_PaletteInheritance { get { return paletteInheritance; } set { paletteInheritance = value; } }
-		internal ColorScheme l1llll1I { get { return m_ColorScheme; } }
+		internal ColorScheme l1llll1I { get { return m_ColorScheme; } set { m_ColorScheme = value; } }
 		internal ColorScheme PaletteStyle { get { return m_ColorScheme; } }
 		internal bool m_XPThemeEnabled { get { return IsXPThemeEnabled; } }
 		internal bool m_bUseThemes { get { return IsXPThemeEnabled; } }

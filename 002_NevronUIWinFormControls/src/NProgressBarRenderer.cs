@@ -545,7 +545,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// NProgressBarRenderInfo is the NUIRenderInfo used during the rendering of the progress bar control.
 	/// </summary>
-	public class NProgressBarRenderInfo : NControlBorderProviderRenderInfo
+	public partial class NProgressBarRenderInfo : NControlBorderProviderRenderInfo
 	{
 		#region Fields
 

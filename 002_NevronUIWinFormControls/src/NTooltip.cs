@@ -33,6 +33,14 @@ namespace Nevron.UI.WinForm.Controls
 			TooltipWindow.SetTooltip(control);
 		}
 
+		/// <summary>
+		/// The item showing the tooltip's text.
+		/// </summary>
+		public NUIItem Content
+		{
+			get { return TooltipWindow.BodyItem; }
+		}
+
 		public void RemoveTooltip()
 		{
 			TooltipWindow.RemoveTooltip();

@@ -22,7 +22,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>
 	[LicenseProvider(typeof(NLicenseProvider))]
 	[ToolboxBitmap(typeof(Nevron.UI.WinForm.Controls.NTreeView), "Resources.ToolboxBitmaps.NTreeView.bmp")]
-	public class NTreeView : TreeView, INRendererProvider, INImageListProvider, Nevron.UI.WinForm.Controls.INScrollableControl, INUIElementHost, INUINode, Nevron.Dom.INNode, INReferenceHolder, INSuspendable, INReferenceProvider, INControlBorderProvider, INPaletteProvider
+	public partial class NTreeView : TreeView, INRendererProvider, INImageListProvider, Nevron.UI.WinForm.Controls.INScrollableControl, INUIElementHost, INUINode, Nevron.Dom.INNode, INReferenceHolder, INSuspendable, INReferenceProvider, INControlBorderProvider, INPaletteProvider
 	{
 		#region Constructors
 

@@ -11,7 +11,14 @@ namespace Nevron.Utility
 		Enterprise,
 		COMMUNITY,
 		PRO,
-		Industrial
+		Industrial,
+		Pro,
+		Standard,
+		Internet,
+		NetworkNodeLocked,
+		WinForm,
+		Basic,
+		Nitro
 	}
 
 	public sealed class NLicenseManager

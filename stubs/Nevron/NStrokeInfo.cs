@@ -42,6 +42,9 @@ namespace Nevron.UI
 			}
 		}
 
+		// The name the entry box uses for the rounding.
+		internal float l1lI1I11II { get { return Rounding; } set { Rounding = value; } }
+
 		/// <summary>
 		/// The edges whose corners are rounded.
 		/// </summary>

@@ -147,6 +147,14 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
+		/// The size of the item's bounds.
+		/// </summary>
+		public Size Size
+		{
+			get { return this.Bounds.Size; }
+		}
+
+		/// <summary>
 		/// The smallest size the item asks for.
 		/// </summary>
 		public virtual Size MinimumSize

@@ -35,6 +35,26 @@ namespace Nevron.Utility
 		}
 
 		/// <summary>
+		/// TVM_GETITEM to a tree view: fills item.state with the selected (TVIS_SELECTED) and
+		/// expanded (TVIS_EXPANDED) bits of the node whose handle is item.hItem, as far as
+		/// item.stateMask asks; 1 when the node was found, else 0.
+		/// </summary>
+		public static int SendMessage(IntPtr hWnd, int msg, int wParam, ref NWin32.TV_ITEM item)
+		{
+			TreeView tree = Control.FromHandle(hWnd) as TreeView;
+			if(tree == null || (msg != TVM_GETITEMA && msg != TVM_GETITEMW))
+				return 0;
+			TreeNode node = TreeNode.FromHandle(tree, item.hItem);
+			if(node == null)
+				return 0;
+			int state = (node.IsSelected ? TVIS_SELECTED : 0) | (node.IsExpanded ? TVIS_EXPANDED : 0);
+			item.state = state & item.stateMask;
+			return 1;
+		}
+
+		const int TVM_GETITEMA = 0x110C, TVM_GETITEMW = 0x113E, TVIS_SELECTED = 0x0002, TVIS_EXPANDED = 0x0020;
+
+		/// <summary>
 		/// Delivers the message later, on the window's thread.
 		/// </summary>
 		public static bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)

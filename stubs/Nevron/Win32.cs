@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -181,6 +182,36 @@ namespace Nevron.Utility
 			control.Visible = nCmdShow != SW_HIDE;
 			return wasVisible;
 		}
+
+		/// <summary>
+		/// Moves and sizes the window of the handle (SWP_NOMOVE and SWP_NOSIZE keep the position or
+		/// size) through the windowing layer of Windows Forms, which reports the new bounds to the
+		/// control as Windows does; the control's own SetBoundsCore is not run again. False when
+		/// there is no such window or layer.
+		/// </summary>
+		public static bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags)
+		{
+			Control control = Control.FromHandle(hWnd);
+			Type windowing = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+			MethodInfo setPos = windowing == null ? null : windowing.GetMethod("SetWindowPos", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, new Type[] { typeof(IntPtr), typeof(int), typeof(int), typeof(int), typeof(int) }, null);
+			if (control == null || setPos == null)
+				return false;
+			if ((flags & SWP_NOMOVE) != 0)
+			{
+				x = control.Left;
+				y = control.Top;
+			}
+			if ((flags & SWP_NOSIZE) != 0)
+			{
+				cx = control.Width;
+				cy = control.Height;
+			}
+			setPos.Invoke(null, new object[] { hWnd, x, y, cx, cy });
+			return true;
+		}
+
+		public const int SWP_NOSIZE = 0x0001;
+		public const int SWP_NOMOVE = 0x0002;
 
 		/// <summary>
 		/// Whether the control of the window handle is shown (with all its parents).
