@@ -164,7 +164,7 @@ namespace Nevron.UI.WinForm.Controls
 		#endregion Functionality
 		
 		#region Fields
-		internal Rectangle SwatchRect;
+		internal ref Rectangle SwatchRect { get { return ref m_ImageRect; } }
 		#endregion
 	}
 }

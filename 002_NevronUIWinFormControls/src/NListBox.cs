@@ -868,8 +868,14 @@ namespace Nevron.UI.WinForm.Controls
 
 			// Maps the Windows draw state onto the item: Focus sets the focused flag and Selected
 			// sets Hovered.
-			item.m_bFocused = (((int)e.State & (int)DrawItemState.Focus) != 0);
-			item.Hovered = (((int)e.State & (int)DrawItemState.Selected) != 0);
+			bool focused = (((int)e.State & (int)DrawItemState.Focus) != 0);
+			bool hovered = (((int)e.State & (int)DrawItemState.Selected) != 0);
+			// Mono's list raises DrawItem on each of its paints: an item whose state is unchanged
+			// is not invalidated again (that would repaint forever).
+			if(item.m_bFocused == focused && item.Hovered == hovered && item.HasPendingPaint == this.isMouseDown)
+				return;
+			item.m_bFocused = focused;
+			item.Hovered = hovered;
 			item.HasPendingPaint = this.isMouseDown;
 
 			// The item is not drawn here. Its state is recorded and its bounds are invalidated, so

@@ -461,7 +461,9 @@ namespace Nevron.UI.WinForm.Controls
 
 		protected override void WndProc(ref Message m)
 		{
-			switch (m.Msg)
+			// Under Mono the up-down base makes its window in its constructor, before the border
+			// manager exists; until then the messages go to the base.
+			switch (this.borderManager == null ? 0 : m.Msg)
 			{
 				// NCCALCSIZE goes on to the base after the border manager adjusts it; NCPAINT is
 				// handled fully here and not passed on.
