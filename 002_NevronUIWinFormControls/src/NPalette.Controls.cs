@@ -22,9 +22,6 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>
 	public partial class NPaletteColorTable
 	{
-		// The colour table's text colours as colour entries (NColorTable has them as plain colours).
-		internal new NColorInfo ControlText { get { return ControlTextInfo; } }
-		internal new NColorInfo HighlightText { get { return HighlightTextInfo; } }
 		// Progress bar: the fill and its glass shine.
 		internal NColorInfo HighlightNormal { get { return HighlightInfo; } }
 		internal NColorInfo HighlightGlass { get { return HighlightLightInfo; } }

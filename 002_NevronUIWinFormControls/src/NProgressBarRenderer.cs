@@ -297,7 +297,7 @@ namespace Nevron.UI.WinForm.Controls
 			if(!info.ProgressBounds.IntersectsWith(textRect) || info.Properties.m_Style == ProgressBarStyle.Gradient)
 			{
 				// the rectangles do not intersect, so we can descide what color to use
-				m_Brush.Color = m_Palette.m_ColorTable.ControlText.Color;
+				m_Brush.Color = m_Palette.m_ColorTable.ControlText;
 				// In the gradient style, or when the caption lies wholly outside the fill, the
 				// text is drawn once in the control text color.
 				g.DrawString(text, info.m_Font, m_Brush, textRect, s_StringFormat);
@@ -405,7 +405,7 @@ namespace Nevron.UI.WinForm.Controls
 		/// <returns></returns>
 		protected virtual Color GetTextColor()
 		{
-			return m_Palette.m_ColorTable.ControlText.Color;
+			return m_Palette.m_ColorTable.ControlText;
 		}
 		/// <summary>
 		/// Gets the color for the highlighted text
@@ -415,9 +415,9 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			bool useWinDef = (m_Palette.Theme == KnownThemes.WindowsDefault) && m_Palette.UseWindowsThemes;
 			if(useWinDef)
-				return m_Palette.m_ColorTable.ControlText.Color;
+				return m_Palette.m_ColorTable.ControlText;
 			else
-				return m_Palette.m_ColorTable.HighlightText.Color;
+				return m_Palette.m_ColorTable.HighlightText;
 		}
 
 		/// <summary>

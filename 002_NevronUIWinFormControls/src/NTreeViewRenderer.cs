@@ -307,7 +307,7 @@ namespace Nevron.UI.WinForm.Controls
             {
                 // A selected node uses highlight text only while focused; otherwise it uses the
                 // tree ForeColor.
-                color = m_bFocused ? this.m_Palette.m_ColorTable.HighlightText.Color : this.m_Tree.ForeColor;
+                color = m_bFocused ? this.m_Palette.m_ColorTable.HighlightText : this.m_Tree.ForeColor;
             }
             else
             {
