@@ -13,7 +13,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>
 	[ToolboxBitmap(typeof(NTextBox), "Resources.ToolboxBitmaps.NTextBox.bmp"), Designer(typeof(NButtonDesigner))]
 	[LicenseProvider(typeof(NLicenseProvider))]
-	public class NTextBox : System.Windows.Forms.TextBox,
+	public partial class NTextBox : System.Windows.Forms.TextBox,
 							INRendererProvider,
 							INScrollableControl,
 							INUIElementHost,
@@ -856,9 +856,8 @@ namespace Nevron.UI.WinForm.Controls
 			get
 			{
 				IDataObject dataObject = Clipboard.GetDataObject();
-				// GetDataObject is dereferenced without a null check, so this expects clipboard
-				// access to succeed.
-				bool hasText = dataObject.GetDataPresent(DataFormats.StringFormat);
+				// Mono gives no data object for an empty clipboard.
+				bool hasText = dataObject != null && dataObject.GetDataPresent(DataFormats.StringFormat);
 				return hasText;
 			}
 		}
@@ -1019,7 +1018,9 @@ namespace Nevron.UI.WinForm.Controls
 
 		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
 		{
-			base.SetBoundsCore(x, y, width, height, specified);
+			// Mono's TextBoxBase sets a single-line box to its font height; the box keeps the
+			// height it is given while AutoSize is off, as on Windows.
+			this.SetBoundsKeepingHeight(x, y, width, height, specified);
 		}
 
 		protected override void OnHandleCreated(EventArgs e)

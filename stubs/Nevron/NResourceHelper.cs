@@ -40,8 +40,8 @@ namespace Nevron.UI
 			ImageList imageList = new ImageList();
 			imageList.ColorDepth = ColorDepth.Depth32Bit;
 			imageList.ImageSize = imageSize;
+			// The strip is not disposed: Mono's image list cuts it only when an image is first read.
 			imageList.Images.AddStrip(strip);
-			strip.Dispose();
 			return imageList;
 		}
 	}
