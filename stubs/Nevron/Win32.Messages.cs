@@ -273,8 +273,16 @@ namespace Nevron.Utility
 				return 0;
 			if((flags & SW_SCROLLCHILDREN) != 0)
 			{
+				// As the system does, the child windows move and their controls are not told (the
+				// caller updates their bounds from the windows): moving the controls one by one
+				// would lay the window out with half of them moved.
 				foreach(Control child in control.Controls)
-					child.Location = new Point(child.Left + dx, child.Top + dy);
+				{
+					if(child.IsHandleCreated && s_SetWindowPos != null)
+						s_SetWindowPos.Invoke(null, new object[] { child.Handle, child.Left + dx, child.Top + dy, child.Width, child.Height });
+					else
+						child.Location = new Point(child.Left + dx, child.Top + dy);
+				}
 			}
 			control.Invalidate(true);
 			return 1;
@@ -325,6 +333,9 @@ namespace Nevron.Utility
 		private static readonly Queue s_Queue = new Queue();
 		private static readonly MessageCatcher s_Catcher = new MessageCatcher();
 		private static readonly MethodInfo s_NativeWndProc = typeof(NativeWindow).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+		// Mono's own window positioning (moves a window without its control knowing).
+		private static readonly MethodInfo s_SetWindowPos = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI") == null ? null :
+			typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("SetWindowPos", BindingFlags.Static | BindingFlags.NonPublic, null, new Type[] { typeof(IntPtr), typeof(int), typeof(int), typeof(int), typeof(int) }, null);
 		private static readonly MethodInfo s_ControlWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
 		private static int s_NextHook;
 
