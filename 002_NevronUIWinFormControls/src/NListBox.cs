@@ -101,6 +101,8 @@ namespace Nevron.UI.WinForm.Controls
 			SetDrawStyles(false);
 			CheckOnClick = false;
 			this.checkBoxesEnabled = false;
+			// No default image (DefaultImageIndex's default), so an item without one shows none.
+			this.defaultImageIndex = -1;
 			this.DoubleBuffered = true;
 
 			m_Renderer = CreateRendererCore();
