@@ -70,7 +70,10 @@ namespace Nevron.UI.WinForm.Controls
 			Show(bounds);
 		}
 
-		internal const int Depth = 4;
+		internal static int Depth
+		{
+			get { return NUIManager.MenuSettings.shadowDepth; }
+		}
 		internal NMenuWindow m_Menu;
 	}
 

@@ -20,6 +20,7 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |
 				ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true);
+			this.InitializeDefault();
 		}
 
 		#endregion
@@ -33,6 +34,13 @@ namespace Nevron.UI.WinForm.Controls
 		public virtual void OnAttributePropertyChanged(string attributeFullName, string propertyName)
 		{
 			this.Invalidate();
+		}
+
+		/// <summary>
+		/// Called by the constructor to create the control's parts and give them their defaults.
+		/// </summary>
+		protected virtual void InitializeDefault()
+		{
 		}
 
 		/// <summary>

@@ -116,6 +116,25 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
+		/// Whether the mouse is over the control's window (with nonClient) or its client area.
+		/// </summary>
+		public static bool ControlContainsMouse(Control control, bool nonClient)
+		{
+			if (!control.IsHandleCreated || !control.Visible)
+				return false;
+			Rectangle r = nonClient ? GetWindowRect(control) : control.RectangleToScreen(control.ClientRectangle);
+			return r.Contains(Control.MousePosition);
+		}
+
+		/// <summary>
+		/// Asks to be told when the mouse leaves the control; Windows Forms tracks that for every
+		/// control already (MouseLeave), there is nothing more to ask for.
+		/// </summary>
+		public static void TrackMouseEvent(Control control, uint flags)
+		{
+		}
+
+		/// <summary>
 		/// The control's window bounds in screen coordinates.
 		/// </summary>
 		public static Rectangle GetWindowRect(Control control)

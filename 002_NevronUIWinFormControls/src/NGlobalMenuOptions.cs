@@ -15,7 +15,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// Summary description for NGlobalMenuOptions.
 	/// </summary>
 	[Editor(typeof(GlobalMenuOptionsEditor), typeof(UITypeEditor))]
-	public class NGlobalMenuOptions : INPropertyPageProvider
+	public partial class NGlobalMenuOptions : INPropertyPageProvider
 	{
 		#region Constructors and Destructors
 		public NGlobalMenuOptions()

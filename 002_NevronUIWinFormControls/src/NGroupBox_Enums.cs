@@ -52,7 +52,11 @@ namespace  Nevron.UI.WinForm.Controls
 		/// <summary>
 		/// Paints the background with an gradient named SigmaBell.
 		/// </summary>
-		SigmaBell				
+		SigmaBell,
+		/// <summary>
+		/// Paints the background with a plain linear gradient (the messenger popup runs it top to bottom).
+		/// </summary>
+		VerticalLinear
 	}
 	
 	/// <summary>

@@ -24,7 +24,7 @@ namespace Nevron.UI.WinForm.Controls
 	[Designer(typeof(NavigationPaneDesigner))]
 	[DefaultEvent("SelectedBandChanged")]
 	[LicenseProvider(typeof(NLicenseProvider))]
-	public class NNavigationPane : NControl, INRendererProvider, INPaletteProvider, ISupportInitialize
+	public partial class NNavigationPane : NControl, INRendererProvider, INPaletteProvider, ISupportInitialize
 	{
 		#region Constructors
 

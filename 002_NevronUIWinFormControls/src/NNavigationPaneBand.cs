@@ -372,7 +372,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// The large button 
 	/// </summary>
-	internal class BandButton : NButtonItem
+	internal partial class BandButton : NButtonItem
 	{
 		#region Construcros
 
@@ -585,7 +585,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// Hosts the <see cref="BandButton"/> instances of a navigation pane
 	/// </summary>
-	internal class PaneHost : NUIElementHost
+	internal partial class PaneHost : NUIElementHost
 	{
 		#region Costructors.
 

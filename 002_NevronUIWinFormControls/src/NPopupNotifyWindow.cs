@@ -981,7 +981,7 @@ namespace Nevron.UI.WinForm.Controls
 			}
 
 			// Notify the world that the popup is displayed
-			if(!Flags[VisibleMask])
+			if(Flags[VisibleMask])
 				this.OnDisplayed(EventArgs.Empty);
 
 			// do we have an auto hide time

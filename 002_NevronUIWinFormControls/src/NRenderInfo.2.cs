@@ -16,6 +16,10 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				return drawEnabled;
 			}
+			set
+			{
+				Draw = value;
+			}
 		}
 
 		/// <summary>

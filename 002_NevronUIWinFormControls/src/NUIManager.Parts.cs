@@ -78,30 +78,21 @@ namespace Nevron.UI.WinForm.Controls
 		#endregion
 
 		#region Menu defaults
+		internal static NGlobalMenuOptions l1ll1IlI1
+		{
+			get { return s_MenuDefaults; }
+		}
+
+		internal static NGlobalMenuOptions m_Defaults
+		{
+			get { return s_MenuDefaults; }
+		}
+
 		/// <summary>
 		/// The library-wide menu settings: the default menu window type, the delay before a
-		/// submenu opens, the popup animation and its length, and the drop shadow.
+		/// submenu opens, the popup animation and its length, the drop shadow and its offset.
 		/// </summary>
-		internal sealed class MenuDefaults
-		{
-			internal Type lIl1lIIll = typeof(NMenuWindow);
-			internal int m_PopupDelay = 250;
-			internal MenuAnimation PopupAnimation = MenuAnimation.None;
-			internal int PopupAnimationInterval = 150;
-			internal bool DropShadow = true;
-		}
-
-		internal static MenuDefaults l1ll1IlI1
-		{
-			get { return s_MenuDefaults; }
-		}
-
-		internal static MenuDefaults m_Defaults
-		{
-			get { return s_MenuDefaults; }
-		}
-
-		internal static MenuDefaults MenuSettings
+		public static NGlobalMenuOptions MenuSettings
 		{
 			get { return s_MenuDefaults; }
 		}
@@ -110,7 +101,7 @@ namespace Nevron.UI.WinForm.Controls
 		#region Fields
 		internal static bool s_bComponentsInitializing;
 		internal static readonly ArrayList s_Components = new ArrayList();
-		static readonly MenuDefaults s_MenuDefaults = new MenuDefaults();
+		static readonly NGlobalMenuOptions s_MenuDefaults = new NGlobalMenuOptions();
 
 		#endregion
 	}

@@ -9,7 +9,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// Special element used to organize the UI of the NPopupNotifyWindow.
 	/// </summary>
-	internal class PopupNotifyLayout : NUIElementContainer
+	internal partial class PopupNotifyLayout : NUIElementContainer
 	{
 		// Fields
 		internal NCaptionElement CaptionElement;

@@ -11,7 +11,9 @@ namespace Nevron.Utility
 		Enterprise,
 		COMMUNITY,
 		PRO,
-		Industrial
+		Industrial,
+		Standard,
+		WinFormControls
 	}
 
 	public sealed class NLicenseManager

@@ -83,6 +83,17 @@ namespace Nevron.UI
 		{
 			DrawLightSunkenBorder(g, rect, darkColor, lightColor);
 		}
+
+		/// <summary>
+		/// A two-pixel raised frame inside rect: the outer ring in outerColor (top, left) and
+		/// outerShadowColor (bottom, right), the inner ring in innerLightColor and innerShadowColor.
+		/// </summary>
+		public static void DrawRaisedBorder(Graphics g, Rectangle rect, Color innerLightColor, Color outerColor, Color innerShadowColor, Color outerShadowColor)
+		{
+			DrawLightRaisedBorder(g, rect, outerColor, outerShadowColor);
+			rect.Inflate(-1, -1);
+			DrawLightRaisedBorder(g, rect, innerLightColor, innerShadowColor);
+		}
 	}
 
 	public static class NGlyphRenderer

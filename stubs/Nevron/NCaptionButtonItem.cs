@@ -1,12 +1,13 @@
 // Stand-in for the outside Nevron.UI library's caption buttons: NCaptionButtonItem, a small button
-// of a caption that shows a glyph (or the image of its image set for its state), and
+// of a caption that shows a glyph (or the image of its image set for its state) and is known by its
+// id; a click on it is raised by its caption as ButtonItemClick; and
 // NUIItemImageSet, the images of an item for each of its states.
 using System;
 using System.Drawing;
 
 namespace Nevron.UI
 {
-	public class NCaptionButtonItem : NUIItem
+	public class NCaptionButtonItem : NUIItem, Nevron.Utility.INIdentifiable
 	{
 		/// <summary>
 		/// The glyph drawn when the image set has no image for the state.
@@ -40,6 +41,17 @@ namespace Nevron.UI
 		protected override Size CalcPreferredSize()
 		{
 			return new Size(16, 16);
+		}
+
+		/// <summary>
+		/// A click is also raised as the ButtonItemClick of the caption the button is in.
+		/// </summary>
+		protected override void OnClick(EventArgs e)
+		{
+			base.OnClick(e);
+			NCaptionElement caption = m_Parent as NCaptionElement;
+			if (caption != null)
+				caption.OnButtonItemClick(this);
 		}
 
 		protected override void InitializeDefault()

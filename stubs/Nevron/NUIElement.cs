@@ -17,7 +17,7 @@ namespace Nevron.UI
 		bool Visible { get; set; }
 	}
 
-	public abstract class NUIElement : NDisposableObject, INUIElement
+	public abstract class NUIElement : NBoundableElement, INUIElement
 	{
 		#region Events
 
@@ -52,6 +52,20 @@ namespace Nevron.UI
 		public int Height
 		{
 			get { return m_Bounds.Height; }
+		}
+
+		public override int Width
+		{
+			get { return m_Bounds.Width; }
+			set { this.Bounds = new Rectangle(m_Bounds.X, m_Bounds.Y, value, m_Bounds.Height); }
+		}
+
+		/// <summary>
+		/// The element that contains this one, or null.
+		/// </summary>
+		public NUIElement ParentNode
+		{
+			get { return m_Parent; }
 		}
 
 		public int Bottom
@@ -91,7 +105,7 @@ namespace Nevron.UI
 			}
 		}
 
-		public AutoSizeMask AutoSizeMask
+		public virtual AutoSizeMask AutoSizeMask
 		{
 			get { return m_AutoSizeMask; }
 			set

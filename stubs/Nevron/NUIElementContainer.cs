@@ -1,7 +1,8 @@
 // Stand-in for the outside Nevron.UI library's element containers: NUIElementContainer, an element
 // holding child elements inside its padding (by default stacked top to bottom at their preferred
 // heights; with AutoLayout it arranges them again whenever its bounds or a child change), and
-// NCaptionElement, a caption whose buttons sit side by side at its right end.
+// NCaptionElement, a caption whose buttons sit side by side at its right end, its content item
+// (first child: text and image) left of them. More of both in NUIElementContainer.Parts.cs.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,7 +11,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace Nevron.UI
 {
-	public class NUIElementContainer : NUIElement
+	public partial class NUIElementContainer : NUIElement
 	{
 		#region Properties
 
@@ -159,13 +160,14 @@ namespace Nevron.UI
 		#endregion
 	}
 
-	public class NCaptionElement : NUIElementContainer
+	public partial class NCaptionElement : NUIElementContainer
 	{
 		internal const int ButtonSpacing = 2;
 
 		/// <summary>
-		/// Places the visible children from the right end leftwards at their preferred sizes,
-		/// centred in the height.
+		/// Places the visible buttons from the right end leftwards at ButtonSize (their preferred
+		/// sizes when it is empty), centred in the height; the content item takes the room left of
+		/// them.
 		/// </summary>
 		protected override void PerformLayoutCore()
 		{
@@ -174,18 +176,22 @@ namespace Nevron.UI
 			for (int i = m_Children.Count - 1; i >= 0; i--)
 			{
 				NUIElement child = m_Children[i];
-				if (!child.Visible)
+				if (child == m_Content || !child.Visible)
 					continue;
-				Size size = child.PrefferedSize;
+				Size size = m_ButtonSize.IsEmpty ? child.PrefferedSize : m_ButtonSize;
 				child.Bounds = new Rectangle(right - size.Width, r.Top + (r.Height - size.Height) / 2, size.Width, size.Height);
 				right -= size.Width + ButtonSpacing;
 			}
+			if (m_Content != null)
+				m_Content.Bounds = new Rectangle(r.Left, r.Top, Math.Max(0, right - r.Left), r.Height);
 		}
 
 		protected override void InitializeDefault()
 		{
 			base.InitializeDefault();
 			m_bAutoLayout = true;
+			m_Content = new NUIItem();
+			this.AddChild(m_Content);
 		}
 	}
 }

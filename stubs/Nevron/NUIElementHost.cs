@@ -2,14 +2,16 @@
 // (an item, a container of elements, a track bar element). It places the element in
 // ElementBounds, paints it, and passes the mouse and keyboard to it: the element under the mouse
 // is hit-tested and becomes hot, a pressed element gets the mouse until release and is clicked when
-// released over it.
+// released over it. Timers that NTimerManager runs for the host tick in ProcessTimerTick.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Nevron.UI.WinForm.Controls;
+using Nevron.Utility;
 
 namespace Nevron.UI
 {
-	public class NUIElementHost : Control
+	public class NUIElementHost : Control, INTimerCallBack
 	{
 		#region Constructors
 
@@ -67,6 +69,14 @@ namespace Nevron.UI
 			get { return this.IsDisposed || this.Disposing; }
 		}
 
+		/// <summary>
+		/// The mouse position in client coordinates.
+		/// </summary>
+		public Point ClientMouse
+		{
+			get { return this.PointToClient(Control.MousePosition); }
+		}
+
 		#endregion
 
 		#region Methods
@@ -114,6 +124,18 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
+		/// Called when one of the host's timers (NTimerManager) ticks.
+		/// </summary>
+		protected virtual void ProcessTimerTick(NTimer timer)
+		{
+		}
+
+		void INTimerCallBack.OnTimerTick(object sender, EventArgs e)
+		{
+			this.ProcessTimerTick((NTimer)sender);
+		}
+
+		/// <summary>
 		/// Releases what the control owns; the hosted element is disposed with it.
 		/// </summary>
 		protected virtual void PerformDispose(bool disposing)
@@ -133,6 +155,7 @@ namespace Nevron.UI
 			{
 				m_bDisposed = true;
 				this.PerformDispose(disposing);
+				NTimerManager.Instance.StopAll(this);
 			}
 			base.Dispose(disposing);
 		}

@@ -39,7 +39,7 @@ namespace Nevron.UI
 			}
 		}
 
-		public Image Image
+		public virtual Image Image
 		{
 			get { return m_Image; }
 			set
@@ -54,7 +54,7 @@ namespace Nevron.UI
 		/// <summary>
 		/// The size the image is drawn in; Size.Empty draws it in its own size.
 		/// </summary>
-		public Size ImageSize
+		public virtual Size ImageSize
 		{
 			get { return m_ImageSize; }
 			set
@@ -164,6 +164,16 @@ namespace Nevron.UI
 			set { m_Cursor = value; }
 		}
 
+		/// <summary>
+		/// How the text is laid out (wrapped, aligned) in the content left of the image; null
+		/// draws it on one line where GetRenderCache places it.
+		/// </summary>
+		public NGdiTextFormat GdiTextFormat
+		{
+			get { return m_GdiTextFormat; }
+			set { m_GdiTextFormat = value; this.Invalidate(); }
+		}
+
 		public TextRenderMode TextRenderMode
 		{
 			get { return m_TextRenderMode; }
@@ -264,7 +274,16 @@ namespace Nevron.UI
 					NUIElementHost host = this.Host;
 					color = host != null ? host.ForeColor : Color.Black;
 				}
-				TextRenderer.DrawText(g, cache.Text, cache.Font, cache.TextBounds, color, TextFormatFlags.NoPrefix | TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.EndEllipsis);
+				Rectangle bounds = cache.TextBounds;
+				TextFormatFlags flags = TextFormatFlags.NoPrefix | TextFormatFlags.Left | TextFormatFlags.Top | TextFormatFlags.EndEllipsis;
+				if (m_GdiTextFormat != null)
+				{
+					bounds = this.ContentRect;
+					if (cache.Image != null)
+						bounds = Rectangle.FromLTRB(cache.ImageBounds.Right + m_iImageTextSpacing, bounds.Top, bounds.Right, bounds.Bottom);
+					flags = (TextFormatFlags)m_GdiTextFormat.FormatMask | TextFormatFlags.NoPrefix;
+				}
+				TextRenderer.DrawText(g, cache.Text, cache.Font, bounds, color, flags);
 			}
 		}
 
@@ -404,6 +423,7 @@ namespace Nevron.UI
 		internal ContentAlignment m_ContentAlign;
 		internal bool m_bTreatAsOneEntity;
 		internal TextRenderMode m_TextRenderMode;
+		internal NGdiTextFormat m_GdiTextFormat;
 		internal int m_iImageTextSpacing;
 		internal Size m_MinimumSize;
 		internal Cursor m_Cursor;

@@ -1,12 +1,13 @@
 // Stand-in for the outside Nevron.UI / Nevron.Utility element bases that a scroll-bar element
-// derives from: an element with a size, a visual element that can be hidden, and a range element
-// that takes requests to change its value (the deriving element applies them), with the arguments
-// of such a request.
+// derives from (the UI elements too, through NUIElement): an element with a size, a visual element
+// that can be hidden, and a range element that takes requests to change its value (the deriving
+// element applies them), with the arguments of such a request.
 using System;
+using Nevron.UI.WinForm.Controls;
 
 namespace Nevron.UI
 {
-	public class NBoundableElement
+	public class NBoundableElement : NDisposableObject
 	{
 		public virtual int Width
 		{

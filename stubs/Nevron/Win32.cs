@@ -261,6 +261,21 @@ namespace Nevron.Utility
 			}
 			return true;
 		}
+
+		/// <summary>
+		/// Sets the constant opacity (LWA_ALPHA) of a layered window: a form takes it as its
+		/// Opacity; other windows cannot blend with what is under them here and stay opaque.
+		/// </summary>
+		public static bool SetLayeredWindowAttributes(IntPtr hwnd, int crKey, byte bAlpha, int dwFlags)
+		{
+			Control control = Control.FromHandle(hwnd);
+			Form form = control as Form;
+			if (form != null && (dwFlags & LWA_ALPHA) != 0)
+				form.Opacity = bAlpha / 255.0;
+			return control != null;
+		}
+
+		const int LWA_ALPHA = 2;
 	}
 
 	public static class NGdi32
