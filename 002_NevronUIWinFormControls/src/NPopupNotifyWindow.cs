@@ -190,6 +190,8 @@ namespace Nevron.UI.WinForm.Controls
 			get
 			{
 				CreateParams ret = new CreateParams();
+				// Mono cannot create a window without a caption.
+				ret.Caption = Text;
                 ret.Style = WS_POPUP;
 				int dwStyle = WS_EX_TOOLWINDOW;
                 if (Flags[TopMostMask])

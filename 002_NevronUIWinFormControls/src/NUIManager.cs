@@ -47,8 +47,9 @@ namespace Nevron.UI.WinForm.Controls
 
 		/// <summary>
 		/// Hands palette down to the controls inside parent: each palette provider whose palette
-		/// inherits anything applies it (and passes it on to its own children); the children of
-		/// other controls are searched in turn.
+		/// inherits anything applies it (and passes it on to its own children; a provider painting
+		/// with its container's renderer has no palette and is left out); the children of other
+		/// controls are searched in turn.
 		/// </summary>
 		public static void UpdateChildControls(Control parent, NPalette palette)
 		{
@@ -57,7 +58,7 @@ namespace Nevron.UI.WinForm.Controls
 				INPaletteProvider provider = child as INPaletteProvider;
 				if (provider == null)
 					UpdateChildControls(child, palette);
-				else if (provider.Palette.paletteInheritance != PaletteInheritance.None)
+				else if (provider.Palette != null && provider.Palette.paletteInheritance != PaletteInheritance.None)
 					provider.ApplyPalette(palette);
 			}
 		}

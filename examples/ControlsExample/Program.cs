@@ -25,6 +25,7 @@ namespace ControlsExample {
             AddPage(tabs, "Scroll, group, tabs", BuildS4Page());
             AddPage(tabs, "Decorators, track bar", BuildS5Page());
             AddPage(tabs, "Expander, explorer bar", BuildS6Page());
+            AddPage(tabs, "Navigation pane, popups", BuildS9Page());
 
             // A layered popup window showing its background image next to the form.
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };

@@ -166,6 +166,15 @@ namespace Nevron.UI
 			this.LayoutElement();
 		}
 
+		/// <summary>
+		/// A resize places the element anew at once, also while the control's layout is suspended.
+		/// </summary>
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			this.LayoutElement();
+			base.OnSizeChanged(e);
+		}
+
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
