@@ -220,6 +220,7 @@ namespace Nevron.UI.WinForm.Controls
 			caption.ButtonSize = new Size(12, 12);
 			caption.Content.TreatAsOneEntity = true;
 			caption.Content.ContentAlign = ContentAlignment.MiddleLeft;
+			caption.Content.ForeColor = Color.FromArgb(69, 86, 144);
 
 			// The close button's images, magenta being transparent.
 			NUIItemImageSet images = ((NCaptionButtonItem)caption.GetChildAt(1)).ImageSet;

@@ -16,7 +16,8 @@ namespace ControlsExample {
             string[] names = { "Mail", "Calendar", "Contacts", "Tasks", "Notes" };
             Color[] colors = { Color.AliceBlue, Color.Honeydew, Color.LavenderBlush, Color.LightYellow, Color.MintCream };
             foreach (string name in names) {
-                NNavigationPaneBand band = new NNavigationPaneBand { Text = name, BackColor = colors[Array.IndexOf(names, name)] };
+                Color color = colors[Array.IndexOf(names, name)];
+                NNavigationPaneBand band = new NNavigationPaneBand { Text = name, BackColor = color, Image = BandImage(ControlPaint.Dark(color), 24), SmallImage = BandImage(ControlPaint.Dark(color), 16) };
                 band.Controls.Add(new Label { Text = name + " content", Location = new Point(10, 10), AutoSize = true });
                 pane.Controls.Add(band);
             }
@@ -59,6 +60,13 @@ namespace ControlsExample {
             menuButton.Click += delegate { menu.Show(menuButton, menuButton.PointToScreen(new Point(0, menuButton.Height))); };
             page.Controls.AddRange(new Control[] { options, menuButton });
             return page;
+        }
+
+        private static Bitmap BandImage(Color color, int size) {
+            Bitmap bitmap = new Bitmap(size, size);
+            using (Graphics g = Graphics.FromImage(bitmap))
+                g.Clear(color);
+            return bitmap;
         }
 
         // An ellipse on a magenta (transparent) background: the shape of the shaped popup.
