@@ -131,7 +131,7 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
-		/// The caption: a band in the caption colour, the band's text left and its image right.
+		/// The caption: a band in a dark colour, the band's text left and its image right.
 		/// </summary>
 		internal virtual void DrawCaption(Graphics g, CaptionItem caption)
 		{
@@ -140,10 +140,14 @@ namespace Nevron.UI.WinForm.Controls
 				return;
 			FillGradient(g, r, m_Palette.m_ColorTable.m_ControlDark.Color, m_Palette.m_ColorTable.m_ControlDark.Color);
 			NUIItemRenderCache cache = caption.GetRenderCache(g);
+			Rectangle text = NLayoutHelper.DeflateRect(r, caption.Padding);
 			if (cache.Image != null)
-				g.DrawImage(cache.Image, NUIItem.Align(r, cache.ImageBounds.Size, ContentAlignment.MiddleRight));
-			if (!cache.TextBounds.IsEmpty)
-				TextRenderer.DrawText(g, cache.Text, cache.Font, cache.TextBounds, m_Palette.m_ColorTable.m_HighlightText.Color, TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
+			{
+				g.DrawImage(cache.Image, cache.ImageBounds);
+				text.Width -= cache.ImageBounds.Width + caption.ImageTextSpacing;
+			}
+			TextRenderer.DrawText(g, cache.Text, cache.Font, text, m_Palette.m_ColorTable.m_HighlightText.Color,
+				TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis | TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
 		}
 
 		/// <summary>
