@@ -45,11 +45,10 @@ namespace Nevron.UI.WinForm.Controls
 
 	public partial class NCommandProperties
 	{
-		// The names the command lists use for the image list, the image index, the arrow style and
-		// the group start.
+		// The names the command lists use for the image list, the image index and the group start
+		// (the arrow style is in NCommandProperties.Navigation.cs).
 		internal ImageList l1Illl1II { get { return m_ImageList; } }
 		internal int l1llI1lIIl { get { return m_ImageIndex; } }
-		internal ShowArrowStyle l11IlIIl { get { return m_ShowArrowStyle; } }
 		internal ref bool l1l1llI1l { get { return ref m_BeginGroup; } }
 	}
 

@@ -190,6 +190,8 @@ namespace Nevron.UI.WinForm.Controls
 			get
 			{
 				CreateParams ret = new CreateParams();
+				// Mono cannot create a window without a caption.
+				ret.Caption = Text;
                 ret.Style = WS_POPUP;
 				int dwStyle = WS_EX_TOOLWINDOW;
                 if (Flags[TopMostMask])
@@ -981,7 +983,7 @@ namespace Nevron.UI.WinForm.Controls
 			}
 
 			// Notify the world that the popup is displayed
-			if(!Flags[VisibleMask])
+			if(Flags[VisibleMask])
 				this.OnDisplayed(EventArgs.Empty);
 
 			// do we have an auto hide time

@@ -27,6 +27,7 @@ namespace ControlsExample {
             AddPage(tabs, "Expander, explorer bar", BuildS6Page());
             AddPage(tabs, "Text, lists, combo, panel", BuildListsPage());
             AddPage(tabs, "Buttons, bars, tree, lists", BuildS8Page());
+            AddPage(tabs, "Navigation pane, popups", BuildS9Page());
 
             // A layered popup window showing its background image next to the form.
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };

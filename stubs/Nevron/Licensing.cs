@@ -18,7 +18,8 @@ namespace Nevron.Utility
 		NetworkNodeLocked,
 		WinForm,
 		Basic,
-		Nitro
+		Nitro,
+		WinFormControls
 	}
 
 	public sealed class NLicenseManager
