@@ -40,7 +40,8 @@ namespace Nevron.UI.WinForm.Controls
 		Sunset,
 		Office2007Blue,
 		Office2007Aqua,
-		Custom
+		Custom,
+		Office2003
 	}
 	#endregion
 }

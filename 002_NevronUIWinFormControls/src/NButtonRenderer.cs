@@ -12,7 +12,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// sunken while pressed, framed when defaulted or focused; check boxes and radio buttons draw
 	/// the classic glyphs (the theme's while a visual-styles theme is active).
 	/// </summary>
-	public class NButtonRenderer : NControlRenderer
+	public partial class NButtonRenderer : NControlRenderer
 	{
 		public NButtonRenderer(ButtonBase parent) : base(parent)
 		{

@@ -93,7 +93,8 @@ namespace Nevron.UI
 		// The compass names of the same directions.
 		Undefined = None,
 		South = Down,
-		East = Right
+		East = Right,
+		Southward = Down
 	}
 }
 
