@@ -44,10 +44,11 @@ namespace Nevron.UI.WinForm.Controls
 			if(msg == WM_KEYDOWN || msg == WM_SYSKEYDOWN)
 			{
 				Keys key = (Keys)(m.WParam.ToInt64() & 0xFFFF);
-				// A hosted control with the focus (a text box in a menu) keeps its keys, but Escape.
+				// A hosted control with the focus (a text box in a menu) keeps its keys, but Escape
+				// and those the owner's KeyDown handlers take (a control drop-down takes Enter).
 				Control focused = Control.FromHandle(m.HWnd);
 				if(key != Keys.Escape && focused != null && !(focused is NCommandParent) && IsLoopWindow(focused, m.HWnd))
-					return false;
+					return m_Owner.KeyboardTool != null && m_Owner.KeyboardTool.RaiseKeyDown(key | Control.ModifierKeys);
 				return ProcessKey(key | Control.ModifierKeys);
 			}
 			if(msg == WM_KEYUP || msg == WM_SYSKEYUP || msg == WM_CHAR || msg == WM_SYSCHAR)

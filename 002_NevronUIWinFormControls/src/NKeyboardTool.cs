@@ -34,6 +34,17 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
+		/// Raises KeyDown only; returns whether a handler took the key.
+		/// </summary>
+		internal bool RaiseKeyDown(Keys keyData)
+		{
+			KeyEventArgs e = new KeyEventArgs(keyData);
+			if(KeyDown != null)
+				KeyDown(this, e);
+			return e.Handled;
+		}
+
+		/// <summary>
 		/// Handles a key pressed while the loop runs; returns whether it was used.
 		/// </summary>
 		internal bool ProcessKey(Keys keyData)

@@ -28,6 +28,7 @@ namespace ControlsExample {
             AddPage(tabs, "Text, lists, combo, panel", BuildListsPage());
             AddPage(tabs, "Buttons, bars, tree, lists", BuildS8Page());
             AddPage(tabs, "Navigation pane, popups", BuildS9Page());
+            AddPage(tabs, "Option buttons", BuildOptionButtonsPage());
 
             // A layered popup window showing its background image next to the form.
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };
