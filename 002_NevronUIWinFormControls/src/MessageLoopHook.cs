@@ -45,9 +45,10 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				Keys key = (Keys)(m.WParam.ToInt64() & 0xFFFF);
 				// A hosted control with the focus (a text box in a menu) keeps its keys, but Escape
-				// and those the owner's KeyDown handlers take (a control drop-down takes Enter).
+				// and those the owner's KeyDown handlers take (a control drop-down takes Enter); a
+				// listed window (a button showing the menu) gets only its mouse messages.
 				Control focused = Control.FromHandle(m.HWnd);
-				if(key != Keys.Escape && focused != null && !(focused is NCommandParent) && IsLoopWindow(focused, m.HWnd))
+				if(key != Keys.Escape && focused != null && !(focused is NCommandParent) && !l1ll11III.Contains(m.HWnd) && IsLoopWindow(focused, m.HWnd))
 					return m_Owner.KeyboardTool != null && m_Owner.KeyboardTool.RaiseKeyDown(key | Control.ModifierKeys);
 				return ProcessKey(key | Control.ModifierKeys);
 			}
