@@ -8,7 +8,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// Helpers the controls share for copying and updating Windows Forms controls.
 	/// </summary>
-	public sealed class NControlHelper
+	public sealed partial class NControlHelper
 	{
 		private NControlHelper() {}
 

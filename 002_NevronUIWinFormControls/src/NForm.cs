@@ -18,7 +18,7 @@ namespace Nevron.UI.WinForm.Controls
 {
 #region Class NForm
 [LicenseProviderAttribute(typeof(NLicenseProvider))]
-public class NForm : Form, INPaletteProvider, INFrameControl
+public partial class NForm : Form, INPaletteProvider, INFrameControl
 {
 	#region Constructor
 	public NForm() : base()
@@ -878,6 +878,9 @@ public class NForm : Form, INPaletteProvider, INFrameControl
 				cp.ExStyle |= WS_EX_APPWINDOW;
 			if (Sizable)
 				cp.Style |= WS_BORDER | WS_THICKFRAME;
+			// Mono's X11 driver takes these as a window manager's frame around the one painted here.
+			if (Type.GetType("Mono.Runtime") != null)
+				cp.Style &= ~(0x00C00000 | WS_THICKFRAME);
 
 			return cp;
 		}

@@ -19,7 +19,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// </summary>
 	[ToolboxBitmap(typeof(NStatusBar), "Resources.ToolboxBitmaps.NStatusBar.bmp")]
 	[LicenseProvider(typeof(NLicenseProvider))]
-	public class NStatusBar : StatusBar, INRendererProvider, INPaletteProvider, INImageListProvider
+	public partial class NStatusBar : StatusBar, INRendererProvider, INPaletteProvider, INImageListProvider
 	{
 		#region Declarations
 

@@ -16,7 +16,7 @@ namespace ControlsExample {
         [STAThread]
         private static void Main(string[] args) {
             Application.EnableVisualStyles();
-            Form form = new Form { Text = "Controls example", ClientSize = new Size(760, 480), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) };
+            NForm form = new NForm { Text = "Controls example", ClientSize = new Size(760, 480), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) };
 
             // One tab page per stage of the library.
             NTabControl tabs = new NTabControl { Dock = DockStyle.Fill };
@@ -25,6 +25,7 @@ namespace ControlsExample {
             AddPage(tabs, "Scroll, group, tabs", BuildS4Page());
             AddPage(tabs, "Decorators, track bar", BuildS5Page());
             AddPage(tabs, "Expander, explorer bar", BuildS6Page());
+            AddPage(tabs, "Form, status bar", BuildS10Page());
 
             // A layered popup window showing its background image next to the form.
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };

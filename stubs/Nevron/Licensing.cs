@@ -11,7 +11,8 @@ namespace Nevron.Utility
 		Enterprise,
 		COMMUNITY,
 		PRO,
-		Industrial
+		Industrial,
+		Complete
 	}
 
 	public sealed class NLicenseManager

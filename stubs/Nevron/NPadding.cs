@@ -80,6 +80,17 @@ namespace Nevron.UI
 		/// <summary>
 		/// Drops the listeners of PropertyChanged.
 		/// </summary>
+		/// <summary>
+		/// Takes the four sides of another padding.
+		/// </summary>
+		public void Copy(NPadding padding)
+		{
+			this.Left = padding.m_Left;
+			this.Top = padding.m_Top;
+			this.Right = padding.m_Right;
+			this.Bottom = padding.m_Bottom;
+		}
+
 		public void ClearEvents()
 		{
 			PropertyChanged = null;

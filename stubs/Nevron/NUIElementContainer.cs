@@ -159,9 +159,9 @@ namespace Nevron.UI
 		#endregion
 	}
 
-	public class NCaptionElement : NUIElementContainer
+	public partial class NCaptionElement : NUIElementContainer
 	{
-		internal const int ButtonSpacing = 2;
+		internal int ButtonSpacing = 2;
 
 		/// <summary>
 		/// Places the visible children from the right end leftwards at their preferred sizes,

@@ -12,7 +12,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace Nevron.UI
 {
-	public class NUIItem : NUIElement
+	public partial class NUIItem : NUIElement
 	{
 		#region Constants
 
@@ -253,10 +253,10 @@ namespace Nevron.UI
 			Graphics g = context.Graphics;
 			NUIItemRenderCache cache = this.GetRenderCache(g);
 
-			if (cache.Image != null)
+			if (cache.Image != null && !m_bNoAutoPaintImage)
 				g.DrawImage(cache.Image, cache.ImageBounds);
 
-			if (!cache.TextBounds.IsEmpty)
+			if (!cache.TextBounds.IsEmpty && !m_bNoAutoPaintText)
 			{
 				Color color = m_ForeColor;
 				if (color.IsEmpty)

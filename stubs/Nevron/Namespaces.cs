@@ -6,3 +6,4 @@ namespace Nevron.Utility { }
 namespace Nevron.UI { }
 namespace Nevron.GraphicsCore { }
 namespace Nevron.UI.WinForm.Docking { }
+namespace Nevron.UI.WinForm.Design { }

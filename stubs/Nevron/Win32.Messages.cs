@@ -55,13 +55,16 @@ namespace Nevron.Utility
 		}
 
 		/// <summary>
-		/// Has the window work out its frame again: here it is repainted with its frame.
+		/// Has the window work out its frame again (WM_NCCALCSIZE, as Windows does on a frame
+		/// change: Control.UpdateStyles) and repaints it with its frame.
 		/// </summary>
 		public static void SendNCCalcSize(IntPtr hWnd)
 		{
 			Control control = Control.FromHandle(hWnd);
-			if(control != null)
-				control.Invalidate(true);
+			if(control == null)
+				return;
+			typeof(Control).GetMethod("UpdateStyles", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, null);
+			control.Invalidate(true);
 		}
 
 		public static int LoWord(IntPtr value)

@@ -37,6 +37,18 @@ namespace Nevron.Utility
 			public int bottom;
 		}
 
+		/// <summary>
+		/// WM_NCCALCSIZE's rectangles: rgc1 is the window's new bounds, which the window shrinks to
+		/// its client area.
+		/// </summary>
+		public struct NCCALCSIZE_PARAMS
+		{
+			public RECT rgc1;
+			public RECT rgc2;
+			public RECT rgc3;
+			public IntPtr lppos;
+		}
+
 		public struct SCROLLINFO
 		{
 			public int cbSize;
@@ -174,6 +186,8 @@ namespace Nevron.Utility
 			if (control == null)
 				return false;
 			bool wasVisible = control.Visible;
+			if (SetPlacement(control, nCmdShow))
+				return wasVisible;
 			// A window made without WS_VISIBLE is hidden although Visible is already true: hiding it
 			// first makes Windows Forms show it.
 			if (nCmdShow != SW_HIDE && wasVisible)
@@ -235,6 +249,7 @@ namespace Nevron.Utility
 
 		public static int ReleaseDC(IntPtr hWnd, IntPtr hDC)
 		{
+			ReleaseWindowDC(hDC);
 			return 1;
 		}
 
@@ -312,6 +327,15 @@ namespace Nevron.Utility
 				IntPtr selected;
 				return s_DCs.TryGetValue(hdc, out selected) ? selected : IntPtr.Zero;
 			}
+		}
+
+		/// <summary>
+		/// Device contexts here are records of a selected object, not surfaces: there are no pixels
+		/// to copy between them (false).
+		/// </summary>
+		public static bool BitBlt(IntPtr hdcDest, int x, int y, int width, int height, IntPtr hdcSrc, int xSrc, int ySrc, uint rop)
+		{
+			return false;
 		}
 
 		public static bool DeleteDC(IntPtr hdc)
