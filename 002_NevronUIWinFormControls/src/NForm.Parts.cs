@@ -25,6 +25,24 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
+		/// Windows tells a window's frame when the window becomes active or inactive
+		/// (WM_NCACTIVATE); Mono does not, so the form tells it.
+		/// </summary>
+		protected override void OnActivated(EventArgs e)
+		{
+			base.OnActivated(e);
+			if (IsHandleCreated)
+				Nevron.Utility.NUser32.SendMessage(Handle, 0x0086, new IntPtr(1), IntPtr.Zero);
+		}
+
+		protected override void OnDeactivate(EventArgs e)
+		{
+			base.OnDeactivate(e);
+			if (IsHandleCreated)
+				Nevron.Utility.NUser32.SendMessage(Handle, 0x0086, IntPtr.Zero, IntPtr.Zero);
+		}
+
+		/// <summary>
 		/// Windows reports every size change to the window (WM_SIZE, with the window's state), which
 		/// the frame follows; Mono does not, so the form reports it through the stand-in.
 		/// </summary>

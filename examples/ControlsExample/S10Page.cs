@@ -25,10 +25,10 @@ namespace ControlsExample {
             int next = 0;
             Button palette = new Button { Text = "Change palette", Location = new Point(10, 70), Width = 120 };
             palette.Click += delegate {
-                NForm form = (NForm)page.FindForm();
-                form.Palette.ColorScheme = ColorScheme.Custom;
-                form.Palette.ColorTable.Caption = captions[next++ % captions.Length];
-                form.Palette.ColorTable.CaptionText = Color.White;
+                NUIPalette changed = new NUIPalette { ColorScheme = ColorScheme.Custom };
+                changed.ColorTable.Caption = captions[next++ % captions.Length];
+                changed.ColorTable.CaptionText = Color.White;
+                ((NForm)page.FindForm()).ApplyPalette(changed);
             };
             page.Controls.Add(palette);
 
