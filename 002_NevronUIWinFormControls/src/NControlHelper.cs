@@ -8,7 +8,7 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// Helpers the controls share for copying and updating Windows Forms controls.
 	/// </summary>
-	public sealed class NControlHelper
+	public sealed partial class NControlHelper
 	{
 		private NControlHelper() {}
 
@@ -124,14 +124,6 @@ namespace Nevron.UI.WinForm.Controls
 				return false;
 			Rectangle r = nonClient ? GetWindowRect(control) : control.RectangleToScreen(control.ClientRectangle);
 			return r.Contains(Control.MousePosition);
-		}
-
-		/// <summary>
-		/// Asks to be told when the mouse leaves the control; Windows Forms tracks that for every
-		/// control already (MouseLeave), there is nothing more to ask for.
-		/// </summary>
-		public static void TrackMouseEvent(Control control, uint flags)
-		{
 		}
 
 		/// <summary>

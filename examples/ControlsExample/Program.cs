@@ -16,7 +16,7 @@ namespace ControlsExample {
         [STAThread]
         private static void Main(string[] args) {
             Application.EnableVisualStyles();
-            Form form = new Form { Text = "Controls example", ClientSize = new Size(760, 480), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) };
+            NForm form = new NForm { Text = "Controls example", ClientSize = new Size(760, 480), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) };
 
             // One tab page per stage of the library.
             NTabControl tabs = new NTabControl { Dock = DockStyle.Fill };
@@ -28,6 +28,7 @@ namespace ControlsExample {
             AddPage(tabs, "Text, lists, combo, panel", BuildListsPage());
             AddPage(tabs, "Buttons, bars, tree, lists", BuildS8Page());
             AddPage(tabs, "Navigation pane, popups", BuildS9Page());
+            AddPage(tabs, "Form, status bar", BuildS10Page());
 
             // A layered popup window showing its background image next to the form.
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };

@@ -19,7 +19,8 @@ namespace Nevron.Utility
 		WinForm,
 		Basic,
 		Nitro,
-		WinFormControls
+		WinFormControls,
+		Complete
 	}
 
 	public sealed class NLicenseManager

@@ -162,7 +162,7 @@ namespace Nevron.UI
 
 	public partial class NCaptionElement : NUIElementContainer
 	{
-		internal const int ButtonSpacing = 2;
+		internal int ButtonSpacing = 2;
 
 		/// <summary>
 		/// Places the visible buttons from the right end leftwards at ButtonSize (their preferred

@@ -7,3 +7,4 @@ namespace Nevron.UI { }
 namespace Nevron.GraphicsCore { }
 namespace Nevron.UI.WinForm.Docking { }
 namespace Nevron.UI.WinForm.Shell { }
+namespace Nevron.UI.WinForm.Design { }
