@@ -23,6 +23,15 @@ namespace Nevron.UI.WinForm.Controls
 			return comm.m_State.m_CurrStyle != CommandStyle.Text && comm.GetImage() != null;
 		}
 
+		/// <summary>
+		/// A command with sub-commands shows its drop-down arrow, except in a menu bar, whose
+		/// commands open their menus wherever they are pressed.
+		/// </summary>
+		internal static bool ShowsArrow(NCommand comm)
+		{
+			return comm.HasDropArrow() && !(comm.m_Parent is NMenuBar);
+		}
+
 		internal static bool ShowsText(NCommand comm)
 		{
 			return comm.m_State.m_CurrStyle != CommandStyle.Image || comm.GetImage() == null;
@@ -43,13 +52,20 @@ namespace Nevron.UI.WinForm.Controls
 		/// <summary>
 		/// A toolbar command: 3 pixels, the image, 3 pixels, the text, 3 pixels and the arrow
 		/// along the bar (text runs down in vertical bars), at least the minimum command size.
+		/// A command hosting a control measures as the control.
 		/// </summary>
 		protected internal override void MeasureCommand(MeasureCommandEventArgs args)
 		{
 			NCommand comm = args.m_Command;
+			NControlHostCommand host = comm as NControlHostCommand;
+			if(host != null && host.m_Control != null)
+			{
+				args.m_Size = host.m_Control.Size;
+				return;
+			}
 			Size image = CommandMeasure.ShowsImage(comm) ? ImageSizeValue : Size.Empty;
 			Size text = CommandMeasure.ShowsText(comm) ? CommandMeasure.MeasureText(args, this, comm.m_Properties.m_sText) : Size.Empty;
-			int arrow = comm.HasDropArrow() ? m_iArrowWidth : 0;
+			int arrow = CommandMeasure.ShowsArrow(comm) ? m_iArrowWidth : 0;
 
 			int along = 3 + (image.IsEmpty ? 0 : image.Width + 3) + text.Width + (text.IsEmpty ? 0 : 3) + arrow;
 			int across = Math.Max(image.Height, text.Height) + 6;
@@ -66,7 +82,8 @@ namespace Nevron.UI.WinForm.Controls
 	{
 		/// <summary>
 		/// A menu command: the image column, 6 pixels, the text, room for the shortcut, the arrow
-		/// column; as high as the image or text with 3 pixels above and below.
+		/// column; as high as the image or text with 3 pixels above and below. A hosted control
+		/// goes right of the text.
 		/// </summary>
 		protected internal override void MeasureCommand(MeasureCommandEventArgs args)
 		{
@@ -82,6 +99,12 @@ namespace Nevron.UI.WinForm.Controls
 			if(shortcut != null && !shortcut.IsEmpty())
 				width += 24 + CommandMeasure.MeasureText(args, this, shortcut.ToString()).Width;
 
+			NControlHostCommand host = comm as NControlHostCommand;
+			if(host != null && host.m_Control != null)
+			{
+				width += host.m_Control.Width;
+				height = Math.Max(height, host.m_Control.Height);
+			}
 			args.m_TextSize = text;
 			args.m_ContentSize = new Size(text.Width, height);
 			args.m_Size = new Size(width, height);

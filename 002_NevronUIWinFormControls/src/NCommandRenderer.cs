@@ -44,7 +44,7 @@ namespace Nevron.UI.WinForm.Controls
 			DrawCommandBorder(comm, g);
 			DrawCommandImage(comm, g);
 			DrawCommandText(comm, g);
-			if (comm.HasDropArrow())
+			if (CommandMeasure.ShowsArrow(comm))
 				DrawArrow(comm, g);
 			if (comm.m_Properties.m_BeginGroup)
 				DrawSeparator(comm, g);
@@ -181,7 +181,7 @@ namespace Nevron.UI.WinForm.Controls
 				return Rectangle.Empty;
 			Rectangle rect = comm.m_State.m_Bounds;
 			Rectangle image = GetImageRect(comm);
-			int arrow = comm.HasDropArrow() ? m_Parent.m_iArrowWidth : 0;
+			int arrow = CommandMeasure.ShowsArrow(comm) ? m_Parent.m_iArrowWidth : 0;
 			if (IsVertical)
 			{
 				int top = image.IsEmpty ? rect.Top + 2 : image.Bottom + 2;

@@ -26,6 +26,9 @@ namespace ControlsExample {
             AddPage(tabs, "Decorators, track bar", BuildS5Page());
             AddPage(tabs, "Expander, explorer bar", BuildS6Page());
 
+            // Command bars (menu bar, toolbar, context menu) of the main form.
+            AddCommandBars(form, tabs);
+
             // A layered popup window showing its background image next to the form.
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };
             form.Shown += delegate { popup.ShowWindow(form.PointToScreen(new Point(form.ClientSize.Width - 150, 300))); };

@@ -1,0 +1,75 @@
+// Command bars of the example's main form: a command bars manager hosting a menu bar (File, Edit
+// and View with sub-menus, one of them a command group of colours) and a toolbar with commands, a
+// combo box command and a control-host command (a track bar); a status label shows the last
+// clicked command, and a context menu opens on right-click in the area of the "Command bars" page.
+namespace ControlsExample {
+    using System.Drawing;
+    using System.Windows.Forms;
+    using Nevron.UI.WinForm.Controls;
+
+    internal static partial class Program {
+        internal static NCommandBarsManager AddCommandBars(Form form, NTabControl tabs) {
+            Label status = new Label { Dock = DockStyle.Bottom, Height = 22, Text = "Last command: none", TextAlign = ContentAlignment.MiddleLeft };
+            form.Controls.Add(status);
+            NCommandBarsManager manager = new NCommandBarsManager(form);
+            manager.CommandClicked += delegate(object sender, CommandEventArgs e) { status.Text = "Last command: " + e.Command.Properties.Text; };
+
+            NMenuBar menu = new NMenuBar(manager) { Text = "Menu" };
+            NCommand file = Command("&File", 100, Command("&New", 101), Command("&Open", 102), Command("&Save", 103), Command("E&xit", 104));
+            file.Commands[3].Properties.BeginGroup = true;
+            NCommand edit = Command("&Edit", 200, Command("Cu&t", 201), Command("&Copy", 202), Command("&Paste", 203));
+            NCommandGroup colours = new NCommandGroup { Columns = 3 };
+            colours.Properties.Text = "&Colour";
+            foreach (string name in new[] { "Red", "Green", "Blue", "Yellow", "Orange", "Purple" })
+                colours.Commands.Add(Command(name, 0));
+            NCommand view = Command("&View", 300, Command("&Toolbar", 301), Command("&Status bar", 302), Command("&Zoom", 310, Command("Zoom &in", 311), Command("Zoom &out", 312)), colours);
+            menu.Commands.AddRange(new[] { file, edit, view });
+            manager.Toolbars.Add(menu);
+
+            // Toolbar commands show images from the toolbar's image list.
+            ImageList images = new ImageList();
+            foreach (Color colour in new[] { Color.White, Color.Goldenrod, Color.SteelBlue }) {
+                Bitmap image = new Bitmap(16, 16);
+                using (Graphics g = Graphics.FromImage(image)) {
+                    g.FillRectangle(new SolidBrush(colour), 2, 2, 12, 12);
+                    g.DrawRectangle(Pens.DimGray, 2, 2, 11, 11);
+                }
+                images.Images.Add(image);
+            }
+            NDockingToolbar toolbar = new NDockingToolbar(manager) { Text = "Standard", ImageList = images };
+            NComboBoxCommand combo = new NComboBoxCommand();
+            combo.Properties.Text = "Size";
+            foreach (string size in new[] { "Small", "Medium", "Large" })
+                combo.Items.Add(size);
+            NControlHostCommand host = new NControlHostCommand();
+            host.Properties.Text = "Zoom";
+            host.SetControl(new TrackBar { AutoSize = false, Size = new Size(100, 22), Minimum = 1, Maximum = 10, TickStyle = TickStyle.None });
+            toolbar.Commands.AddRange(new[] { Command("New", 1), Command("Open", 2), Command("Save", 3), combo, host });
+            for (int i = 0; i < 3; i++)
+                toolbar.Commands[i].Properties.ImageIndex = i;
+            toolbar.Commands[2].Properties.Style = CommandStyle.ImageAndText;
+            manager.Toolbars.Add(toolbar);
+
+            // A page whose area opens a context menu on right-click; the clicked command shows in the status label.
+            NContextMenu context = new NContextMenu(manager);
+            context.Commands.AddRange(new[] { Command("Cu&t", 401), Command("&Copy", 402), Command("&Paste", 403) });
+            context.CommandClick += delegate(object sender, CommandEventArgs e) { status.Text = "Last command: " + e.Command.Properties.Text + " (context menu)"; };
+            Panel page = new Panel { BackColor = Color.White };
+            page.Controls.Add(new Label { Text = "Right-click here for a context menu.", Location = new Point(10, 10), AutoSize = true });
+            page.MouseUp += delegate(object sender, MouseEventArgs e) {
+                if (e.Button == MouseButtons.Right)
+                    context.Show(page, page.PointToScreen(e.Location));
+            };
+            AddPage(tabs, "Command bars", page);
+            return manager;
+        }
+
+        private static NCommand Command(string text, int id, params NCommand[] subCommands) {
+            NCommand command = new NCommand();
+            command.Properties.Text = text;
+            command.Properties.ID = id;
+            command.Commands.AddRange(subCommands);
+            return command;
+        }
+    }
+}
