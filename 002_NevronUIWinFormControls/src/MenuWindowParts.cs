@@ -16,6 +16,9 @@ namespace Nevron.UI.WinForm.Controls
 		internal NPopupWindowBase()
 		{
 			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+			// The window is made at once: Mono puts a child's window into its parent's only when
+			// the parent has one (the combo box adds its list before showing the popup).
+			CreateHandle();
 		}
 
 		protected override CreateParams CreateParams

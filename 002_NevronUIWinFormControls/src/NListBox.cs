@@ -25,7 +25,7 @@ namespace Nevron.UI.WinForm.Controls
 	ToolboxBitmap(typeof(NListBox), "Resources.ToolboxBitmaps.NListBox.bmp"),
 	LicenseProvider(typeof(NLicenseProvider))
 	]
-	public class NListBox: 
+	public partial class NListBox: 
 		System.Windows.Forms.ListBox, 
 		INRendererProvider, INImageListProvider, INUpdateable, INSerializable,
 		INScrollableControl, Nevron.UI.INUIElementHost, Nevron.UI.INUINode, Nevron.Dom.INNode,
@@ -101,11 +101,16 @@ namespace Nevron.UI.WinForm.Controls
 			SetDrawStyles(false);
 			CheckOnClick = false;
 			this.checkBoxesEnabled = false;
+			// No default image (DefaultImageIndex's default), so an item without one shows none.
+			this.defaultImageIndex = -1;
 			this.DoubleBuffered = true;
 
 			m_Renderer = CreateRendererCore();
 
 			SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+			// The native integral-height flag is kept off (see IntegralHeight), or Mono's ListBox
+			// cuts the height to whole rows.
+			base.IntegralHeight = false;
 
 			controlBorder = new NControlBorder(this);
 
@@ -873,8 +878,10 @@ namespace Nevron.UI.WinForm.Controls
 			item.HasPendingPaint = this.isMouseDown;
 
 			// The item is not drawn here. Its state is recorded and its bounds are invalidated, so
-			// OnPaint does the actual drawing through the renderer.
-			base.Invalidate(e.Bounds);
+			// OnPaint does the actual drawing through the renderer; not while painting (Mono's
+			// ListBox calls OnDrawItem from its paint, so each paint would start another).
+			if(!this.isPainting)
+				base.Invalidate(e.Bounds);
 		}
 		#endregion
 
@@ -1108,6 +1115,11 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			switch(m.Msg)
 			{
+				case WM_PAINT:
+					this.isPainting = true;
+					try { base.WndProc(ref m); }
+					finally { this.isPainting = false; }
+					return;
 				case WM_SHOWWINDOW:
 					// WParam 1 means the window is being shown, and that triggers OnLoad to
 					// refresh the bounds.

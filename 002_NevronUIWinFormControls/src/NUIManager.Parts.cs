@@ -51,16 +51,13 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
-		/// The application's main window: the active form, else the first open form.
+		/// The window that owns the menu popups. Windows Forms here (Mono on X11) makes a window
+		/// created with a parent handle that window's child, clipped to it and placed in its
+		/// client coordinates, so popups have no owner: none (menus are topmost windows).
 		/// </summary>
 		public static Control MainWindow
 		{
-			get
-			{
-				if (Form.ActiveForm != null)
-					return Form.ActiveForm;
-				return Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
-			}
+			get { return null; }
 		}
 
 		/// <summary>

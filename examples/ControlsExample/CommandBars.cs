@@ -14,21 +14,10 @@ namespace ControlsExample {
             NCommandBarsManager manager = new NCommandBarsManager(form);
             manager.CommandClicked += delegate(object sender, CommandEventArgs e) { status.Text = "Last command: " + e.Command.Properties.Text; };
 
-            NMenuBar menu = new NMenuBar(manager) { Text = "Menu" };
-            NCommand file = Command("&File", 100, Command("&New", 101), Command("&Open", 102), Command("&Save", 103), Command("E&xit", 104));
-            file.Commands[3].Properties.BeginGroup = true;
-            NCommand edit = Command("&Edit", 200, Command("Cu&t", 201), Command("&Copy", 202), Command("&Paste", 203));
-            NCommandGroup colours = new NCommandGroup { Columns = 3 };
-            colours.Properties.Text = "&Colour";
-            foreach (string name in new[] { "Red", "Green", "Blue", "Yellow", "Orange", "Purple" })
-                colours.Commands.Add(Command(name, 0));
-            NCommand view = Command("&View", 300, Command("&Toolbar", 301), Command("&Status bar", 302), Command("&Zoom", 310, Command("Zoom &in", 311), Command("Zoom &out", 312)), colours);
-            menu.Commands.AddRange(new[] { file, edit, view });
-            manager.Toolbars.Add(menu);
-
-            // Toolbar commands show images from the toolbar's image list.
+            // Images: three for the toolbar, then six colour swatches.
             ImageList images = new ImageList();
-            foreach (Color colour in new[] { Color.White, Color.Goldenrod, Color.SteelBlue }) {
+            Color[] colours = { Color.White, Color.Goldenrod, Color.SteelBlue, Color.Red, Color.Green, Color.Blue, Color.Yellow, Color.Orange, Color.Purple };
+            foreach (Color colour in colours) {
                 Bitmap image = new Bitmap(16, 16);
                 using (Graphics g = Graphics.FromImage(image)) {
                     g.FillRectangle(new SolidBrush(colour), 2, 2, 12, 12);
@@ -36,6 +25,25 @@ namespace ControlsExample {
                 }
                 images.Images.Add(image);
             }
+
+            NMenuBar menu = new NMenuBar(manager) { Text = "Menu" };
+            NCommand file = Command("&File", 100, Command("&New", 101), Command("&Open", 102), Command("&Save", 103), Command("E&xit", 104));
+            file.Commands[3].Properties.BeginGroup = true;
+            NCommand edit = Command("&Edit", 200, Command("Cu&t", 201), Command("&Copy", 202), Command("&Paste", 203));
+            // A command group: a pane of colour swatches in three columns, in the Colour sub-menu.
+            NCommandGroup swatches = new NCommandGroup { Columns = 3 };
+            for (int i = 3; i < colours.Length; i++) {
+                NCommand swatch = Command(colours[i].Name, 320 + i);
+                swatch.Properties.ImageList = images;
+                swatch.Properties.ImageIndex = i;
+                swatch.Properties.Style = CommandStyle.Image;
+                swatches.Commands.Add(swatch);
+            }
+            NCommand view = Command("&View", 300, Command("&Toolbar", 301), Command("&Status bar", 302), Command("&Zoom", 310, Command("Zoom &in", 311), Command("Zoom &out", 312)), Command("&Colour", 320, swatches));
+            menu.Commands.AddRange(new[] { file, edit, view });
+            manager.Toolbars.Add(menu);
+
+            // The toolbar: image commands, a combo box command and a command hosting a track bar.
             NDockingToolbar toolbar = new NDockingToolbar(manager) { Text = "Standard", ImageList = images };
             NComboBoxCommand combo = new NComboBoxCommand();
             combo.Properties.Text = "Size";

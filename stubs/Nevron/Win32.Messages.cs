@@ -287,6 +287,14 @@ namespace Nevron.Utility
 		/// </summary>
 		private static bool CallWindowProcedure(ref Message m)
 		{
+			// Windows Forms' own dispatch reaches the window's latest listener (a command's
+			// hosted-control window) first, as a subclassed window procedure does.
+			if(s_Dispatch != null && NativeWindow.FromHandle(m.HWnd) != null)
+			{
+				Type msgType = s_Dispatch.GetParameters()[1].ParameterType;
+				m.Result = (IntPtr)s_Dispatch.Invoke(null, new object[] { m.HWnd, Enum.ToObject(msgType, m.Msg), m.WParam, m.LParam });
+				return true;
+			}
 			object window = NativeWindow.FromHandle(m.HWnd);
 			MethodInfo method = s_NativeWndProc;
 			if(window == null)
@@ -309,6 +317,10 @@ namespace Nevron.Utility
 		{
 			public bool PreFilterMessage(ref Message m)
 			{
+				// Paints are left to the pump: Windows Forms here offers a window's paint again
+				// until it is painted, so a taken paint would keep the pump from returning.
+				if(m.Msg == WM_PAINT || m.Msg == WM_NCPAINT)
+					return false;
 				MSG msg = new MSG();
 				msg.hwnd = m.HWnd;
 				msg.msg = m.Msg;
@@ -328,9 +340,13 @@ namespace Nevron.Utility
 		private static readonly MethodInfo s_ControlWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
 		private static int s_NextHook;
 
+		private const int WM_PAINT = 0x000F;
+		private const int WM_NCPAINT = 0x0085;
 		private const int WM_KEYFIRST = 0x0100;
 		private const int WM_KEYLAST = 0x0108;
 		private const int AW_HIDE = 0x00010000;
 		private const int SW_SCROLLCHILDREN = 0x0001;
+		// Windows Forms' dispatch of a message to the window of a handle (all its listeners).
+		private static readonly MethodInfo s_Dispatch = typeof(NativeWindow).GetMethod("WndProc", BindingFlags.Static | BindingFlags.NonPublic);
 	}
 }
