@@ -71,6 +71,9 @@ namespace Nevron.UI.WinForm.Controls
 			region.Exclude(new Rectangle(0, 0, bounds.Width - Depth, bounds.Height - Depth));
 			Region = region;
 			Show(bounds);
+			// Windows Forms here does not cut a window to its region: the menu goes above its
+			// shadow so the uncut part stays under it.
+			m_Menu.BringToFront();
 		}
 
 		internal const int Depth = 4;

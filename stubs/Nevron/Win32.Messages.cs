@@ -249,9 +249,22 @@ namespace Nevron.Utility
 			return IntPtr.Zero;
 		}
 
+		/// <summary>
+		/// The control of an open form that holds the mouse lets it go.
+		/// </summary>
 		public static bool ReleaseCapture()
 		{
+			foreach(Form form in Application.OpenForms)
+				ReleaseCapture(form);
 			return true;
+		}
+
+		private static void ReleaseCapture(Control control)
+		{
+			if(control.Capture)
+				control.Capture = false;
+			foreach(Control child in control.Controls)
+				ReleaseCapture(child);
 		}
 
 		/// <summary>
