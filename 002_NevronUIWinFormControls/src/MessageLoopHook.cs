@@ -19,6 +19,16 @@ namespace Nevron.UI.WinForm.Controls
 			l1ll11III = new ArrayList();
 		}
 
+		/// <summary>
+		/// The loop takes the mouse wherever it is: a control still holding it (the bar pressed
+		/// to open the menu) lets it go, so a release over a menu reaches that menu.
+		/// </summary>
+		public override void BeginMessageLoop(bool bSubclassForm)
+		{
+			NUser32.ReleaseCapture();
+			base.BeginMessageLoop(bSubclassForm);
+		}
+
 		public override bool PreFilterMessage(ref Message m)
 		{
 			int msg = m.Msg;

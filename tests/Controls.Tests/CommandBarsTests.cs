@@ -1,0 +1,200 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Nevron.UI.WinForm.Controls;
+using Xunit;
+
+namespace Controls.Tests
+{
+    // Command bars on a form, driven with real input (xdotool on the test's X display): the menu
+    // loop pumps the queue itself, so the test pumps until a command is clicked.
+    public class CommandBarsTests : IDisposable
+    {
+        private readonly Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), ClientSize = new Size(500, 300) };
+        private readonly NCommandBarsManager manager;
+        private readonly NMenuBar menu;
+        private readonly NDockingToolbar toolbar;
+        private readonly NCommand file, view;
+        private readonly NControlHostCommand host = new NControlHostCommand();
+        private NCommand clicked;
+
+        public CommandBarsTests()
+        {
+            manager = new NCommandBarsManager(form);
+            manager.CommandClicked += delegate(object sender, CommandEventArgs e) { clicked = e.Command; };
+            menu = new NMenuBar(manager);
+            file = Command("File", 100, Command("New", 101), Command("Open", 102), Command("Save", 103));
+            view = Command("View", 300, Command("Toolbar", 301), Command("Zoom", 310, Command("Zoom in", 311), Command("Zoom out", 312)));
+            menu.Commands.AddRange(new[] { file, view });
+            manager.Toolbars.Add(menu);
+            toolbar = new NDockingToolbar(manager) { Text = "Standard" };
+            host.SetControl(new TrackBar { AutoSize = false, Size = new Size(100, 22) });
+            toolbar.Commands.AddRange(new[] { Command("New", 1), Command("Open", 2), new NComboBoxCommand(), host });
+            manager.Toolbars.Add(toolbar);
+            form.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+        }
+
+        private static NCommand Command(string text, int id, params NCommand[] subCommands)
+        {
+            NCommand command = new NCommand();
+            command.Properties.Text = text;
+            command.Properties.ID = id;
+            command.Commands.AddRange(subCommands);
+            return command;
+        }
+
+        private static string At(Control control, Point point)
+        {
+            Point screen = control.PointToScreen(point);
+            return "mousemove " + screen.X + " " + screen.Y;
+        }
+
+        private static string At(NCommand command)
+        {
+            Rectangle bounds = command.m_State.m_Bounds;
+            return At(command.m_Parent, new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+        }
+
+        // Starts the input and pumps until a command is clicked (or 15 seconds pass).
+        private NCommand Drive(string xdotool)
+        {
+            clicked = null;
+            using (Process input = Process.Start(new ProcessStartInfo("xdotool", xdotool) { UseShellExecute = false }))
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                while (clicked == null && watch.ElapsedMilliseconds < 15000)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+                input.WaitForExit(5000);
+            }
+            return clicked;
+        }
+
+        [Fact]
+        public void BarsDockAtTheTopAndAClickedToolbarCommandRaisesCommandClicked()
+        {
+            NToolbarDock top = manager.GetDock(DockStyle.Top);
+            Assert.Same(top, menu.Parent);
+            Assert.Same(top, toolbar.Parent);
+            Assert.True(toolbar.Top >= menu.Bottom);
+            // A hosted control is measured as itself and sits at its command.
+            Assert.Equal(host.HostedControl.Size, host.m_State.m_Bounds.Size);
+            Assert.Equal(host.m_State.m_Bounds.Location, host.HostedControl.Location);
+            Assert.Same(toolbar, host.HostedControl.Parent);
+
+            Assert.Same(toolbar.Commands[1], Drive(At(toolbar.Commands[1]) + " sleep 0.3 click 1"));
+        }
+
+        [Fact]
+        public void PressingAMenuOpensItsMenuAndReleasingOnAnItemClicksIt()
+        {
+            Rectangle bounds = file.m_State.m_Bounds;
+            // Open is the second item: the menu opens under File, its items about 22 pixels high.
+            string open = At(menu, new Point(bounds.X + 30, bounds.Bottom + 2 + 22 + 11));
+            Assert.Same(file.Commands[1], Drive(At(file) + " sleep 0.3 mousedown 1 sleep 0.8 " + open + " sleep 0.5 mouseup 1"));
+        }
+
+        [Fact]
+        public void KeysMoveThroughAMenuAndOpenASubMenu()
+        {
+            // Down to Zoom (the second item), Right opens its menu on Zoom in, Enter clicks it.
+            NCommand zoom = view.Commands[1];
+            Assert.Same(zoom.Commands[0], Drive(At(view) + " sleep 0.3 click 1 sleep 0.8 key Down sleep 0.2 key Down sleep 0.2 key Right sleep 0.8 key Return"));
+        }
+
+        [Fact]
+        public void SubMenuOpensWhileHoveredAndItsCommandRuns()
+        {
+            NCommand zoom = view.Commands[1];
+            Rectangle bounds = view.m_State.m_Bounds;
+            Point zoomPoint = new Point(bounds.X + 30, bounds.Bottom + 2 + 22 + 11);
+            // The sub-menu opens to the right of Zoom, Zoom in level with it.
+            Point zoomIn = new Point(zoomPoint.X + 120, zoomPoint.Y);
+            Assert.Same(zoom.Commands[0], Drive(At(view) + " sleep 0.3 click 1 sleep 0.8 " + At(menu, zoomPoint) + " sleep 1.5 " + At(menu, new Point(zoomPoint.X + 60, zoomPoint.Y)) + " sleep 0.3 " + At(menu, zoomIn) + " sleep 0.8 click 1"));
+        }
+
+        [Fact]
+        public void ContextMenuShowsAtAPointAndRunsTheClickedCommand()
+        {
+            NContextMenu context = new NContextMenu(manager);
+            context.Commands.AddRange(new[] { Command("Cut", 401), Command("Copy", 402) });
+            object sender = null;
+            NCommand run = null;
+            context.CommandClick += delegate(object s, CommandEventArgs e) { sender = s; run = e.Command; };
+            Point point = form.PointToScreen(new Point(200, 150));
+            using (Process input = Process.Start(new ProcessStartInfo("xdotool", "sleep 1 mousemove " + (point.X + 30) + " " + (point.Y + 33) + " sleep 0.5 click 1") { UseShellExecute = false }))
+            {
+                context.Show(form, point);
+                input.WaitForExit(5000);
+            }
+            Assert.Same(context, sender);
+            Assert.Same(context.Commands[1], run);
+        }
+
+        [Fact]
+        public void CommandsAreFoundByIdAmongTheirSiblings()
+        {
+            Assert.Same(file.Commands[1], file.Commands.GetCommandById(102));
+            Assert.Null(file.Commands.GetCommandById(311));
+            Assert.Null(menu.Commands.GetCommandById(102));
+        }
+
+        [Fact]
+        public void CommandGroupWrapsItsCommandsIntoRowsOfItsColumns()
+        {
+            NCommandGroup group = new NCommandGroup { Columns = 2 };
+            for (int i = 0; i < 3; i++)
+                group.Commands.Add(Command("Colour " + i, 500 + i));
+            toolbar.Commands.Add(group);
+            Application.DoEvents();
+
+            Rectangle first = group.Commands[0].m_State.m_Bounds, second = group.Commands[1].m_State.m_Bounds, third = group.Commands[2].m_State.m_Bounds;
+            Assert.Equal(first.Top, second.Top);
+            Assert.True(second.Left > first.Left);
+            Assert.True(group.Commands[2].m_State.m_Wrapped);
+            Assert.Equal(first.Left, third.Left);
+            Assert.True(third.Top >= first.Bottom);
+        }
+
+        [Fact]
+        public void SavedStateIsLoadedBackTheSame()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                toolbar.Dock = DockStyle.Left;
+                toolbar.Commands[1].Properties.Visible = false;
+                NCommandBarsState state = new NCommandBarsState(manager);
+                Assert.True(state.Save(path));
+
+                toolbar.Dock = DockStyle.Top;
+                toolbar.Commands[1].Properties.Visible = true;
+                Assert.True(state.Load(path));
+                // The bars are made again from the saved state.
+                Assert.Equal(2, manager.Toolbars.Count);
+                Assert.IsType<NMenuBar>(manager.Toolbars.GetMenu());
+                NDockingToolbar loaded = manager.Toolbars[0] == manager.Toolbars.GetMenu() ? manager.Toolbars[1] : manager.Toolbars[0];
+                Assert.Equal("Standard", loaded.Text);
+                Assert.Equal(DockStyle.Left, loaded.Dock);
+                Assert.Same(manager.GetDock(DockStyle.Left), loaded.Parent);
+                Assert.Equal(new[] { "New", "Open" }, new[] { loaded.Commands[0].Properties.Text, loaded.Commands[1].Properties.Text });
+                Assert.False(loaded.Commands[1].Properties.Visible);
+                Assert.Equal(102, manager.Toolbars.GetMenu().Commands[0].Commands.GetCommandById(102).Properties.ID);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
