@@ -58,10 +58,10 @@ namespace ControlsExample {
             toolbar.Commands[2].Properties.Style = CommandStyle.ImageAndText;
             manager.Toolbars.Add(toolbar);
 
-            // A page whose area opens a context menu on right-click; the clicked command shows in the status label.
+            // A page whose area opens a context menu on right-click; the manager's CommandClicked
+            // shows its clicked command in the status label too.
             NContextMenu context = new NContextMenu(manager);
             context.Commands.AddRange(new[] { Command("Cu&t", 401), Command("&Copy", 402), Command("&Paste", 403) });
-            context.CommandClick += delegate(object sender, CommandEventArgs e) { status.Text = "Last command: " + e.Command.Properties.Text + " (context menu)"; };
             Panel page = new Panel { BackColor = Color.White };
             page.Controls.Add(new Label { Text = "Right-click here for a context menu.", Location = new Point(10, 10), AutoSize = true });
             page.MouseUp += delegate(object sender, MouseEventArgs e) {
