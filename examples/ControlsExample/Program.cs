@@ -30,6 +30,9 @@ namespace ControlsExample {
             AddPage(tabs, "Navigation pane, popups", BuildS9Page());
             AddPage(tabs, "Form, status bar", BuildS10Page());
 
+            // Command bars (menu bar, toolbar, context menu) of the main form.
+            AddCommandBars(form, tabs);
+
             // A layered popup window showing its background image next to the form.
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };
             form.Shown += delegate { popup.ShowWindow(form.PointToScreen(new Point(form.ClientSize.Width - 150, 300))); };
