@@ -388,7 +388,6 @@ namespace Nevron.Utility
 		private static int s_NextHook;
 
 		private const int WM_PAINT = 0x000F;
-		private const int WM_NCPAINT = 0x0085;
 		private const int WM_KEYFIRST = 0x0100;
 		private const int WM_KEYLAST = 0x0108;
 		private const int AW_HIDE = 0x00010000;
