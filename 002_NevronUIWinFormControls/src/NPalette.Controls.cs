@@ -14,7 +14,6 @@ namespace Nevron.UI.WinForm.Controls
 		internal PaletteInheritance InheritanceMode { get { return paletteInheritance; } set { paletteInheritance = value; } }
 		internal bool UseVisualStyles { get { return IsXPThemeEnabled; } }
 		// The classic Windows look is on while no visual-styles theme is active.
-		internal bool IsWindowsClassicThemeEnabled { get { return !Nevron.Utility.NUxTheme.IsThemeActive(); } }
 	}
 
 	/// <summary>

@@ -16,7 +16,7 @@ namespace ControlsExample {
         [STAThread]
         private static void Main(string[] args) {
             Application.EnableVisualStyles();
-            Form form = new Form { Text = "Controls example", ClientSize = new Size(760, 480), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) };
+            NForm form = new NForm { Text = "Controls example", ClientSize = new Size(760, 480), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) };
 
             // One tab page per stage of the library.
             NTabControl tabs = new NTabControl { Dock = DockStyle.Fill };
@@ -29,6 +29,10 @@ namespace ControlsExample {
             AddPage(tabs, "Buttons, bars, tree, lists", BuildS8Page());
             AddPage(tabs, "Navigation pane, popups", BuildS9Page());
             AddPage(tabs, "Option buttons", BuildOptionButtonsPage());
+            AddPage(tabs, "Form, status bar", BuildS10Page());
+
+            // Command bars (menu bar, toolbar, context menu) of the main form.
+            AddCommandBars(form, tabs);
 
             // A layered popup window showing its background image next to the form.
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };

@@ -38,6 +38,18 @@ namespace Nevron.Utility
 			public int bottom;
 		}
 
+		/// <summary>
+		/// WM_NCCALCSIZE's rectangles: rgc1 is the window's new bounds, which the window shrinks to
+		/// its client area.
+		/// </summary>
+		public struct NCCALCSIZE_PARAMS
+		{
+			public RECT rgc1;
+			public RECT rgc2;
+			public RECT rgc3;
+			public IntPtr lppos;
+		}
+
 		public struct SCROLLINFO
 		{
 			public int cbSize;
@@ -175,6 +187,8 @@ namespace Nevron.Utility
 			if (control == null)
 				return false;
 			bool wasVisible = control.Visible;
+			if (SetPlacement(control, nCmdShow))
+				return wasVisible;
 			// A window made without WS_VISIBLE is hidden although Visible is already true: hiding it
 			// first makes Windows Forms show it.
 			if (nCmdShow != SW_HIDE && wasVisible)
@@ -183,35 +197,9 @@ namespace Nevron.Utility
 			return wasVisible;
 		}
 
-		/// <summary>
-		/// Moves and sizes the window of the handle (SWP_NOMOVE and SWP_NOSIZE keep the position or
-		/// size) through the windowing layer of Windows Forms, which reports the new bounds to the
-		/// control as Windows does; the control's own SetBoundsCore is not run again. False when
-		/// there is no such window or layer.
-		/// </summary>
-		public static bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags)
-		{
-			Control control = Control.FromHandle(hWnd);
-			Type windowing = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-			MethodInfo setPos = windowing == null ? null : windowing.GetMethod("SetWindowPos", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, new Type[] { typeof(IntPtr), typeof(int), typeof(int), typeof(int), typeof(int) }, null);
-			if (control == null || setPos == null)
-				return false;
-			if ((flags & SWP_NOMOVE) != 0)
-			{
-				x = control.Left;
-				y = control.Top;
-			}
-			if ((flags & SWP_NOSIZE) != 0)
-			{
-				cx = control.Width;
-				cy = control.Height;
-			}
-			setPos.Invoke(null, new object[] { hWnd, x, y, cx, cy });
-			return true;
-		}
-
 		public const int SWP_NOSIZE = 0x0001;
 		public const int SWP_NOMOVE = 0x0002;
+		public const int SWP_NOZORDER = 0x0004;
 
 		/// <summary>
 		/// Whether the control of the window handle is shown (with all its parents).
@@ -266,6 +254,7 @@ namespace Nevron.Utility
 
 		public static int ReleaseDC(IntPtr hWnd, IntPtr hDC)
 		{
+			ReleaseWindowDC(hDC);
 			return 1;
 		}
 
@@ -358,6 +347,15 @@ namespace Nevron.Utility
 				IntPtr selected;
 				return s_DCs.TryGetValue(hdc, out selected) ? selected : IntPtr.Zero;
 			}
+		}
+
+		/// <summary>
+		/// Device contexts here are records of a selected object, not surfaces: there are no pixels
+		/// to copy between them (false).
+		/// </summary>
+		public static bool BitBlt(IntPtr hdcDest, int x, int y, int width, int height, IntPtr hdcSrc, int xSrc, int ySrc, uint rop)
+		{
+			return false;
 		}
 
 		public static bool DeleteDC(IntPtr hdc)
