@@ -72,19 +72,7 @@ namespace Nevron.UI.WinForm.Controls
 		/// </summary>
 		protected void PaintTransparentBackground(Graphics g, Rectangle clipRect)
 		{
-			Control parent = this.Parent;
-			if (parent == null)
-				return;
-
-			GraphicsState state = g.Save();
-			// The parent paints in its own client coordinates, where this control's client area
-			// begins at Location.
-			g.TranslateTransform(-this.Left, -this.Top);
-			clipRect.Offset(this.Left, this.Top);
-			PaintEventArgs e = new PaintEventArgs(g, clipRect);
-			this.InvokePaintBackground(parent, e);
-			this.InvokePaint(parent, e);
-			g.Restore(state);
+			NControlHelper.PaintParentUnder(this, g, clipRect);
 		}
 
 		#endregion

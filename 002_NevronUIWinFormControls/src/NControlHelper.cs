@@ -74,16 +74,40 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
+		/// Paints the part of control's parent (its background and foreground) that lies under the
+		/// client rectangle clip of control, so control looks transparent there.
+		/// </summary>
+		public static void PaintParentUnder(Control control, Graphics g, Rectangle clip)
+		{
+			Control parent = control.Parent;
+			if (parent == null)
+				return;
+
+			GraphicsState state = g.Save();
+			// The parent paints in its own client coordinates, where the control's client area
+			// begins at Location.
+			g.TranslateTransform(-control.Left, -control.Top);
+			clip.Offset(control.Left, control.Top);
+			s_Printer.PaintOnly(parent, g, clip);
+			g.Restore(state);
+		}
+
+		/// <summary>
 		/// Paints controls into a graphics: a control may have any other paint through the
 		/// protected InvokePaintBackground and InvokePaint.
 		/// </summary>
 		private sealed class ControlPrinter : Control
 		{
-			internal void Print(Control control, Graphics g, Rectangle clip)
+			internal void PaintOnly(Control control, Graphics g, Rectangle clip)
 			{
 				PaintEventArgs e = new PaintEventArgs(g, clip);
 				InvokePaintBackground(control, e);
 				InvokePaint(control, e);
+			}
+
+			internal void Print(Control control, Graphics g, Rectangle clip)
+			{
+				PaintOnly(control, g, clip);
 
 				// The first child is the topmost, so the children paint from the last one.
 				for (int i = control.Controls.Count - 1; i >= 0; i--)
