@@ -137,25 +137,6 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
-		/// Fills rect with the hover fill: the highlight colour, blended from its light shade at
-		/// angle when the palette blends.
-		/// </summary>
-		public virtual void FillHover(Graphics g, Rectangle rect, float angle)
-		{
-			if (rect.Width <= 0 || rect.Height <= 0)
-				return;
-			NColorInfo highlight = m_Palette.m_ColorTable.HighlightInfo;
-			if (m_Palette.BlendStyle == BlendStyle.None)
-			{
-				m_Brush.Color = highlight.Color;
-				g.FillRectangle(m_Brush, rect);
-				return;
-			}
-			using (LinearGradientBrush brush = new LinearGradientBrush(rect, highlight.Light, highlight.Color, angle))
-				g.FillRectangle(brush, rect);
-		}
-
-		/// <summary>
 		/// Fills the image column of item in the control colour, with a line at its right.
 		/// </summary>
 		public virtual void DrawColumn(Graphics g, NListBoxItem item)
