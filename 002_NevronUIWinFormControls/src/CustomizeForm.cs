@@ -34,6 +34,11 @@ namespace Nevron.UI.WinForm.Controls
 				m_ToolbarList.Items.Add(toolbar, toolbar.Visible);
 			m_ToolbarList.ItemCheck += new ItemCheckEventHandler(OnToolbarCheck);
 			m_tabPageToolbars.Controls.Add(m_ToolbarList);
+			Button newToolbar = new Button();
+			newToolbar.Text = "&New...";
+			newToolbar.Dock = DockStyle.Bottom;
+			newToolbar.Click += new EventHandler(OnNewToolbarClick);
+			m_tabPageToolbars.Controls.Add(newToolbar);
 
 			m_tabPageCommands = new TabPage("Commands");
 			m_propGrid = new CommandPropertyGrid();
@@ -64,6 +69,20 @@ namespace Nevron.UI.WinForm.Controls
 		private void OnToolbarCheck(object sender, ItemCheckEventArgs e)
 		{
 			((NToolbar)m_ToolbarList.Items[e.Index]).Visible = e.NewValue == CheckState.Checked;
+		}
+
+		/// <summary>
+		/// Opens the new-toolbar dialog; a toolbar it adds joins the list.
+		/// </summary>
+		private void OnNewToolbarClick(object sender, EventArgs e)
+		{
+			using (NewToolbarDialog dialog = new NewToolbarDialog(m_Manager.DockingToolbars))
+			{
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+					return;
+				NToolbar toolbar = m_Manager.DockingToolbars[m_Manager.DockingToolbars.Count - 1];
+				m_ToolbarList.Items.Add(toolbar, toolbar.Visible);
+			}
 		}
 
 		private void OnCloseClick(object sender, EventArgs e)

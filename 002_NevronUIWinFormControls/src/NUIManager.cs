@@ -21,15 +21,37 @@ namespace Nevron.UI.WinForm.Controls
 
 		/// <summary>
 		/// Called by every licensed control on construction. Asks the licence manager; without a
-		/// licence the control goes on in evaluation mode.
+		/// licence the first control of the process shows the evaluation screen as a modal dialog:
+		/// Evaluate closes it and the control goes on, Exit ends the application, Purchase opens
+		/// the purchase page. The screen's own controls, made while it is built, and the controls
+		/// made after it find it shown.
 		/// </summary>
 		public static void ValidateLicense(Type type, EditionType edition)
 		{
 			NProduct product = NLicenseManager.Instance.UserInterface;
-			if (!product.EvaluationMode)
+			if (!product.EvaluationMode || s_EvaluationScreenShown)
 				return;
 
-			// Evaluation mode: the control is created and works as licensed.
+			s_EvaluationScreenShown = true;
+			bool exit = false;
+			using (EvaluationNagScreen screen = new EvaluationNagScreen())
+			{
+				screen.MessageLabel.Text = "No licence is installed: the controls run in evaluation mode.";
+				screen.FormClosing += delegate(object sender, FormClosingEventArgs e)
+				{
+					if (exit || e.CloseReason != CloseReason.ApplicationExitCall)
+						return;
+					// Exit: the application ends once the screen's modal loop has. Application.Exit
+					// within the loop posts a quit message that the DoEvents after it can take
+					// (Mono's does), leaving the loop waiting; so the screen closes first.
+					exit = true;
+					e.Cancel = true;
+					screen.BeginInvoke(new MethodInvoker(screen.Close));
+				};
+				screen.ShowDialog();
+			}
+			if (exit)
+				Application.Exit();
 		}
 
 		/// <summary>
@@ -100,6 +122,11 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		static ImageList s_StyleImages;
+
+		/// <summary>
+		/// Set when the evaluation screen is shown, once a process.
+		/// </summary>
+		internal static bool s_EvaluationScreenShown;
 
 		#endregion
 	}

@@ -2,6 +2,8 @@
 // tab control with a page per stage. The first holds a splitter between a list and the rest, line
 // controls in palette colours, fills and a shadow painted by the library's render infos and a
 // data grid whose date column edits in a date picker; a layered popup window shows beside it. An optional argument closes the program after that many seconds.
+// Without a licence the first control shows the evaluation screen: press Evaluate to go on (Exit ends
+// the program). Ctrl+Shift+E opens the command bars' Customize window; its Toolbars page's New... adds a toolbar.
 namespace ControlsExample {
     using System;
     using System.Data;

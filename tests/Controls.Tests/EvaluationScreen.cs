@@ -1,0 +1,57 @@
+using System;
+using System.Windows.Forms;
+using Nevron.UI.WinForm.Controls;
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+namespace Controls.Tests
+{
+    /// <summary>
+    /// Passes the evaluation screen as an evaluating user does: the first licensed control of the
+    /// process shows it, and Evaluate is pressed on it.
+    /// </summary>
+    internal static class EvaluationScreen
+    {
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void PassAtStart()
+        {
+            using (Press("evaluateButton"))
+            using (new NButton())
+            {
+            }
+        }
+
+        /// <summary>
+        /// A timer that, once the screen is open, presses its button of that name and keeps the
+        /// screen in Pressed.
+        /// </summary>
+        internal static Timer Press(string buttonName)
+        {
+            Pressed = null;
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    EvaluationNagScreen screen = form as EvaluationNagScreen;
+                    if (screen == null || !screen.Visible)
+                        continue;
+                    timer.Stop();
+                    Pressed = screen;
+                    ((Button)screen.Controls[buttonName]).PerformClick();
+                    return;
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        internal static EvaluationNagScreen Pressed;
+    }
+}
