@@ -28,11 +28,12 @@ namespace Nevron.UI.WinForm.Controls
 			return base.Add(Attach(item));
 		}
 
-		public void AddRange(NListBoxItem[] items)
+		public new void AddRange(object[] items)
 		{
+			NListBoxItem[] attached = new NListBoxItem[items.Length];
 			for (int i = 0; i < items.Length; i++)
-				Attach(items[i]);
-			base.AddRange(items);
+				attached[i] = Attach(items[i]);
+			base.AddRange(attached);
 		}
 
 		public new void Insert(int index, object item)

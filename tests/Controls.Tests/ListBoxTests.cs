@@ -109,6 +109,15 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void PlainObjectsAddedToTheItemsBecomeListItems()
+        {
+            NListBox list = ShowList(SelectionMode.One, CheckStyle.Standard);
+            list.Items.AddRange(new object[] { "Cyan", "Magenta" });
+            list.Items.Insert(0, "White");
+            Assert.Equal(new[] { "White", "Red", "Green", "Blue", "None", "Cyan", "Magenta" }, Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i].Text));
+        }
+
+        [Fact]
         public void ChecksToggleOnTheBoxOnDoubleClickOrOnClickAndRadioChecksOnlyOne()
         {
             NListBox list = ShowList(SelectionMode.One, CheckStyle.Standard);
