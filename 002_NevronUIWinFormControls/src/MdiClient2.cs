@@ -16,7 +16,7 @@ namespace Nevron.UI.WinForm.Controls
 /// Hosts the native MDICLIENT window that lays out the document children, and tracks them in
 /// m_arrChildren in the order they were added.
 /// </summary>
-internal class MdiClient2 : Control
+internal partial class MdiClient2 : Control
 { 
     internal bool	StickyChildren;
 	internal bool	StickToEdges;

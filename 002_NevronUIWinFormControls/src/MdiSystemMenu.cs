@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Windows.Forms;
 
 using Nevron.UI;
 using Nevron.Utility;

@@ -16,7 +16,7 @@ namespace Nevron.UI.WinForm.Controls
 	// ------------------------------------------------------------------------------------
 	[System.ComponentModel.LicenseProvider(typeof(NLicenseProvider))]
 	[ToolboxItem(false)]
-	public class NMdiChild : ContainerControl,INUIDocumentHost, INFrameControl, INTimerCallBack, INPaletteProvider
+	public partial class NMdiChild : ContainerControl,INUIDocumentHost, INFrameControl, INTimerCallBack, INPaletteProvider
 	{
 		// static
 		static int maskUseGlobalTemplate;

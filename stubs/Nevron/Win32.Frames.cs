@@ -54,13 +54,13 @@ namespace Nevron.Utility
 
 		const int SW_SHOWMINIMIZED = 2;
 		const int SW_MAXIMIZE = 3;
-		const int SW_MINIMIZE = 6;
+		public const int SW_MINIMIZE = 6;
 		const int SW_RESTORE = 9;
-		const int WM_SIZE = 0x0005;
+		public const int WM_SIZE = 0x0005;
 		const int WM_CLOSE = 0x0010;
-		const int WM_NCPAINT = 0x0085;
-		const int WM_NCLBUTTONDOWN = 0x00A1;
-		const int WM_NCLBUTTONDBLCLK = 0x00A3;
+		public const int WM_NCPAINT = 0x0085;
+		public const int WM_NCLBUTTONDOWN = 0x00A1;
+		public const int WM_NCLBUTTONDBLCLK = 0x00A3;
 		const int WM_SYSCOMMAND = 0x0112;
 		const int WM_SIZING = 0x0214;
 		const int WM_MOVING = 0x0216;
@@ -72,8 +72,8 @@ namespace Nevron.Utility
 		const int SC_MAXIMIZE = 0xF030;
 		const int SC_CLOSE = 0xF060;
 		const int SC_RESTORE = 0xF120;
-		const int RDW_INVALIDATE = 0x0001;
-		const int RDW_FRAME = 0x0400;
+		public const int RDW_INVALIDATE = 0x0001;
+		public const int RDW_FRAME = 0x0400;
 
 		public struct HELPINFO
 		{
@@ -270,13 +270,15 @@ namespace Nevron.Utility
 		#region Window state and the frame's default handling
 
 		/// <summary>
-		/// Carries out ShowWindow's maximize, minimize and restore for a form; false for any other
-		/// command or window.
+		/// Carries out ShowWindow's maximize, minimize and restore for a form (for an MDI child, see
+		/// Win32.Mdi.cs); false for any other command or window.
 		/// </summary>
 		static bool SetPlacement(Control control, int nCmdShow)
 		{
 			Form form = control as Form;
-			if (form == null || (nCmdShow != SW_MAXIMIZE && nCmdShow != SW_MINIMIZE && nCmdShow != SW_SHOWMINIMIZED && nCmdShow != SW_RESTORE))
+			if (form == null)
+				return SetMdiChildPlacement(control, nCmdShow);
+			if (nCmdShow != SW_MAXIMIZE && nCmdShow != SW_MINIMIZE && nCmdShow != SW_SHOWMINIMIZED && nCmdShow != SW_RESTORE)
 				return false;
 
 			IntPtr hWnd = form.Handle;
@@ -379,16 +381,16 @@ namespace Nevron.Utility
 		/// <summary>
 		/// Moves (edge 0) or sizes by an edge (WMSZ_LEFT 1 ... WMSZ_BOTTOMRIGHT 8) the window with
 		/// the mouse while the left button is down; the window may change the proposed bounds
-		/// (WM_MOVING/WM_SIZING). Only a normal window moves or sizes.
+		/// (WM_MOVING/WM_SIZING, in screen coordinates). Only a normal window moves or sizes.
 		/// </summary>
-		static void TrackFrame(Form window, int edge)
+		static void TrackFrame(Control window, int edge)
 		{
 			IntPtr hWnd = window.Handle;
 			if (GetState(hWnd) != FormWindowState.Normal || (Control.MouseButtons & MouseButtons.Left) == 0)
 				return;
 
 			Point start = Control.MousePosition;
-			Rectangle startBounds = window.Bounds;
+			Rectangle startBounds = ToScreen(window, window.Bounds);
 			SendMessage(hWnd, WM_ENTERSIZEMOVE, IntPtr.Zero, IntPtr.Zero);
 			window.Capture = true;
 			IntPtr data = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NWin32.RECT)));
@@ -418,6 +420,8 @@ namespace Nevron.Utility
 					SendMessage(hWnd, edge == 0 ? WM_MOVING : WM_SIZING, new IntPtr(edge), data);
 					rect = (NWin32.RECT)Marshal.PtrToStructure(data, typeof(NWin32.RECT));
 					Rectangle bounds = Rectangle.FromLTRB(rect.left, rect.top, rect.right, rect.bottom);
+					if (window.Parent != null)
+						bounds = window.Parent.RectangleToClient(bounds);
 					if (bounds != window.Bounds && !window.IsDisposed)
 						window.Bounds = bounds;
 				}
@@ -431,6 +435,14 @@ namespace Nevron.Utility
 			window.Capture = false;
 			SendMessage(hWnd, WM_EXITSIZEMOVE, IntPtr.Zero, IntPtr.Zero);
 			SendMessage(hWnd, WM_NCPAINT, new IntPtr(1), IntPtr.Zero);
+		}
+
+		/// <summary>
+		/// A child window's bounds on the screen (a top-level window's are).
+		/// </summary>
+		static Rectangle ToScreen(Control window, Rectangle bounds)
+		{
+			return window.Parent == null ? bounds : window.Parent.RectangleToScreen(bounds);
 		}
 
 		/// <summary>

@@ -367,6 +367,20 @@ namespace Nevron.Utility
 		/// <summary>
 		/// Frees the bits handed out for a bitmap handle by GetObjectBitmap.
 		/// </summary>
+		/// <summary>
+		/// There are no region handles here (IntPtr.Zero, which SetWindowRgn takes for no region):
+		/// regions are not made (IntPtr.Zero) or combined (ERROR, 0).
+		/// </summary>
+		public static IntPtr CreateRectRgn(int left, int top, int right, int bottom)
+		{
+			return IntPtr.Zero;
+		}
+
+		public static int CombineRgn(IntPtr dest, IntPtr src1, IntPtr src2, int mode)
+		{
+			return 0;
+		}
+
 		public static bool DeleteObject(IntPtr hObject)
 		{
 			lock (s_Bits)
