@@ -9,12 +9,14 @@ namespace Nevron.UI.WinForm.Controls
 	public interface INFrameControl
 	{
 		Point ClientMouse { get; }
+		bool CloseButton { get; }
 		NFrameCaptionButtonCollection CustomButtons { get; }
 		bool HelpButton { get; set; }
 		bool IsTopLevel { get; }
 		bool MaximizeBox { get; set; }
 		bool MinimizeBox { get; set; }
 		Size MinimumSize { get; set; }
+		bool Movable { get; }
 		bool Sizable { get; set; }
 		NCommand[] SysMenuCommands { get; }
 		bool SystemMenu { get; set; }

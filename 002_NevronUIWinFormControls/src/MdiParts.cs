@@ -104,5 +104,16 @@ namespace Nevron.UI.WinForm.Controls
 			if (IsHandleCreated && mdiParent != null)
 				Nevron.Utility.NUser32.NotifySize(Handle);
 		}
+
+		/// <summary>
+		/// Windows repaints a window's frame when the window comes into view with its parent;
+		/// Mono does not, so the child repaints it once it is shown.
+		/// </summary>
+		protected override void OnParentVisibleChanged(EventArgs e)
+		{
+			base.OnParentVisibleChanged(e);
+			if (IsHandleCreated && Visible)
+				BeginInvoke(new MethodInvoker(InvalidateFrame));
+		}
 	}
 }

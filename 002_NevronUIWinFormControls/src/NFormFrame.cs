@@ -123,7 +123,7 @@ namespace Nevron.UI.WinForm.Controls
 			if(lUserImageRect.Contains(lPoint))
 				return new IntPtr(WMAPI.HTBORDER);
 
-			NForm lForm = (NForm)m_Owner.frameControl;
+			INFrameControl lForm = m_Owner.frameControl;
 
 			if(!lForm.Sizable)
 			{
@@ -192,7 +192,7 @@ namespace Nevron.UI.WinForm.Controls
 			Size lMinimizeSize = GetButtonSize(m_Owner.appearance.MinimizeImageSet, lDefaultSize);
 			Size lHelpSize = GetButtonSize(m_Owner.appearance.HelpImageSet, lDefaultSize);
 
-			NForm lForm = (NForm)m_Owner.frameControl;
+			INFrameControl lForm = m_Owner.frameControl;
 				
 			if(lForm.CloseButton)
 			{

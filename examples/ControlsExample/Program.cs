@@ -29,6 +29,7 @@ namespace ControlsExample {
             AddPage(tabs, "Buttons, bars, tree, lists", BuildS8Page());
             AddPage(tabs, "Navigation pane, popups", BuildS9Page());
             AddPage(tabs, "Form, status bar", BuildS10Page());
+            AddPage(tabs, "MDI", BuildMdiPage());
 
             // Command bars (menu bar, toolbar, context menu) of the main form.
             AddCommandBars(form, tabs);

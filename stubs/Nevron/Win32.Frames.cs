@@ -381,13 +381,21 @@ namespace Nevron.Utility
 		/// <summary>
 		/// Moves (edge 0) or sizes by an edge (WMSZ_LEFT 1 ... WMSZ_BOTTOMRIGHT 8) the window with
 		/// the mouse while the left button is down; the window may change the proposed bounds
-		/// (WM_MOVING/WM_SIZING, in screen coordinates). Only a normal window moves or sizes.
+		/// (WM_MOVING/WM_SIZING, in screen coordinates). Only a normal window moves or sizes. Started
+		/// with no button down (from the system menu), the mouse is put on the caption (or the
+		/// corner being sized) and carries the window until a button is pressed.
 		/// </summary>
 		static void TrackFrame(Control window, int edge)
 		{
 			IntPtr hWnd = window.Handle;
-			if (GetState(hWnd) != FormWindowState.Normal || (Control.MouseButtons & MouseButtons.Left) == 0)
+			if (GetState(hWnd) != FormWindowState.Normal)
 				return;
+			bool byButton = (Control.MouseButtons & MouseButtons.Left) != 0;
+			if (!byButton)
+			{
+				Rectangle r = ToScreen(window, window.Bounds);
+				Cursor.Position = edge == 0 ? new Point(r.Left + r.Width / 2, r.Top + 8) : new Point(edge == 2 || edge == 5 || edge == 8 ? r.Right - 1 : r.Left, edge >= 6 ? r.Bottom - 1 : r.Top);
+			}
 
 			Point start = Control.MousePosition;
 			Rectangle startBounds = ToScreen(window, window.Bounds);
@@ -396,7 +404,7 @@ namespace Nevron.Utility
 			IntPtr data = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NWin32.RECT)));
 			try
 			{
-				while ((Control.MouseButtons & MouseButtons.Left) != 0 && !window.IsDisposed)
+				while ((byButton ? (Control.MouseButtons & MouseButtons.Left) != 0 : Control.MouseButtons == MouseButtons.None) && !window.IsDisposed)
 				{
 					Application.DoEvents();
 					Thread.Sleep(10);

@@ -171,15 +171,7 @@ namespace Nevron.Utility
 						ShowWindow(child.Handle, SW_RESTORE);
 					return true;
 				case WM_MDIDESTROY:
-					if (child == null)
-						return true;
-					bool wasActive = s_ActiveChildren.ContainsKey(client) && s_ActiveChildren[client] == child;
-					s_ActiveChildren.Remove(client);
-					s_States.Remove(child.Handle);
-					child.Dispose();
-					List<Control> rest = MdiChildren(client);
-					if (wasActive && rest.Count > 0)
-						ActivateMdiChild(client, rest[0]);
+					DestroyMdiChild(client, child);
 					return true;
 				case WM_MDICASCADE:
 				case WM_MDITILE:
@@ -188,6 +180,40 @@ namespace Nevron.Utility
 					return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// The MDI client's handler of WM_MDIDESTROY leaves it to its base class's default
+		/// procedure, which on Windows is the MDI client's and under Mono does nothing: once the
+		/// client's window procedure is done, this destroys the child.
+		/// </summary>
+		static void MdiClientDestroy(IntPtr hWnd, IntPtr child)
+		{
+			Control client = Control.FromHandle(hWnd);
+			Control window = Control.FromHandle(child);
+			if (client != null && window != null && window.Parent == client && IsMdiChild(window))
+				DestroyMdiChild(client, window);
+		}
+
+		/// <summary>
+		/// Destroys the child; when it was the active one, the one behind it becomes active
+		/// (maximized if it was).
+		/// </summary>
+		static void DestroyMdiChild(Control client, Control child)
+		{
+			if (child == null || child.IsDisposed)
+				return;
+			bool wasActive = ActiveMdiChild(client) == child;
+			bool wasMaximized = GetState(child.Handle) == FormWindowState.Maximized;
+			s_ActiveChildren.Remove(client);
+			s_States.Remove(child.Handle);
+			child.Dispose();
+			List<Control> rest = MdiChildren(client);
+			if (!wasActive || rest.Count == 0)
+				return;
+			ActivateMdiChild(client, rest[0]);
+			if (wasMaximized)
+				ShowWindow(rest[0].Handle, SW_MAXIMIZE);
 		}
 
 		/// <summary>
@@ -322,6 +348,13 @@ namespace Nevron.Utility
 				child.Location = MinimizedLocation(child.Parent, child, slot);
 			}
 			NotifySize(hWnd);
+			// A maximized child's frame lies outside the client, as Windows places it.
+			for (int i = 0; i < 2 && nCmdShow == SW_MAXIMIZE; i++)
+			{
+				Rectangle client = child.Parent.RectangleToClient(child.RectangleToScreen(child.ClientRectangle));
+				Rectangle area = child.Parent.ClientRectangle;
+				child.Bounds = Rectangle.FromLTRB(child.Left - client.Left, child.Top - client.Top, child.Right + area.Right - client.Right, child.Bottom + area.Bottom - client.Bottom);
+			}
 			return true;
 		}
 
@@ -354,18 +387,29 @@ namespace Nevron.Utility
 					if (hit == WMAPI.HTCAPTION)
 						SendMessage(hWnd, WM_SYSCOMMAND, new IntPtr(GetState(hWnd) == FormWindowState.Normal ? SC_MAXIMIZE : SC_RESTORE), IntPtr.Zero);
 					break;
-				case WM_SYSCOMMAND:
-					if ((hit & 0xFFF0) == SC_MOVE)
-						TrackFrame(child, 0);
-					else if ((hit & 0xFFF0) == SC_SIZE)
-						TrackFrame(child, (hit & 0xF) == 0 ? 8 : hit & 0xF);
-					break;
 				default:
 					Message m = Message.Create(hWnd, msg, wParam, lParam);
 					s_DefaultProc.DefWndProc(ref m);
 					return m.Result;
 			}
 			return IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// An MDI child hands the system commands it does not carry out itself to its base class's
+		/// default procedure, which on Windows (DefWindowProc) moves or sizes the window (SC_MOVE,
+		/// SC_SIZE) and under Mono does nothing: once the child's window procedure is done, this
+		/// does it.
+		/// </summary>
+		static void MdiChildSysCommand(IntPtr hWnd, int command)
+		{
+			Control child = Control.FromHandle(hWnd);
+			if (child == null || child.IsDisposed || !IsMdiChild(child))
+				return;
+			if ((command & 0xFFF0) == SC_MOVE)
+				TrackFrame(child, 0);
+			else if ((command & 0xFFF0) == SC_SIZE)
+				TrackFrame(child, (command & 0xF) == 0 ? 8 : command & 0xF);
 		}
 
 		/// <summary>

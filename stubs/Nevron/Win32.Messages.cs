@@ -26,7 +26,13 @@ namespace Nevron.Utility
 		public static int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
 		{
 			Message m = Message.Create(hWnd, msg, wParam, lParam);
-			return CallWindowProcedure(ref m) ? m.Result.ToInt32() : 0;
+			if (!CallWindowProcedure(ref m))
+				return 0;
+			if (msg == WM_SYSCOMMAND)
+				MdiChildSysCommand(hWnd, wParam.ToInt32());
+			else if (msg == WM_MDIDESTROY)
+				MdiClientDestroy(hWnd, wParam);
+			return m.Result.ToInt32();
 		}
 
 		public static int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam)
