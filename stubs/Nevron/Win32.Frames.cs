@@ -383,7 +383,8 @@ namespace Nevron.Utility
 		/// the mouse while the left button is down; the window may change the proposed bounds
 		/// (WM_MOVING/WM_SIZING, in screen coordinates). Only a normal window moves or sizes. Started
 		/// with no button down (from the system menu), the mouse is put on the caption (or the
-		/// corner being sized) and carries the window until a button is pressed.
+		/// corner being sized) and carries the window until a button or Enter is pressed (Escape
+		/// puts it back).
 		/// </summary>
 		static void TrackFrame(Control window, int edge)
 		{
@@ -391,8 +392,11 @@ namespace Nevron.Utility
 			if (GetState(hWnd) != FormWindowState.Normal)
 				return;
 			bool byButton = (Control.MouseButtons & MouseButtons.Left) != 0;
+			EndFilter end = null;
 			if (!byButton)
 			{
+				end = new EndFilter();
+				Application.AddMessageFilter(end);
 				Rectangle r = ToScreen(window, window.Bounds);
 				Cursor.Position = edge == 0 ? new Point(r.Left + r.Width / 2, r.Top + 8) : new Point(edge == 2 || edge == 5 || edge == 8 ? r.Right - 1 : r.Left, edge >= 6 ? r.Bottom - 1 : r.Top);
 			}
@@ -404,7 +408,7 @@ namespace Nevron.Utility
 			IntPtr data = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(NWin32.RECT)));
 			try
 			{
-				while ((byButton ? (Control.MouseButtons & MouseButtons.Left) != 0 : Control.MouseButtons == MouseButtons.None) && !window.IsDisposed)
+				while ((byButton ? (Control.MouseButtons & MouseButtons.Left) != 0 : !end.Ended) && !window.IsDisposed)
 				{
 					Application.DoEvents();
 					Thread.Sleep(10);
@@ -437,12 +441,37 @@ namespace Nevron.Utility
 			finally
 			{
 				Marshal.FreeHGlobal(data);
+				if (end != null)
+					Application.RemoveMessageFilter(end);
 			}
+			if (end != null && end.Cancelled && !window.IsDisposed)
+				window.Bounds = window.Parent == null ? startBounds : window.Parent.RectangleToClient(startBounds);
 			if (window.IsDisposed)
 				return;
 			window.Capture = false;
 			SendMessage(hWnd, WM_EXITSIZEMOVE, IntPtr.Zero, IntPtr.Zero);
 			SendMessage(hWnd, WM_NCPAINT, new IntPtr(1), IntPtr.Zero);
+		}
+
+		/// <summary>
+		/// Ends a move or size started from the system menu: a button press or Enter keeps the new
+		/// bounds, Escape goes back (the message is taken).
+		/// </summary>
+		class EndFilter : IMessageFilter
+		{
+			public bool Ended;
+			public bool Cancelled;
+
+			public bool PreFilterMessage(ref Message m)
+			{
+				bool press = m.Msg == 0x0201 || m.Msg == 0x0204 || m.Msg == WM_NCLBUTTONDOWN || m.Msg == 0x00A4;
+				bool key = m.Msg == 0x0100 && (m.WParam.ToInt32() == 0x0D || m.WParam.ToInt32() == 0x1B);
+				if (!press && !key)
+					return false;
+				Ended = true;
+				Cancelled = key && m.WParam.ToInt32() == 0x1B;
+				return true;
+			}
 		}
 
 		/// <summary>

@@ -112,8 +112,8 @@ namespace Controls.Tests
             // Move and size: the mouse is put on the caption (the bottom-right corner) and carries
             // the window until a click.
             Rectangle bounds = child.Bounds;
-            RunSystemMenu(child, 1, "sleep 0.5 mousemove_relative -- -30 -20 sleep 0.3 click 1");
-            Assert.Equal(new Point(bounds.X - 30, bounds.Y - 20), child.Location);
+            RunSystemMenu(child, 1, "sleep 0.5 mousemove_relative 0 40 sleep 0.3 click 1");
+            Assert.Equal(new Point(bounds.X, bounds.Y + 40), child.Location);
             RunSystemMenu(child, 2, "sleep 0.5 mousemove_relative -- -40 -30 sleep 0.3 click 1");
             Assert.Equal(new Size(bounds.Width - 40, bounds.Height - 30), child.Size);
 
