@@ -77,6 +77,31 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
+		/// Windows repaints the frames that a child's move, size or state change uncovers or
+		/// changes; Mono repaints no child's frame then, so the client has its children repaint
+		/// theirs once the change is done.
+		/// </summary>
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			if (!IsHandleCreated || m_bFramesPending)
+				return;
+			m_bFramesPending = true;
+			BeginInvoke(new MethodInvoker(delegate
+			{
+				m_bFramesPending = false;
+				foreach (Control child in Controls)
+				{
+					NMdiChild window = child as NMdiChild;
+					if (window != null && window.Visible)
+						window.InvalidateFrame();
+				}
+			}));
+		}
+
+		bool m_bFramesPending;
+
+		/// <summary>
 		/// A child that leaves the client (destroyed) is no longer one of its children.
 		/// </summary>
 		protected override void OnControlRemoved(ControlEventArgs e)
