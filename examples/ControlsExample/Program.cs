@@ -32,6 +32,7 @@ namespace ControlsExample {
             AddPage(tabs, "Navigation pane, popups", BuildS9Page());
             AddPage(tabs, "Option buttons", BuildOptionButtonsPage());
             AddPage(tabs, "Form, status bar", BuildS10Page());
+            AddPage(tabs, "MDI", BuildMdiPage());
 
             // Command bars (menu bar, toolbar, context menu) of the main form.
             AddCommandBars(form, tabs);
