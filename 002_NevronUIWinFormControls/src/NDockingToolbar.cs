@@ -229,6 +229,117 @@ namespace Nevron.UI.WinForm.Controls
 
 		#endregion
 
+		#region Moving
+
+		/// <summary>
+		/// Starts moving the toolbar with the mouse pressed on its gripper or empty space at pt:
+		/// until the button is released it follows the mouse in its dock, to another dock, or
+		/// floats where no dock is near.
+		/// </summary>
+		protected internal override void BeginMove(Point pt)
+		{
+			if(m_bFixed || CommandBarsManager == null || CommandBarsManager.HostControl == null)
+				return;
+			m_MoveOffset = pt;
+			m_bMoving = true;
+			Capture = true;
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			if(!m_bMoving)
+			{
+				base.OnMouseMove(e);
+				return;
+			}
+
+			Control parent = Parent;
+			bool vertical = m_DockStyle == DockStyle.Left || m_DockStyle == DockStyle.Right;
+			Point screen = Control.MousePosition;
+			NToolbarDock dock = CommandBarsManager.FindToolbarUnderMouse();
+			if(dock != null && (dock == m_Panel || m_bAllowDock))
+				MoveInDock(dock, screen);
+			else if(dock == null && m_bAllowFloat)
+			{
+				if(m_DockStyle != DockStyle.None)
+					MakeFloating(screen, true);
+				// The window goes where the pressed point of the toolbar is under the mouse.
+				Point pressed = PointToScreen(m_MoveOffset);
+				Parent.Location = new Point(Parent.Left + screen.X - pressed.X, Parent.Top + screen.Y - pressed.Y);
+			}
+
+			// Across an edge the layout turns, and the pressed point turns with it.
+			if(vertical != (m_DockStyle == DockStyle.Left || m_DockStyle == DockStyle.Right))
+				m_MoveOffset = new Point(Math.Min(m_MoveOffset.Y, Width - 1), Math.Min(m_MoveOffset.X, Height - 1));
+			// A new parent takes the mouse capture away; the move keeps it.
+			if(Parent != parent)
+			{
+				Capture = false;
+				Capture = true;
+			}
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			if(m_bMoving)
+			{
+				m_bMoving = false;
+				Capture = false;
+			}
+			base.OnMouseUp(e);
+		}
+
+		/// <summary>
+		/// Puts the toolbar at the mouse in a dock: in the row under it (a new first row above the
+		/// rows, a new last row past them), before the toolbars of that row that lie further on.
+		/// </summary>
+		private void MoveInDock(NToolbarDock dock, Point screen)
+		{
+			bool vertical = dock.Dock == DockStyle.Left || dock.Dock == DockStyle.Right;
+			Point p = dock.PointToClient(screen);
+			int across = vertical ? p.X : p.Y;
+			int along = Math.Max(0, vertical ? p.Y - m_MoveOffset.Y : p.X - m_MoveOffset.X);
+
+			int row = -1;
+			ArrayList others = new ArrayList(dock.m_arrToolbars);
+			others.Remove(this);
+			foreach(NDockingToolbar toolbar in dock.m_arrToolbars)
+			{
+				int start = vertical ? toolbar.Left : toolbar.Top;
+				if(toolbar.m_bVisible && across >= start && across < start + (vertical ? toolbar.Width : toolbar.Height))
+					row = dock.GetRowIndex(toolbar);
+			}
+			if(row < 0 && across < 0)
+			{
+				foreach(NDockingToolbar toolbar in others)
+					dock.m_Rows[toolbar] = dock.GetRowIndex(toolbar) + 1;
+				row = 0;
+			}
+			else if(row < 0)
+				row = dock.m_arrToolbars.Count + 1;
+
+			int index = others.Count;
+			for(int i = 0; i < others.Count; i++)
+			{
+				NDockingToolbar toolbar = (NDockingToolbar)others[i];
+				if(dock.GetRowIndex(toolbar) == row && (vertical ? toolbar.Top + toolbar.Height / 2 : toolbar.Left + toolbar.Width / 2) > along)
+				{
+					index = i;
+					break;
+				}
+			}
+
+			if(Parent is ToolbarHostForm)
+				Detach();
+			m_Location = vertical ? new Point(0, along) : new Point(along, 0);
+			m_CachedRowIndex = row;
+			m_FloatState.m_DockStyle = dock.Dock;
+			dock.m_Rows.Remove(this);
+			dock.InsertChildAt(this, index);
+		}
+
+		#endregion
+
 		#region Serialization
 
 		public virtual NSerializationData GetSerializationData()
@@ -298,6 +409,8 @@ namespace Nevron.UI.WinForm.Controls
 		internal bool m_bLockSize;
 		internal bool m_bShowCaption;
 		internal bool m_bShowGrip;
+		private Point m_MoveOffset;
+		private bool m_bMoving;
 	}
 
 	/// <summary>
