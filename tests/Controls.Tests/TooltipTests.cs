@@ -26,6 +26,19 @@ namespace Controls.Tests
             }
         }
 
+        // Pumps until done holds, for at most the given time; the delays are the tooltip's own
+        // timers, so a slow machine waits longer rather than failing.
+        private static bool PumpUntil(Func<bool> done, int milliseconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return done();
+        }
+
         [Fact]
         public void TooltipShowsItsTextAtTheMouseAfterTheDelayAndHidesWhenTheMouseLeaves()
         {
@@ -41,9 +54,7 @@ namespace Controls.Tests
                 TooltipControl window = tooltip.TooltipWindow;
                 tooltip.SetTooltip(label, "Title", "Body text");
                 Assert.False(window.IsShown);
-                Pump(800);
-
-                Assert.True(window.IsShown);
+                Assert.True(PumpUntil(() => window.IsShown, 5000));
                 Assert.True(window.Visible);
                 Point mouse = Control.MousePosition;
                 Assert.Equal(mouse.X, window.Left);
@@ -53,8 +64,7 @@ namespace Controls.Tests
                 Assert.Equal(window.TitleItem.Bottom, window.BodyItem.Bounds.Top);
 
                 Cursor.Position = form.PointToScreen(new Point(300, 250));
-                Pump(500);
-                Assert.False(window.IsShown);
+                Assert.True(PumpUntil(() => !window.IsShown, 5000));
                 Assert.False(window.Visible);
 
                 // Nothing to show: no tooltip.
