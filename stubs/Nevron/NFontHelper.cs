@@ -12,7 +12,8 @@ namespace Nevron.UI
 	{
 		/// <summary>
 		/// Replaces the items with the installed font families that have a regular, bold or
-		/// italic face (in that order of preference), at the size of font. itemsHeight is the
+		/// italic face (in that order of preference), at the size of font, one item a family name
+		/// (Mono lists a family once for each of its faces). itemsHeight is the
 		/// larger of itemHeight and the height the items need; longestWidth the width of the widest
 		/// item. For NameAndSample every item's SampleHeight, which the renderers read as the
 		/// offset of the sample column, is the widest name plus a gap, so the samples line up.
@@ -24,6 +25,7 @@ namespace Nevron.UI
 			longestWidth = 0;
 
 			System.Collections.Generic.List<NFontListBoxItem> list = new System.Collections.Generic.List<NFontListBoxItem>();
+			System.Collections.Generic.HashSet<string> names = new System.Collections.Generic.HashSet<string>();
 			int widestName = 0, widestSample = 0;
 
 			using (Bitmap bmp = new Bitmap(1, 1))
@@ -39,6 +41,8 @@ namespace Nevron.UI
 					else if (family.IsStyleAvailable(FontStyle.Italic))
 						fontStyle = FontStyle.Italic;
 					else
+						continue;
+					if (!names.Add(family.Name))
 						continue;
 
 					NFontListBoxItem item = new NFontListBoxItem(new NFontInfo(family.Name, font.Size, fontStyle));

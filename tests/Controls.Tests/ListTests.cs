@@ -49,10 +49,11 @@ namespace Controls.Tests
         [Fact]
         public void FontListAndFontComboBoxesListTheInstalledFontsAndSelectOne()
         {
-            string[] families = FontFamily.Families.Select(f => f.Name).ToArray();
+            // One item a family name, though Mono lists a family once for each of its faces.
+            string[] families = FontFamily.Families.Select(f => f.Name).Distinct().ToArray();
             NFontListBox list = Show(new NFontListBox());
             list.Initialize();
-            Assert.Equal(families.Length, list.Items.Count);
+            Assert.Equal(families.OrderBy(n => n), Enumerable.Range(0, list.Items.Count).Select(i => list.Items[i].Text).OrderBy(n => n));
             list.SelectedIndex = 1;
             Assert.Contains(list.Text, families);
 
