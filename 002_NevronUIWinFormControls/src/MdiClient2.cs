@@ -106,9 +106,13 @@ internal partial class MdiClient2 : Control
 			    HandleMdiDestroy(ref m);
 			    return;
             case 133: // WM_NCPAINT
-			    // While a child is maximized the non-client area is left unpainted.
+			    // While a child is maximized the non-client area is left unpainted, but counted as
+			    // painted, as Windows does: until it is, Mono paints nothing more in the client.
 			    if (MaximizedChild != null)
+			    {
+				    NControlBorder.EndWindowPaint(ref m, NControlBorder.BeginWindowPaint(ref m));
 				    return;
+			    }
 			    base.WndProc (ref m);
 			    break;
             case 2 :	// WM_DESTROY

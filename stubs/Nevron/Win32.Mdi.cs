@@ -348,6 +348,10 @@ namespace Nevron.Utility
 				child.Location = MinimizedLocation(child.Parent, child, slot);
 			}
 			NotifySize(hWnd);
+			// Mono moves an empty client area out of the window, and with it the origin the child
+			// measures the mouse from: a minimized strip keeps a client row below its frame.
+			if (GetState(hWnd) == FormWindowState.Minimized && child.ClientSize.Height < 1)
+				child.Bounds = Rectangle.FromLTRB(child.Left, child.Top + child.ClientSize.Height - 1, child.Right, child.Bottom);
 			// A maximized child's frame lies outside the client, as Windows places it.
 			for (int i = 0; i < 2 && nCmdShow == SW_MAXIMIZE; i++)
 			{

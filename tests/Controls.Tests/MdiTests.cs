@@ -170,5 +170,41 @@ namespace Controls.Tests
             Assert.Equal(palette.ColorTable.Control, line.Palette.ColorTable.Control);
             Assert.NotEqual(palette.ColorTable.Control, own.Palette.ColorTable.Control);
         }
+
+        [Fact]
+        public void AfterAMaximizeACascadeLeavesTheClientBackgroundOutsideTheChildren()
+        {
+            FormTests.Mouse(AtButton(children[2], WMAPI.HTMAXBUTTON) + " click 1");
+            Assert.Equal(FormWindowState.Maximized, children[2].WindowState);
+            mdi.LayoutMdi(MdiLayout.Cascade);
+            FormTests.Pump(() => false, 300);
+
+            MdiClient2 client = mdi.ClientControl;
+            Rectangle bounds = client.RectangleToScreen(client.ClientRectangle);
+            using (Bitmap screen = new Bitmap(bounds.Width, bounds.Height))
+            {
+                using (Graphics g = Graphics.FromImage(screen))
+                    g.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
+                for (int x = 0; x < screen.Width; x += 4)
+                    for (int y = 0; y < screen.Height; y += 4)
+                        if (!Array.Exists(children, c => c.Bounds.Contains(x, y)))
+                            Assert.Equal(client.BackColor.ToArgb(), screen.GetPixel(x, y).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void AMinimizedChildsRestoreButtonGivesBackItsNormalBounds()
+        {
+            NMdiChild child = children[0];
+            Rectangle bounds = child.Bounds;
+            child.WindowState = FormWindowState.Minimized;
+            FormTests.Pump(() => false, 300);
+            Assert.NotSame(child, mdi.ActiveChild);
+
+            // The minimize button of a minimized window restores it.
+            FormTests.Mouse(AtButton(child, WMAPI.HTMINBUTTON) + " click 1");
+            Assert.Equal(FormWindowState.Normal, child.WindowState);
+            Assert.Equal(bounds, child.Bounds);
+        }
     }
 }
