@@ -293,7 +293,7 @@ namespace Nevron.Utility
 				return;
 			Rectangle area = client.ClientRectangle;
 			if (slot > 0)
-				area.Height -= SystemInformation.CaptionHeight + 2 * SystemInformation.FrameBorderSize.Height;
+				area.Height -= children.Find(c => GetState(c.Handle) == FormWindowState.Minimized).Height;
 			int step = SystemInformation.CaptionHeight + SystemInformation.FrameBorderSize.Height;
 			for (int i = 0; i < normal.Count; i++)
 			{
