@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Nevron.Utility;
@@ -47,6 +48,12 @@ namespace Nevron.UI.WinForm.Controls
 				Marshal.StructureToPtr(draw, lParam, false);
 				if ((NUser32.SendMessage(this.Handle, WM_REFLECT + WM_NOTIFY, IntPtr.Zero, lParam) & CDRF_NOTIFYPOSTPAINT) == 0)
 					return false;
+				// The default drawing between the stages fills the item in its text background, the
+				// tree's back colour. The node's device context has no clip, so the whole item that
+				// the postpaint redraws is cleared, not only its part inside the paint's clip.
+				using (Graphics g = Graphics.FromHdc(hdc))
+				using (SolidBrush brush = new SolidBrush(this.BackColor))
+					g.FillRectangle(brush, e.Node.Bounds);
 				draw.nmcd.dwDrawStage = CDDS_ITEMPOSTPAINT;
 				Marshal.StructureToPtr(draw, lParam, false);
 				return (NUser32.SendMessage(this.Handle, WM_REFLECT + WM_NOTIFY, IntPtr.Zero, lParam) & CDRF_SKIPDEFAULT) != 0;
