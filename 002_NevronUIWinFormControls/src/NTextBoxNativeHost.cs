@@ -12,10 +12,10 @@ namespace Nevron.UI.WinForm.Controls
 	/// Handles the non-client area of a window-backed control (text box, rich text box, list box,
 	/// tree view, panel): its border, through the control's NControlBorder, and custom scroll bars
 	/// drawn in the non-client area. A click on an arrow button or on the shaft sends the owner a
-	/// WM_HSCROLL/WM_VSCROLL line or page request, repeated while the button is held; a value
-	/// requested from a bar element is sent as a thumb position. The scroll bars show where
-	/// GetScrollInfo gives a visible range (the panel's controller); the other owners keep the
-	/// scroll bars of their windows.
+	/// WM_HSCROLL/WM_VSCROLL line or page request, repeated while the button is held; a dragged
+	/// thumb sends thumb-track requests; a value requested from a bar element is sent as a thumb
+	/// position. The scroll bars show where GetScrollInfo gives a visible range (the panel's
+	/// controller); the other owners keep the scroll bars of their windows.
 	/// </summary>
 	public class NTextBoxNativeHost : INTimerCallBack, IDisposable
 	{
@@ -289,7 +289,7 @@ namespace Nevron.UI.WinForm.Controls
 				code = SB_LINEDOWN;
 				return first + 1;
 			}
-			code = -1;
+			code = bar.Thumb.m_Visible ? SB_THUMBTRACK : -1;
 			if (bar.Thumb.m_Visible && !bar.Thumb.m_Bounds.Contains(pt))
 			{
 				bool before = vertical ? pt.Y < bar.Thumb.m_Bounds.Top : pt.X < bar.Thumb.m_Bounds.Left;
@@ -324,11 +324,22 @@ namespace Nevron.UI.WinForm.Controls
 
 					m_PressedPart = part;
 					m_PressedCode = code;
-					SendScroll(part >= HitPart.VFirst, code, 0);
-					NTimerManager.Instance.StartTimer(this, FirstRepeatDelay, 0, null);
+					m_DragStart = Control.MousePosition;
+					m_DragValue = GetScrollInfo(part >= HitPart.VFirst).m_Value;
+					if (code != SB_THUMBTRACK)
+					{
+						SendScroll(part >= HitPart.VFirst, code, 0);
+						NTimerManager.Instance.StartTimer(this, FirstRepeatDelay, 0, null);
+					}
 					m_Owner.Capture = true;
 					return true;
 				}
+				case WM_MOUSEMOVE:
+				case WM_NCMOUSEMOVE:
+					if (m_PressedPart == HitPart.None || m_PressedCode != SB_THUMBTRACK)
+						return false;
+					DragThumb(m_PressedPart >= HitPart.VFirst);
+					return true;
 				case WM_LBUTTONUP:
 				case WM_NCLBUTTONUP:
 				case WM_CAPTURECHANGED:
@@ -365,6 +376,22 @@ namespace Nevron.UI.WinForm.Controls
 			}
 			NTimerManager.Instance.StartTimer(this, RepeatDelay, 0, null);
 			SendScroll(m_PressedPart >= HitPart.VFirst, m_PressedCode, 0);
+		}
+
+		/// <summary>
+		/// Moves the value with the mouse's move along the shaft since the press, in the ratio of
+		/// the scrollable range to the thumb's travel.
+		/// </summary>
+		private void DragThumb(bool vertical)
+		{
+			NScrollInfo info = GetScrollInfo(vertical);
+			NScrollBarElement bar = vertical ? m_VScrollBar : m_HScrollBar;
+			Rectangle shaft = bar.m_ShaftBounds, thumb = bar.Thumb.m_Bounds;
+			Point pt = Control.MousePosition;
+			int moved = vertical ? pt.Y - m_DragStart.Y : pt.X - m_DragStart.X;
+			int travel = Math.Max(1, vertical ? shaft.Height - thumb.Height : shaft.Width - thumb.Width);
+			int value = m_DragValue + moved * (info.m_Max - info.m_Min + 1 - info.m_Page) / travel;
+			SendScroll(vertical, SB_THUMBTRACK, Math.Max(info.m_Min, value));
 		}
 
 		private void OnValueUpdateRequested(object sender, NValueUpdateEventArgs e)
@@ -428,6 +455,8 @@ namespace Nevron.UI.WinForm.Controls
 		private const int WM_NCLBUTTONDBLCLK = 0x00A3;
 		private const int WM_HSCROLL = 0x0114;
 		private const int WM_VSCROLL = 0x0115;
+		private const int WM_NCMOUSEMOVE = 0x00A0;
+		private const int WM_MOUSEMOVE = 0x0200;
 		private const int WM_LBUTTONUP = 0x0202;
 		private const int WM_CAPTURECHANGED = 0x0215;
 		private const int HTHSCROLL = 6;
@@ -453,6 +482,8 @@ namespace Nevron.UI.WinForm.Controls
 		private Rectangle m_VBounds;
 		private HitPart m_PressedPart;
 		private int m_PressedCode;
+		private Point m_DragStart;
+		private int m_DragValue;
 		#endregion
 	}
 	#endregion

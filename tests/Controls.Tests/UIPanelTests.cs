@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Nevron.UI.WinForm.Controls;
@@ -69,6 +70,36 @@ namespace Controls.Tests
             NUser32.SendMessage(panel.Handle, WM_VSCROLL, SB_TOP, 0);
             Assert.Equal(0, v.Value);
             Assert.Equal(10, first.Top);
+        }
+
+        // Drags the bar's thumb by (dx, dy) with real input (xdotool) and pumps until done (or 10 seconds pass).
+        private void DragThumb(Nevron.UI.NScrollBarElement bar, int dx, int dy, Func<bool> done)
+        {
+            Rectangle thumb = bar.Thumb.Bounds;
+            Point at = form.PointToScreen(new Point(panel.Left + thumb.X + thumb.Width / 2, panel.Top + thumb.Y + thumb.Height / 2));
+            string input = "mousemove " + at.X + " " + at.Y + " sleep 0.3 mousedown 1 sleep 0.3 mousemove " + (at.X + dx / 2) + " " + (at.Y + dy / 2)
+                + " sleep 0.3 mousemove " + (at.X + dx) + " " + (at.Y + dy) + " sleep 0.3 mouseup 1";
+            using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", input) { UseShellExecute = false }))
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                while (!(done() && xdotool.HasExited) && watch.ElapsedMilliseconds < 10000)
+                    Application.DoEvents();
+            }
+        }
+
+        [Fact]
+        public void DraggingEitherThumbScrollsTheContent()
+        {
+            panel.Controls.Add(new Label { Text = "Wide", Location = new Point(390, 10), AutoSize = true });
+            Application.DoEvents();
+
+            DragThumb(panel.PanelController.m_VScrollBar, 0, 20, delegate { return panel.VScroll.Value > 0; });
+            Assert.True(panel.VScroll.Value > 0);
+            Assert.Equal(10 - panel.VScroll.Value, first.Top);
+
+            DragThumb(panel.PanelController.m_HScrollBar, 20, 0, delegate { return panel.HScroll.Value > 0; });
+            Assert.True(panel.HScroll.Value > 0);
+            Assert.Equal(10 - panel.HScroll.Value, first.Left);
         }
     }
 }
