@@ -42,7 +42,8 @@ namespace Nevron.UI.WinForm.Controls
 			BackgroundImage.PropertyChanged += new PropertyChangedEventHandler(OnBackSegmentChanged);
 
 			ScrollBar = new NVScrollBar();
-			ScrollBar.SmallChange = 1;
+			// An arrow click scrolls 8 pixels, the small change of the panels' scroll bars (NScrollInfo).
+			ScrollBar.SmallChange = 8;
 			ScrollBar.Minimum = 0;
 			ScrollBar.Visible = false;			
 			ScrollBar.Width = SystemInformation.VerticalScrollBarWidth;

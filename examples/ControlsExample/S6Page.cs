@@ -29,7 +29,7 @@ namespace ControlsExample {
             bar.PaletteInheritance = PaletteInheritance.None;
             bar.Palette.ColorScheme = ColorScheme.LunaBlue;
             string[] titles = { "File and folder tasks", "Other places", "Details", "Notes" };
-            int[] heights = { 110, 90, 120, 100 };
+            int[] heights = { 120, 100, 120, 100 };
             for (int i = 0; i < titles.Length; i++) {
                 NExpander item = new NExpander { Text = titles[i], Height = heights[i], DrawBorder = true };
                 for (int line = 0; line * 22 + 32 < heights[i] - 10; line++)

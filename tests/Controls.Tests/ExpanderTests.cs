@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Nevron.UI.WinForm.Controls;
+using Nevron.Utility;
 using Xunit;
 
 namespace Controls.Tests
@@ -172,6 +173,35 @@ namespace Controls.Tests
             Assert.Equal(8 + header + 8 + 100 + 8, expanders[2].Top);
 
             Assert.Throws<ArgumentException>(() => bar.Controls.Add(new Button()));
+        }
+
+        [Fact]
+        public void ExplorerBarGroupsHoldTheirItemsAndAnArrowClickScrollsThemBySmallChange()
+        {
+            // Two groups of four items, as a program lays them out: each item's top 22 below the last.
+            NExplorerBar bar = new NExplorerBar { Size = new Size(250, 200) };
+            Label[] last = new Label[2];
+            for (int i = 0; i < 2; i++)
+            {
+                NExpander group = new NExpander { Text = "Group", Height = 120, DrawBorder = true };
+                for (int line = 0; line < 4; line++)
+                    group.Controls.Add(last[i] = new Label { Text = "Item", Location = new Point(12, 32 + line * 22), AutoSize = true });
+                bar.Controls.Add(group);
+            }
+            form.Controls.Add(bar);
+            form.Show();
+            Application.DoEvents();
+            foreach (Label item in last)
+                Assert.True(item.Bottom < item.Parent.Height - 1);
+
+            // A click on the bar's down arrow scrolls the groups up by its small change.
+            const int WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
+            NVScrollBar scroll = bar.ScrollBar;
+            IntPtr at = (IntPtr)(((scroll.Height - 3) << 16) | (scroll.Width / 2));
+            NUser32.SendMessage(scroll.Handle, WM_LBUTTONDOWN, (IntPtr)1, at);
+            NUser32.SendMessage(scroll.Handle, WM_LBUTTONUP, IntPtr.Zero, at);
+            Assert.Equal(8, bar.ScrollPosition);
+            Assert.Equal(0, last[0].Parent.Top); // the padding of 8 scrolled away
         }
 
         private class VScrollBar : NVScrollBar
