@@ -39,7 +39,7 @@ namespace ControlsExample {
 
             // A layered popup window showing its background image next to the form.
             NLayeredWindow popup = new NLayeredWindow { BackgroundImage = PaintPopup() };
-            form.Shown += delegate { popup.ShowWindow(form.PointToScreen(new Point(form.ClientSize.Width - 150, 300))); };
+            form.Shown += delegate { popup.ShowWindow(form.PointToScreen(new Point(form.ClientSize.Width + 10, 300))); };
             form.FormClosed += delegate { popup.Dispose(); };
 
             if (args.Length > 0) {
