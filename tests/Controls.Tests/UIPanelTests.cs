@@ -83,7 +83,10 @@ namespace Controls.Tests
             {
                 Stopwatch watch = Stopwatch.StartNew();
                 while (!(done() && xdotool.HasExited) && watch.ElapsedMilliseconds < 10000)
+                {
                     Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
             }
         }
 
