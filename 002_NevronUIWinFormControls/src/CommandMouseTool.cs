@@ -125,8 +125,13 @@ namespace Nevron.UI.WinForm.Controls
 				return null;
 
 			NCommandParent.Tooltip.RemoveTooltip();
-			// An open menu stays open when its command is pressed again.
-			if(comm.m_State.m_State == CommandState.DroppedDown || !comm.isEnabled)
+			// Pressing the command of an open menu again closes the menu.
+			if(comm.m_State.m_State == CommandState.DroppedDown)
+			{
+				m_Parent.ClearDropped(comm);
+				return comm;
+			}
+			if(!comm.isEnabled)
 				return comm;
 
 			if(comm.IsDropDownAt(pt, true))

@@ -151,7 +151,8 @@ namespace Nevron.UI.WinForm.Controls
 
 	/// <summary>
 	/// Keyboard navigation in a menu window: Up/Down move, Right/Enter open a sub-menu, Enter
-	/// clicks, Escape/Left close this menu (Left/Right of a first-level menu go back to the bar).
+	/// clicks, Escape/Left close this menu (Left/Right of a first-level menu go back to the bar),
+	/// a mnemonic letter acts as Enter on its command.
 	/// </summary>
 	internal class KeyboardTool : NKeyboardTool
 	{
@@ -188,6 +189,15 @@ namespace Nevron.UI.WinForm.Controls
 				case Keys.Left:
 				case Keys.Escape:
 					return CloseMenu(key == Keys.Escape);
+			}
+			// A letter runs the command whose mnemonic it is, as Enter on it does.
+			foreach(NCommand comm in m_Parent.CommandItems)
+			{
+				if(comm.m_State.Visible && Control.IsMnemonic((char)key, comm.m_Properties.m_sText))
+				{
+					SelectCommand(comm);
+					return OnKeyDown(Keys.Return);
+				}
 			}
 			return false;
 		}

@@ -194,8 +194,7 @@ namespace Nevron.UI.WinForm.Controls {
 			}
 			NCommand comm = MouseTool.OnMouseDown(e);
 			if ( comm != null ) {
-				// Clicking the command that is already dropped down is ignored, which keeps its
-				// menu open.
+				// A command the press dropped down while the loop runs keeps its menu open.
 				if ( comm.m_State.m_State == CommandState.DroppedDown ) return;
 				ExitLoop();
 				base.OnMouseDown(e);

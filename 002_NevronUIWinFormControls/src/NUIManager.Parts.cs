@@ -35,19 +35,11 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
-		/// The focused control of the active form, following nested containers; null when no form
-		/// of the application is active.
+		/// The active window (form) of the application; null when none of its forms is active.
 		/// </summary>
 		public static Control GetActiveControl()
 		{
-			ContainerControl container = Form.ActiveForm;
-			Control active = container;
-			while (container != null && container.ActiveControl != null)
-			{
-				active = container.ActiveControl;
-				container = active as ContainerControl;
-			}
-			return active;
+			return Form.ActiveForm;
 		}
 
 		/// <summary>

@@ -65,6 +65,12 @@ namespace Nevron.UI
 				case WM_SYSKEYUP:
 				case WM_SYSCHAR:
 					break;
+				case WM_KEYUP:
+					// Windows reports the release of Alt as a system key; Mono as a plain key-up.
+					if ((m.WParam.ToInt64() & 0xFFFF) != (int)Keys.Menu)
+						return false;
+					m.Msg = WM_SYSKEYUP;
+					break;
 				default:
 					return false;
 			}
@@ -79,6 +85,7 @@ namespace Nevron.UI
 		}
 
 		const int WM_KEYDOWN = 0x0100;
+		const int WM_KEYUP = 0x0101;
 		const int WM_SYSKEYDOWN = 0x0104;
 		const int WM_SYSKEYUP = 0x0105;
 		const int WM_SYSCHAR = 0x0106;
