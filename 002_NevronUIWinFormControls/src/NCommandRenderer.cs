@@ -601,7 +601,8 @@ namespace Nevron.UI.WinForm.Controls
 		static bool IsHighlighted(NCommand comm)
 		{
 			CommandState state = comm.m_State.m_State;
-			return state == CommandState.Hovered || state == CommandState.DroppedDown || state == CommandState.Pushed;
+			// A command that allows no hover (a command group) is selected only by keys, unmarked.
+			return comm.m_Properties.m_AllowHover && state == CommandState.Hovered || state == CommandState.DroppedDown || state == CommandState.Pushed;
 		}
 	}
 }

@@ -152,7 +152,8 @@ namespace Nevron.UI.WinForm.Controls
 	/// <summary>
 	/// Keyboard navigation in a menu window: Up/Down move, Right/Enter open a sub-menu, Enter
 	/// clicks, Escape/Left close this menu (Left/Right of a first-level menu go back to the bar),
-	/// a mnemonic letter acts as Enter on its command.
+	/// a mnemonic letter acts as Enter on its command; in a command group the arrows and Enter
+	/// work on the commands of its pane.
 	/// </summary>
 	internal class KeyboardTool : NKeyboardTool
 	{
@@ -163,6 +164,9 @@ namespace Nevron.UI.WinForm.Controls
 		protected override bool OnKeyDown(Keys key)
 		{
 			NCommand selected = Selected;
+			NCommandGroup group = selected as NCommandGroup;
+			if(group != null && MoveInGroup((NCommandPane)group.m_Control, key))
+				return true;
 			switch(key)
 			{
 				case Keys.Down:
@@ -200,6 +204,35 @@ namespace Nevron.UI.WinForm.Controls
 				}
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// The arrows move over the grid of a command group's pane (the first one selects its
+		/// first command), Enter clicks the selected command; false for a key that leaves the grid.
+		/// </summary>
+		private bool MoveInGroup(NCommandPane pane, Keys key)
+		{
+			NCommandCollection items = pane.CommandItems;
+			NCommand current = items[CommandState.Hovered];
+			if(key == Keys.Return)
+			{
+				if(current != null)
+				{
+					pane.ClearHovered(current);
+					Click(current);
+				}
+				return true;
+			}
+			int columns = pane.m_ColumnCount > 0 ? pane.m_ColumnCount : items.Count;
+			int step = key == Keys.Left ? -1 : key == Keys.Right ? 1 : key == Keys.Up ? -columns : key == Keys.Down ? columns : 0;
+			int index = current == null ? 0 : items.IndexOf(current) + step;
+			if(step == 0 || index < 0 || index >= items.Count)
+				return false;
+			if(current != null)
+				pane.ClearHovered(current);
+			items[index].m_State.m_State = CommandState.Hovered;
+			pane.Invalidate(items[index].m_State.m_Bounds);
+			return true;
 		}
 
 		/// <summary>

@@ -120,6 +120,14 @@ namespace Nevron.Utility
 					if(s_Queue.Count != 0)
 					{
 						msg = (MSG)s_Queue.Dequeue();
+						// As on Windows, a mouse move is at the pointer's position when it is taken
+						// (one left from an ended loop would be stale).
+						Control control = msg.msg == WM_MOUSEMOVE ? Control.FromHandle(msg.hwnd) : null;
+						if(control != null)
+						{
+							Point p = control.PointToClient(Control.MousePosition);
+							msg.lParam = (IntPtr)((p.Y << 16) | (p.X & 0xFFFF));
+						}
 						return 1;
 					}
 				}
@@ -394,6 +402,7 @@ namespace Nevron.Utility
 		private static int s_NextHook;
 
 		private const int WM_PAINT = 0x000F;
+		private const int WM_MOUSEMOVE = 0x0200;
 		private const int WM_KEYFIRST = 0x0100;
 		private const int WM_KEYLAST = 0x0108;
 		private const int AW_HIDE = 0x00010000;
