@@ -3,14 +3,16 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
 using Xunit;
 
 namespace Controls.Tests
 {
     // Command bars on a form, driven with real input (xdotool on the test's X display): the menu
-    // loop pumps the queue itself, so the test pumps until a command is clicked.
-    public class CommandBarsTests : IDisposable
+    // loop pumps the queue itself, so the test pumps until a command is clicked. A window manager
+    // makes the form active, as keys reach the bars only then.
+    public class CommandBarsTests : IDisposable, IClassFixture<WindowManager>
     {
         private readonly Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), ClientSize = new Size(500, 300) };
         private readonly NCommandBarsManager manager;
@@ -25,8 +27,8 @@ namespace Controls.Tests
             manager = new NCommandBarsManager(form);
             manager.CommandClicked += delegate(object sender, CommandEventArgs e) { clicked = e.Command; };
             menu = new NMenuBar(manager);
-            file = Command("File", 100, Command("New", 101), Command("Open", 102), Command("Save", 103));
-            view = Command("View", 300, Command("Toolbar", 301), Command("Zoom", 310, Command("Zoom in", 311), Command("Zoom out", 312)));
+            file = Command("&File", 100, Command("&New", 101), Command("&Open", 102), Command("&Save", 103));
+            view = Command("&View", 300, Command("&Toolbar", 301), Command("&Zoom", 310, Command("Zoom &in", 311), Command("Zoom &out", 312)));
             menu.Commands.AddRange(new[] { file, view });
             manager.Toolbars.Add(menu);
             toolbar = new NDockingToolbar(manager) { Text = "Standard" };
@@ -34,7 +36,7 @@ namespace Controls.Tests
             toolbar.Commands.AddRange(new[] { Command("New", 1), Command("Open", 2), new NComboBoxCommand(), host });
             manager.Toolbars.Add(toolbar);
             form.Show();
-            Application.DoEvents();
+            Pump(() => Form.ActiveForm == form);
         }
 
         public void Dispose()
@@ -63,18 +65,23 @@ namespace Controls.Tests
             return At(command.m_Parent, new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
         }
 
+        private static void Pump(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 15000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
         // Starts the input and pumps until a command is clicked (or 15 seconds pass).
         private NCommand Drive(string xdotool)
         {
             clicked = null;
             using (Process input = Process.Start(new ProcessStartInfo("xdotool", xdotool) { UseShellExecute = false }))
             {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (clicked == null && watch.ElapsedMilliseconds < 15000)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
-                }
+                Pump(() => clicked != null);
                 input.WaitForExit(5000);
             }
             return clicked;
@@ -121,6 +128,68 @@ namespace Controls.Tests
             // The sub-menu opens to the right of Zoom, Zoom in level with it.
             Point zoomIn = new Point(zoomPoint.X + 120, zoomPoint.Y);
             Assert.Same(zoom.Commands[0], Drive(At(view) + " sleep 0.3 click 1 sleep 0.8 " + At(menu, zoomPoint) + " sleep 1.5 " + At(menu, new Point(zoomPoint.X + 60, zoomPoint.Y)) + " sleep 0.3 " + At(menu, zoomIn) + " sleep 0.8 click 1"));
+        }
+
+        [Fact]
+        public void CustomizeShortcutOpensTheCustomizeFormAndACommandsShortcutClicksIt()
+        {
+            file.Commands[2].Properties.Shortcut = new NShortcut(Keys.S, Keys.Control);
+            Assert.Same(file.Commands[2], Drive("key ctrl+s"));
+
+            using (Process input = Process.Start("xdotool", "key ctrl+shift+e"))
+                Pump(() => manager.CustomizeForm != null && manager.CustomizeForm.Visible);
+            Assert.True(manager.IsEditing);
+            manager.CustomizeForm.Close();
+        }
+
+        [Fact]
+        public void ASecondClickOnAnOpenMenusTitleClosesIt()
+        {
+            NCommand popped = null;
+            bool open = true;
+            manager.CommandPopup += delegate(object sender, CommandEventArgs e) { popped = e.Command; };
+            // A timer (it ticks in the menu loop too) looks once the input has ended, then ends any loop.
+            using (Process input = Process.Start("xdotool", At(file) + " sleep 0.3 click 1 sleep 0.8 click 1 sleep 0.5"))
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    if (!input.HasExited || !timer.Enabled)
+                        return;
+                    timer.Stop();
+                    open = menu.LoopActive;
+                    menu.ExitLoop();
+                };
+                timer.Start();
+                Pump(() => !timer.Enabled);
+            }
+            Assert.Same(file, popped);
+            Assert.False(open);
+        }
+
+        [Fact]
+        public void MnemonicLettersInAnOpenMenuRunTheirCommands()
+        {
+            Assert.Same(file.Commands[1], Drive("key alt+f sleep 0.8 key o"));
+            // A letter opens a sub-menu as Enter does.
+            Assert.Same(view.Commands[1].Commands[0], Drive("key alt+v sleep 0.8 key z sleep 0.8 key i"));
+        }
+
+        [Fact]
+        public void AltAloneSelectsTheFirstMenuCommandForTheKeys()
+        {
+            Assert.Same(file.Commands[0], Drive("key alt sleep 0.5 key Down sleep 0.8 key Return"));
+        }
+
+        [Fact]
+        public void ArrowsMoveOverACommandGroupInAMenuAndEnterClicksTheSelectedCommand()
+        {
+            NCommandGroup group = new NCommandGroup { Columns = 2 };
+            for (int i = 0; i < 3; i++)
+                group.Commands.Add(Command("Colour " + i, 330 + i));
+            view.Commands.Add(Command("Colour", 320, group));
+            // Down to Colour (the third item), Right opens it; the first arrow selects the first swatch, Down the one below.
+            Assert.Same(group.Commands[2], Drive(At(view) + " sleep 0.3 click 1 sleep 0.8 key Down key Down key Down sleep 0.2 key Right sleep 0.8 key Right sleep 0.2 key Down sleep 0.2 key Return"));
         }
 
         [Fact]
