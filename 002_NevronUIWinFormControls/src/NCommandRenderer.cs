@@ -242,6 +242,26 @@ namespace Nevron.UI.WinForm.Controls
 			}
 			m_Brush.Color = TextColor(comm);
 			g.DrawString(text, m_Parent.Font, m_Brush, rect, m_StringFormat);
+			DrawMnemonic(g, text, rect);
+		}
+
+		/// <summary>
+		/// Underlines the mnemonic of a horizontal text under the letter as shown (the text without
+		/// its '&amp;'), as Mono's text drawing leaves the underline out at menu font sizes.
+		/// </summary>
+		void DrawMnemonic(Graphics g, string text, Rectangle rect)
+		{
+			int index = text.IndexOf('&');
+			if (index < 0 || index == text.Length - 1 || (m_StringFormat.FormatFlags & StringFormatFlags.DirectionVertical) != 0)
+				return;
+			using (StringFormat format = (StringFormat)m_StringFormat.Clone())
+			{
+				format.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.None;
+				format.SetMeasurableCharacterRanges(new CharacterRange[] { new CharacterRange(index, 1) });
+				RectangleF letter = g.MeasureCharacterRanges(text.Remove(index, 1), m_Parent.Font, rect, format)[0].GetBounds(g);
+				m_Pen.Color = m_Brush.Color;
+				g.DrawLine(m_Pen, letter.Left, letter.Bottom - 1, letter.Right - 1, letter.Bottom - 1);
+			}
 		}
 
 		/// <summary>
