@@ -1,7 +1,8 @@
 // Command bars of the example's main form: a command bars manager hosting a menu bar (File, Edit
-// and View with sub-menus, one of them a command group of colours) and a toolbar with commands, a
-// combo box command and a control-host command (a track bar); a status label shows the last
-// clicked command, and a context menu opens on right-click in the area of the "Command bars" page.
+// and View with sub-menus, one of them a command group of colours; Save has the shortcut Ctrl+S) and
+// a toolbar with commands, a combo box command and a control-host command (a track bar); a status
+// label shows the last clicked command, and a context menu opens on right-click in the area of the
+// "Command bars" page.
 namespace ControlsExample {
     using System.Drawing;
     using System.Windows.Forms;
@@ -29,6 +30,7 @@ namespace ControlsExample {
             NMenuBar menu = new NMenuBar(manager) { Text = "Menu" };
             NCommand file = Command("&File", 100, Command("&New", 101), Command("&Open", 102), Command("&Save", 103), Command("E&xit", 104));
             file.Commands[3].Properties.BeginGroup = true;
+            file.Commands[2].Properties.Shortcut = new Nevron.UI.NShortcut(Keys.S, Keys.Control);
             NCommand edit = Command("&Edit", 200, Command("Cu&t", 201), Command("&Copy", 202), Command("&Paste", 203));
             // A command group: a pane of colour swatches in three columns, in the Colour sub-menu.
             NCommandGroup swatches = new NCommandGroup { Columns = 3 };
