@@ -194,10 +194,10 @@ namespace Nevron.UI.WinForm.Controls
 				case Keys.Escape:
 					return CloseMenu(key == Keys.Escape);
 			}
-			// A letter runs the command whose mnemonic it is, as Enter on it does.
+			// A letter or digit runs the command whose mnemonic it is, as Enter on it does.
 			foreach(NCommand comm in m_Parent.CommandItems)
 			{
-				if(comm.m_State.Visible && Control.IsMnemonic((char)key, comm.m_Properties.m_sText))
+				if(key <= Keys.Z && comm.m_State.Visible && Control.IsMnemonic((char)key, comm.m_Properties.m_sText))
 				{
 					SelectCommand(comm);
 					return OnKeyDown(Keys.Return);

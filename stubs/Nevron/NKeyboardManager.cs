@@ -52,9 +52,9 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
-		/// Key-down, system key-down/up and system-character messages go to the listeners in the
-		/// order they were added, with the key and the modifiers held now; the first one that
-		/// handles the message swallows it.
+		/// Key-down, system key-down/up (Alt's release too) and system-character messages go to the
+		/// listeners in the order they were added, with the key and the modifiers held now; the
+		/// first one that handles the message swallows it.
 		/// </summary>
 		bool IMessageFilter.PreFilterMessage(ref Message m)
 		{
