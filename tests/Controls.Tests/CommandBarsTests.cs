@@ -189,7 +189,7 @@ namespace Controls.Tests
                 group.Commands.Add(Command("Colour " + i, 330 + i));
             view.Commands.Add(Command("Colour", 320, group));
             // Down to Colour (the third item), Right opens it; the first arrow selects the first swatch, Down the one below.
-            Assert.Same(group.Commands[2], Drive(At(view) + " sleep 0.3 click 1 sleep 0.8 key Down key Down key Down sleep 0.2 key Right sleep 0.8 key Right sleep 0.2 key Down sleep 0.2 key Return"));
+            Assert.Same(group.Commands[2], Drive(At(view) + " sleep 0.3 click 1 sleep 0.8 key Down sleep 0.2 key Down sleep 0.2 key Down sleep 0.2 key Right sleep 0.8 key Right sleep 0.2 key Down sleep 0.2 key Return"));
         }
 
         [Fact]
