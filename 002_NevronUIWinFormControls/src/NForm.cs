@@ -1116,9 +1116,13 @@ public partial class NForm : Form, INPaletteProvider, INFrameControl
 			if (IsHandleCreated)
 				m_Controller.AssignHandle(Handle);
 			
+			// The window keeps its bounds; the client area follows the new frame.
+			Rectangle bounds = Bounds;
 			Flags[ChangingBorderStyleMask] = true;
 			base.FormBorderStyle = FormBorderStyle.None;
 			Flags[ChangingBorderStyleMask] = false;
+			if (IsHandleCreated)
+				Bounds = bounds;
 		}
 	}
 	#endregion

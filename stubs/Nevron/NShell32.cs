@@ -2,7 +2,8 @@
 // (task bar) calls of Windows, which is not here. There is no task bar: it is the strip of the primary
 // screen outside its working area (an empty strip along the bottom edge when there is none). The
 // application bars registered through SHAppBarMessage are kept in this process; with no other bar on
-// the screen, a proposed position is granted as it is.
+// the screen, a proposed position is granted as it is, and the working area that maximized windows
+// fill leaves out the bars' strips.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -40,7 +41,8 @@ namespace Nevron.Utility
 
 		/// <summary>
 		/// Registers (ABM_NEW) and removes (ABM_REMOVE) an application bar, grants the position it
-		/// proposes (ABM_QUERYPOS, ABM_SETPOS) and tells where the task bar is (ABM_GETTASKBARPOS).
+		/// proposes (ABM_QUERYPOS, ABM_SETPOS; maximized windows then fill the working area left)
+		/// and tells where the task bar is (ABM_GETTASKBARPOS).
 		/// Answers zero for a message it does not carry out.
 		/// </summary>
 		public static IntPtr SHAppBarMessage(int message, ref APPBARDATA data)
@@ -48,14 +50,20 @@ namespace Nevron.Utility
 			switch (message)
 			{
 				case ABM_NEW:
-					if (s_AppBars.Contains(data.hWnd))
+					if (s_AppBars.ContainsKey(data.hWnd))
 						return IntPtr.Zero;
-					s_AppBars.Add(data.hWnd);
+					s_AppBars.Add(data.hWnd, new APPBARDATA());
 					return new IntPtr(1);
 				case ABM_REMOVE:
-					return new IntPtr(s_AppBars.Remove(data.hWnd) ? 1 : 0);
-				case ABM_QUERYPOS:
+					bool removed = s_AppBars.Remove(data.hWnd);
+					NUser32.FitMaximizedWindows();
+					return new IntPtr(removed ? 1 : 0);
 				case ABM_SETPOS:
+					if (s_AppBars.ContainsKey(data.hWnd))
+						s_AppBars[data.hWnd] = data;
+					NUser32.FitMaximizedWindows();
+					return new IntPtr(1);
+				case ABM_QUERYPOS:
 					return new IntPtr(1);
 				case ABM_GETTASKBARPOS:
 					Rectangle bounds = GetTaskBarBounds();
@@ -67,6 +75,27 @@ namespace Nevron.Utility
 					return new IntPtr(1);
 			}
 			return IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// The working area of the window's screen less the strips of the application bars docked
+		/// there.
+		/// </summary>
+		public static Rectangle GetWorkingArea(Control control)
+		{
+			Rectangle work = Screen.GetWorkingArea(control);
+			int left = work.Left, top = work.Top, right = work.Right, bottom = work.Bottom;
+			foreach (APPBARDATA bar in s_AppBars.Values)
+			{
+				switch (bar.uEdge)
+				{
+					case ABE_LEFT: left = Math.Max(left, bar.rc.right); break;
+					case ABE_TOP: top = Math.Max(top, bar.rc.bottom); break;
+					case ABE_RIGHT: right = Math.Min(right, bar.rc.left); break;
+					default: bottom = Math.Min(bottom, bar.rc.top); break;
+				}
+			}
+			return Rectangle.FromLTRB(left, top, right, bottom);
 		}
 
 		/// <summary>
@@ -138,6 +167,6 @@ namespace Nevron.Utility
 			}
 		}
 
-		private static readonly List<IntPtr> s_AppBars = new List<IntPtr>();
+		private static readonly Dictionary<IntPtr, APPBARDATA> s_AppBars = new Dictionary<IntPtr, APPBARDATA>();
 	}
 }

@@ -117,6 +117,9 @@ namespace Nevron.Utility
 
 		/// <summary>
 		/// The X window that holds the window and its frame (Mono's window record's WholeWindow).
+		/// Painting there answers the frame's pending repaint: Mono queues the frame's next one
+		/// (when it is uncovered) only once its own default procedure has seen WM_NCPAINT, which a
+		/// window painting its own frame handles itself.
 		/// </summary>
 		static IntPtr OuterWindow(IntPtr hWnd)
 		{
@@ -124,6 +127,9 @@ namespace Nevron.Utility
 			if (type == null)
 				return hWnd;
 			object record = type.GetMethod("ObjectFromHandle", BindingFlags.Public | BindingFlags.Static).Invoke(null, new object[] { hWnd });
+			FieldInfo pending = type.GetField("nc_expose_pending", BindingFlags.NonPublic | BindingFlags.Instance);
+			if (record != null && pending != null)
+				pending.SetValue(record, false);
 			PropertyInfo whole = type.GetProperty("WholeWindow");
 			return record == null || whole == null ? hWnd : (IntPtr)whole.GetValue(record, null);
 		}
@@ -290,14 +296,35 @@ namespace Nevron.Utility
 			{
 				s_States[hWnd] = FormWindowState.Maximized;
 				form.Visible = true;
-				form.Bounds = Screen.GetWorkingArea(form);
+				form.Bounds = NShell32.GetWorkingArea(form);
 			}
 			else if (nCmdShow == SW_RESTORE)
 			{
 				s_States[hWnd] = FormWindowState.Normal;
 				form.Visible = true;
+				form.WindowState = FormWindowState.Normal;
 				if (old == FormWindowState.Maximized)
 					form.Bounds = s_RestoreBounds[hWnd];
+			}
+			else if (IsFramedByWindowManager(hWnd))
+			{
+				// A window manager framing the window keeps it iconified; when it gives the window
+				// back (activating it), the window takes the state it had again.
+				s_States[hWnd] = FormWindowState.Minimized;
+				form.WindowState = FormWindowState.Minimized;
+				EventHandler restored = null;
+				restored = delegate
+				{
+					if (form.WindowState == FormWindowState.Minimized)
+						return;
+					form.Activated -= restored;
+					if (GetState(hWnd) == FormWindowState.Minimized)
+					{
+						s_States[hWnd] = old;
+						NotifySize(hWnd);
+					}
+				};
+				form.Activated += restored;
 			}
 			else
 			{
@@ -306,6 +333,45 @@ namespace Nevron.Utility
 			}
 			NotifySize(hWnd);
 			return true;
+		}
+
+		/// <summary>
+		/// Fills the working area again with each maximized window (after an application bar
+		/// docked or went away).
+		/// </summary>
+		internal static void FitMaximizedWindows()
+		{
+			foreach (KeyValuePair<IntPtr, FormWindowState> state in new List<KeyValuePair<IntPtr, FormWindowState>>(s_States))
+			{
+				Form form = Control.FromHandle(state.Key) as Form;
+				if (form != null && state.Value == FormWindowState.Maximized)
+					form.Bounds = NShell32.GetWorkingArea(form);
+			}
+		}
+
+		/// <summary>
+		/// Whether a window manager has taken the window into its frame (Mono's window record).
+		/// </summary>
+		static bool IsFramedByWindowManager(IntPtr hWnd)
+		{
+			Type type = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd");
+			object record = type == null ? null : type.GetMethod("ObjectFromHandle", BindingFlags.Public | BindingFlags.Static).Invoke(null, new object[] { hWnd });
+			return record != null && (bool)type.GetProperty("Reparented").GetValue(record, null);
+		}
+
+		/// <summary>
+		/// Whether a window manager has moved or sized the window: Mono's window record has bounds
+		/// the control has not taken yet (Mono tells the window so with SC_MOVE or SC_SIZE).
+		/// </summary>
+		static bool IsMovedByWindowManager(Control window)
+		{
+			Type windowing = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+			MethodInfo getPos = windowing == null ? null : windowing.GetMethod("GetWindowPos", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+			if (getPos == null)
+				return false;
+			object[] args = { window.Handle, true, 0, 0, 0, 0, 0, 0 };
+			getPos.Invoke(null, args);
+			return new Rectangle((int)args[2], (int)args[3], (int)args[4], (int)args[5]) != window.Bounds;
 		}
 
 		static FormWindowState GetState(IntPtr hWnd)
@@ -384,12 +450,12 @@ namespace Nevron.Utility
 		/// (WM_MOVING/WM_SIZING, in screen coordinates). Only a normal window moves or sizes. Started
 		/// with no button down (from the system menu), the mouse is put on the caption (or the
 		/// corner being sized) and carries the window until a button or Enter is pressed (Escape
-		/// puts it back).
+		/// puts it back). A window that a window manager has just moved or sized is left as it is.
 		/// </summary>
 		static void TrackFrame(Control window, int edge)
 		{
 			IntPtr hWnd = window.Handle;
-			if (GetState(hWnd) != FormWindowState.Normal)
+			if (GetState(hWnd) != FormWindowState.Normal || IsMovedByWindowManager(window))
 				return;
 			bool byButton = (Control.MouseButtons & MouseButtons.Left) != 0;
 			EndFilter end = null;

@@ -1,5 +1,7 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
 using Xunit;
 
@@ -32,6 +34,49 @@ namespace Controls.Tests
                 Assert.False(toolbar.IsDocked);
                 Assert.Equal(new Size(400, 400), toolbar.Size);
                 Assert.Throws<System.ArgumentException>(() => toolbar.Dock = DockStyle.Fill);
+            }
+        }
+
+        [Fact]
+        public void MaximizedFormLeavesOutTheStripOfADockedToolbarAndFillsTheWorkingAreaOnceItCloses()
+        {
+            using (NForm form = FormTests.ShowForm())
+            {
+                Rectangle work = Screen.GetWorkingArea(form);
+                NDesktopToolbar toolbar = new NDesktopToolbar { Width = 120, Dock = DockStyle.Right };
+                toolbar.Show();
+                FormTests.Pump(() => false, 200);
+                Nevron.Utility.NUser32.ShowWindow(form.Handle, 3);
+                Assert.Equal(Rectangle.FromLTRB(work.Left, work.Top, toolbar.Left, work.Bottom), form.Bounds);
+
+                toolbar.Close();
+                Assert.True(FormTests.Pump(() => form.Bounds == work, 2000), form.Bounds.ToString());
+            }
+        }
+
+        [Fact]
+        public void RedockedToolbarPaintsItsFrameInItsOwnWindowAndTheFormItUncoversRepaintsItsFrame()
+        {
+            using (NForm form = FormTests.ShowForm())
+            using (NDesktopToolbar toolbar = new NDesktopToolbar { Width = 120, Dock = DockStyle.Right })
+            {
+                NUIPalette blue = new NUIPalette { ColorScheme = ColorScheme.Custom };
+                blue.ColorTable.Caption = Color.FromArgb(0, 0, 255);
+                form.ApplyPalette(blue);
+                NUIPalette red = new NUIPalette { ColorScheme = ColorScheme.Custom };
+                red.ColorTable.Caption = Color.FromArgb(255, 0, 0);
+                toolbar.ApplyPalette(red);
+                toolbar.Show();
+                FormTests.Pump(() => false, 200);
+
+                // Over the form's caption at the top edge, then back at the right edge.
+                Func<Point, bool> isRed = pt => { Color c = FormTests.ScreenPixel(pt); return c.R > 200 && c.G < 100 && c.B < 100; };
+                foreach (DockStyle edge in new[] { DockStyle.Top, DockStyle.Right })
+                {
+                    toolbar.Dock = edge;
+                    Assert.True(FormTests.Pump(() => isRed(new Point(toolbar.Left + 60, toolbar.Top + 1)), 2000), edge.ToString());
+                }
+                Assert.True(FormTests.Pump(() => { Color c = FormTests.ScreenPixel(new Point(form.Left + 120, form.Top + 1)); return c.B > 200 && c.R < 100; }, 2000));
             }
         }
     }

@@ -46,7 +46,7 @@ namespace Controls.Tests
             }
         }
 
-        static Color ScreenPixel(Point pt)
+        internal static Color ScreenPixel(Point pt)
         {
             using (Bitmap screen = new Bitmap(1, 1))
             {
@@ -147,14 +147,21 @@ namespace Controls.Tests
                 Assert.NotNull(blue.CloseButtonImageSet.HotImage);
                 Assert.Equal(30, blue.FrameActive.Margins.Top);
 
+                // The window keeps its bounds across appearances; the client area follows the frame.
+                Rectangle bounds = form.Bounds;
                 form.FrameAppearance = blue;
                 Pump(() => false, 200);
+                Assert.Equal(bounds, form.Bounds);
                 Assert.Same(blue, form.m_Controller.appearance);
                 Point client = form.PointToScreen(Point.Empty);
                 Assert.Equal(new Point(3, 30), new Point(client.X - form.Left, client.Y - form.Top));
                 Assert.Equal(new Size(form.Width - 6, form.Height - 33), form.ClientSize);
                 // The close button takes the size of its image.
                 Assert.Equal(blue.CloseButtonImageSet.NormalImage.Size, ((NFrameCaptionButton)form.m_Controller.captionElement.Children[0]).Bounds.Size);
+                form.FrameAppearance = NFrameAppearance.GetPredefinedFrame(PredefinedFrame.None);
+                Pump(() => false, 200);
+                Assert.Equal(bounds, form.Bounds);
+                Assert.Equal(new Size(300, 200), form.ClientSize);
 
                 // No appearance: the native border is back.
                 form.UseGlobalTemplate = false;
