@@ -56,7 +56,7 @@ namespace Controls.Tests
             }
         }
 
-        static string Center(NForm form, int buttonId)
+        internal static string Center(NForm form, int buttonId)
         {
             foreach (NFrameCaptionButton button in form.m_Controller.captionElement.Children)
             {
