@@ -4,14 +4,15 @@
 // window sets itself (WM_NCCALCSIZE) sits inside an outer X window of the full size, and Mono asks
 // it to paint that frame (WM_NCPAINT) and to hit-test it (WM_NCHITTEST), as Windows does:
 // - GetWindowDC draws on that outer window (Mono's window record names it; on a runtime without
-//   one, on the window itself);
+//   one, on the window itself), which answers the frame's pending repaint;
 // - what Windows' default window procedure does for such a window and Mono's does not (there is no
 //   window manager to do it either) is done by DefFrameProc: moving and sizing by the frame (a
 //   modal loop while the left button is down, with WM_ENTERSIZEMOVE, WM_MOVING/WM_SIZING and
 //   WM_EXITSIZEMOVE), the system commands (close, move, size, minimize, maximize, restore) and
 //   maximizing/restoring on a caption double-click;
 // - ShowWindow's maximize, minimize and restore keep the window's state here: maximized fills the
-//   working area of its screen, minimized is hidden (there is no task bar to show it in), restore
+//   working area of its screen less the docked application bars, minimized is iconified where a
+//   window manager frames the window and else hidden (there is no task bar to show it in), restore
 //   brings back the normal bounds; NotifySize reports the state and size to the window (WM_SIZE).
 // WMAPI holds the Windows constants the frames name.
 using System;
