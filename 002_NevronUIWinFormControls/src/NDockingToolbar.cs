@@ -279,6 +279,17 @@ namespace Nevron.UI.WinForm.Controls
 			}
 		}
 
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			// A window manager shows the floating window late, and the mouse is held only once it shows.
+			if(m_bMoving && Parent is ToolbarHostForm)
+			{
+				Capture = false;
+				Capture = true;
+			}
+		}
+
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			if(m_bMoving)

@@ -59,11 +59,20 @@ namespace Controls.Tests
             Assert.Same(manager.GetDock(DockStyle.Left), toolbar.Parent);
             Assert.True(toolbar.Height > toolbar.Width);
 
-            Drive("mousemove 550 400 sleep 0.3 mousemove 560 420 sleep 0.3 mouseup 1", delegate { return toolbar.Dock == DockStyle.None; });
+            Drive("mousemove 550 400 sleep 0.3 mousemove 700 500", delegate { return toolbar.Parent is ToolbarHostForm && toolbar.Parent.Bounds.Contains(700, 500); });
             ToolbarHostForm floating = Assert.IsType<ToolbarHostForm>(toolbar.Parent);
             Assert.True(floating.Visible);
-            Assert.True(floating.Bounds.Contains(560, 420));
+            Assert.True(floating.Bounds.Contains(700, 500));
             Assert.Equal(0, manager.GetDock(DockStyle.Top).Height);
+
+            Point top = form.PointToScreen(new Point(100, 2));
+            Drive("mousemove " + top.X + " " + top.Y + " sleep 0.3 mouseup 1", delegate { return toolbar.Dock == DockStyle.Top; });
+            Assert.Same(manager.GetDock(DockStyle.Top), toolbar.Parent);
         }
+    }
+
+    // The same drag with a window manager on the display, which maps the floating window later.
+    public class ToolbarDragUnderAWindowManagerTests : ToolbarDragTests, IClassFixture<WindowManager>
+    {
     }
 }
