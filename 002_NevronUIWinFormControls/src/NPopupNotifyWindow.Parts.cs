@@ -8,6 +8,8 @@ namespace Nevron.UI.WinForm.Controls
 {
 	public partial class NPopupNotifyWindow
 	{
+		static readonly bool s_bCaptionPressFiltered = NUser32.FilterCaptionPress();
+
 		/// <summary>
 		/// The width of the frame around the popup's element.
 		/// </summary>

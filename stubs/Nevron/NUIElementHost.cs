@@ -23,6 +23,27 @@ namespace Nevron.UI
 
 		#endregion
 
+		/// <summary>
+		/// Mono clips the painting of a window with a region (Region) to it, but not that of its
+		/// back buffer: such a window paints straight to the screen, and outside its region not at all.
+		/// </summary>
+		protected override void OnRegionChanged(EventArgs e)
+		{
+			base.OnRegionChanged(e);
+			this.SetStyle(ControlStyles.DoubleBuffer, this.Region == null);
+		}
+
+		/// <summary>
+		/// Windows' default answer to where a point of a window falls (WM_NCHITTEST) is its client
+		/// area (HTCLIENT); Mono's is nowhere.
+		/// </summary>
+		protected override void WndProc(ref Message m)
+		{
+			base.WndProc(ref m);
+			if (m.Msg == 0x0084 && m.Result == IntPtr.Zero)
+				m.Result = new IntPtr(1);
+		}
+
 		#region Properties
 
 		/// <summary>

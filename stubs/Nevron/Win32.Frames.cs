@@ -9,7 +9,8 @@
 //   window manager to do it either) is done by DefFrameProc: moving and sizing by the frame (a
 //   modal loop while the left button is down, with WM_ENTERSIZEMOVE, WM_MOVING/WM_SIZING and
 //   WM_EXITSIZEMOVE), the system commands (close, move, size, minimize, maximize, restore) and
-//   maximizing/restoring on a caption double-click;
+//   maximizing/restoring on a caption double-click; FilterCaptionPress moves a window by a left
+//   press in its client area where it answers HTCAPTION;
 // - ShowWindow's maximize, minimize and restore keep the window's state here: maximized fills the
 //   working area of its screen, minimized is hidden (there is no task bar to show it in), restore
 //   brings back the normal bounds; NotifySize reports the state and size to the window (WM_SIZE).
@@ -497,6 +498,34 @@ namespace Nevron.Utility
 			return true;
 		}
 
+		/// <summary>
+		/// Windows asks a window where a left press falls (WM_NCHITTEST) and moves the window while
+		/// the button is down where it answers HTCAPTION; Mono asks only over a frame. From the
+		/// first call on, a message filter asks for the presses in windows' client areas too.
+		/// </summary>
+		public static bool FilterCaptionPress()
+		{
+			if (s_CaptionFilter == null)
+			{
+				s_CaptionFilter = new CaptionFilter();
+				Application.AddMessageFilter(s_CaptionFilter);
+			}
+			return true;
+		}
+
+		class CaptionFilter : IMessageFilter
+		{
+			public bool PreFilterMessage(ref Message m)
+			{
+				Control control = m.Msg == 0x0201 ? Control.FromHandle(m.HWnd) : null;
+				Point p = Control.MousePosition;
+				if (control == null || SendMessage(m.HWnd, WMAPI.WM_NCHITTEST, IntPtr.Zero, new IntPtr((p.Y << 16) | (p.X & 0xFFFF))) != WMAPI.HTCAPTION)
+					return false;
+				TrackFrame(control, 0);
+				return true;
+			}
+		}
+
 		class CaptureFilter : IMessageFilter
 		{
 			public bool PreFilterMessage(ref Message m)
@@ -515,6 +544,7 @@ namespace Nevron.Utility
 		#endregion
 
 		static CaptureFilter s_CaptureFilter;
+		static CaptionFilter s_CaptionFilter;
 		static readonly Dictionary<IntPtr, Graphics> s_WindowDCs = new Dictionary<IntPtr, Graphics>();
 		static readonly Dictionary<string, int> s_Messages = new Dictionary<string, int>();
 		static readonly Dictionary<IntPtr, FormWindowState> s_States = new Dictionary<IntPtr, FormWindowState>();

@@ -34,7 +34,7 @@ namespace Controls.Tests
         }
 
         // Runs the input and pumps until the toolbar is where it should be (or 10 seconds pass).
-        private void Drive(string xdotool, Func<bool> done)
+        internal static void Drive(string xdotool, Func<bool> done)
         {
             using (Process input = Process.Start(new ProcessStartInfo("xdotool", xdotool) { UseShellExecute = false }))
             {
