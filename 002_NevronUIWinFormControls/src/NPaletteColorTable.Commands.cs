@@ -28,9 +28,10 @@ namespace Nevron.UI.WinForm.Controls
 		internal NColorInfo m_MenuText { get { return MenuTextInfo; } }
 		internal NColorInfo m_Highlight { get { return HighlightInfo; } }
 		internal NColorInfo m_HighlightText { get { return HighlightTextInfo; } }
-		// The list boxes' item back and text, the hovered item's text.
+		// The list boxes' item back and text; the text and glyphs over a hover fill (a hovered font,
+		// hot caption buttons, a hovered option button's arrow).
 		internal NColorInfo l1lll1II { get { return m_FillSelection; } }
 		internal NColorInfo l1IIl1II1 { get { return m_TextColor; } }
-		internal NColorInfo l11IIIll1 { get { return m_FillHoverBegin; } }
+		internal NColorInfo l11IIIll1 { get { return ControlTextInfo; } }
 	}
 }
