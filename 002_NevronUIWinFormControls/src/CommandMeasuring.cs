@@ -83,7 +83,8 @@ namespace Nevron.UI.WinForm.Controls
 		/// <summary>
 		/// A menu command: the image column, 6 pixels, the text, room for the shortcut, the arrow
 		/// column; as high as the image or text with 3 pixels above and below. A hosted control
-		/// goes right of the text.
+		/// goes right of the text; without text, in a menu without an image column, it is the
+		/// command.
 		/// </summary>
 		protected internal override void MeasureCommand(MeasureCommandEventArgs args)
 		{
@@ -102,7 +103,7 @@ namespace Nevron.UI.WinForm.Controls
 			NControlHostCommand host = comm as NControlHostCommand;
 			if(host != null && host.m_Control != null)
 			{
-				width += host.m_Control.Width;
+				width = text.IsEmpty && Options != null && !Options.ShowImageColumn ? host.m_Control.Width : width + host.m_Control.Width;
 				height = Math.Max(height, host.m_Control.Height);
 			}
 			args.m_TextSize = text;

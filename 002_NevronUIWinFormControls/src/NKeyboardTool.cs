@@ -18,7 +18,8 @@ namespace Nevron.UI.WinForm.Controls
 		public event KeyEventHandler KeyDown;
 
 		/// <summary>
-		/// Makes a command the selected (hovered) one.
+		/// Makes a command the selected (hovered) one; a hosted control takes the focus, and with
+		/// it the keys that follow.
 		/// </summary>
 		public void SelectCommand(NCommand comm)
 		{
@@ -31,6 +32,8 @@ namespace Nevron.UI.WinForm.Controls
 
 			comm.m_State.m_State = CommandState.Hovered;
 			m_Parent.Invalidate(comm.m_State.m_Bounds);
+			if(comm is NControlHostCommand && ((NControlHostCommand)comm).m_Control != null)
+				((NControlHostCommand)comm).m_Control.Focus();
 		}
 
 		/// <summary>

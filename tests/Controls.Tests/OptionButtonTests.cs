@@ -217,14 +217,18 @@ namespace Controls.Tests
             button.CloseDropDown += delegate { closed++; };
             Assert.Same(button.m_ContextMenu, list.Parent);
 
+            // The list fills the drop-down; Down, Down highlight its second entry, Enter keeps it.
             bool shown = false;
+            int left = -1;
             ClickAndAct(button, new Point(90, 13), delegate
             {
                 shown = list.Visible && button.m_ContextMenu.Visible;
-                list.Focus();
-                Xdotool("key Return", false);
+                left = list.Left;
+                Xdotool("key Down Down Return", false);
             });
             Assert.True(shown);
+            Assert.InRange(left, 0, 3);
+            Assert.Equal("Medium", list.SelectedItem);
             Assert.Equal(DialogResult.OK, button.DialogResult);
             Assert.Equal(1, closed);
 
