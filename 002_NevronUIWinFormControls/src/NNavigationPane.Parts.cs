@@ -251,6 +251,7 @@ namespace Nevron.UI.WinForm.Controls
 			foreach (NNavigationPaneBand band in pane.Bands)
 			{
 				NListBoxItem item = new NListBoxItem(band);
+				item.Text = band.Text;
 				item.Checked = band.IsVisible;
 				m_ButtonsListBox.Items.Add(item);
 			}

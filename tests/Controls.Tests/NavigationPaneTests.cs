@@ -112,5 +112,46 @@ namespace Controls.Tests
             Assert.Same(bands[0], pane.ActiveBand);
             Assert.False(bands[1].bandButton.Visible);
         }
+
+        [Fact]
+        public void TheOptionsDialogFromTheConfigureButtonShowsEachBandsNameBesideItsCheckBox()
+        {
+            // Once the dialog is open, each row's text part shows something other than its back.
+            int named = -1;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    NavigationPaneEditor editor = open as NavigationPaneEditor;
+                    if (editor == null)
+                        continue;
+                    timer.Stop();
+                    NListBox list = editor.m_ButtonsListBox;
+                    using (Bitmap bitmap = new Bitmap(list.Width, list.Height))
+                    {
+                        list.DrawToBitmap(bitmap, new Rectangle(Point.Empty, list.Size));
+                        named = 0;
+                        foreach (NListBoxItem item in list.Items)
+                        {
+                            Rectangle r = item.ItemRect;
+                            bool text = false;
+                            for (int y = r.Y + 3; y < r.Bottom - 3; y++)
+                                for (int x = r.X + 22; x < r.X + 80; x++)
+                                    text |= bitmap.GetPixel(x, y) != bitmap.GetPixel(r.Right - 4, y);
+                            named += text ? 1 : 0;
+                        }
+                    }
+                    editor.Close();
+                }
+            };
+            timer.Start();
+            CommandToolbar toolbar = pane.ButtonContainer.commandToolbar;
+            Rectangle bounds = toolbar.CommandItems[0].m_State.m_Bounds;
+            Point at = toolbar.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+            ToolbarDragTests.Drive("mousemove " + at.X + " " + at.Y + " click 1 sleep 0.5 key Up Up Return", delegate { return named >= 0; });
+            timer.Dispose();
+            Assert.Equal(bands.Length, named);
+        }
     }
 }
