@@ -518,8 +518,10 @@ namespace Nevron.Utility
 			public bool PreFilterMessage(ref Message m)
 			{
 				Control control = m.Msg == 0x0201 ? Control.FromHandle(m.HWnd) : null;
+				if (control == null)
+					return false;
 				Point p = Control.MousePosition;
-				if (control == null || SendMessage(m.HWnd, WMAPI.WM_NCHITTEST, IntPtr.Zero, new IntPtr((p.Y << 16) | (p.X & 0xFFFF))) != WMAPI.HTCAPTION)
+				if (SendMessage(m.HWnd, WMAPI.WM_NCHITTEST, IntPtr.Zero, new IntPtr((p.Y << 16) | (p.X & 0xFFFF))) != WMAPI.HTCAPTION)
 					return false;
 				TrackFrame(control, 0);
 				return true;
