@@ -66,7 +66,7 @@ namespace Controls.Tests
             Assert.Equal(0, manager.GetDock(DockStyle.Top).Height);
 
             Point top = form.PointToScreen(new Point(100, 2));
-            Drive("mousemove " + top.X + " " + top.Y + " sleep 0.3 mouseup 1", delegate { return toolbar.Dock == DockStyle.Top; });
+            Drive("mousemove " + top.X + " " + top.Y + " sleep 0.3 mouseup 1", delegate { return toolbar.Dock == DockStyle.Top && Control.MouseButtons == MouseButtons.None; });
             Assert.Same(manager.GetDock(DockStyle.Top), toolbar.Parent);
         }
     }
@@ -74,5 +74,10 @@ namespace Controls.Tests
     // The same drag with a window manager on the display, which maps the floating window later.
     public class ToolbarDragUnderAWindowManagerTests : ToolbarDragTests, IClassFixture<WindowManager>
     {
+        // The drag starts once the window manager has framed and activated the form.
+        public ToolbarDragUnderAWindowManagerTests()
+        {
+            Drive("sleep 0", delegate { return Form.ActiveForm != null; });
+        }
     }
 }
