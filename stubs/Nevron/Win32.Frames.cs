@@ -501,7 +501,8 @@ namespace Nevron.Utility
 		/// <summary>
 		/// Windows asks a window where a left press falls (WM_NCHITTEST) and moves the window while
 		/// the button is down where it answers HTCAPTION; Mono asks only over a frame. From the
-		/// first call on, a message filter asks for the presses in windows' client areas too.
+		/// first call on, a message filter asks for the presses in the client areas of top-level
+		/// windows that are not forms (forms and MDI children move by their own frame code).
 		/// </summary>
 		public static bool FilterCaptionPress()
 		{
@@ -518,7 +519,7 @@ namespace Nevron.Utility
 			public bool PreFilterMessage(ref Message m)
 			{
 				Control control = m.Msg == 0x0201 ? Control.FromHandle(m.HWnd) : null;
-				if (control == null)
+				if (control == null || control.Parent != null || control is Form)
 					return false;
 				Point p = Control.MousePosition;
 				if (SendMessage(m.HWnd, WMAPI.WM_NCHITTEST, IntPtr.Zero, new IntPtr((p.Y << 16) | (p.X & 0xFFFF))) != WMAPI.HTCAPTION)

@@ -149,7 +149,7 @@ namespace Controls.Tests
             CommandToolbar toolbar = pane.ButtonContainer.commandToolbar;
             Rectangle bounds = toolbar.CommandItems[0].m_State.m_Bounds;
             Point at = toolbar.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
-            ToolbarDragTests.Drive("mousemove " + at.X + " " + at.Y + " click 1 sleep 0.5 key Up Up Return", delegate { return named >= 0; });
+            ToolbarDragTests.Drive("mousemove " + at.X + " " + at.Y + " click 1 sleep 0.5 key Up Up Return mousemove 700 600", delegate { return named >= 0; });
             timer.Dispose();
             Assert.Equal(bands.Length, named);
         }

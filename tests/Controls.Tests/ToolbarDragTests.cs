@@ -66,7 +66,7 @@ namespace Controls.Tests
             Assert.Equal(0, manager.GetDock(DockStyle.Top).Height);
 
             Point top = form.PointToScreen(new Point(100, 2));
-            Drive("mousemove " + top.X + " " + top.Y + " sleep 0.3 mouseup 1", delegate { return toolbar.Dock == DockStyle.Top && Control.MouseButtons == MouseButtons.None; });
+            Drive("mousemove " + top.X + " " + top.Y + " sleep 0.3 mouseup 1 mousemove 700 600", delegate { return toolbar.Dock == DockStyle.Top && Control.MouseButtons == MouseButtons.None; });
             Assert.Same(manager.GetDock(DockStyle.Top), toolbar.Parent);
         }
     }
