@@ -116,8 +116,9 @@ namespace Controls.Tests
         [Fact]
         public void TheOptionsDialogFromTheConfigureButtonShowsEachBandsNameBesideItsCheckBox()
         {
-            // Once the dialog is open, each row's text part shows something other than its back.
+            // Once the dialog is open, each row's text part shows something other than its back; Escape closes it.
             int named = -1;
+            NavigationPaneEditor shown = null;
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += delegate
             {
@@ -127,6 +128,7 @@ namespace Controls.Tests
                     if (editor == null)
                         continue;
                     timer.Stop();
+                    shown = editor;
                     NListBox list = editor.m_ButtonsListBox;
                     using (Bitmap bitmap = new Bitmap(list.Width, list.Height))
                     {
@@ -142,15 +144,15 @@ namespace Controls.Tests
                             named += text ? 1 : 0;
                         }
                     }
-                    editor.Close();
                 }
             };
             timer.Start();
             CommandToolbar toolbar = pane.ButtonContainer.commandToolbar;
             Rectangle bounds = toolbar.CommandItems[0].m_State.m_Bounds;
             Point at = toolbar.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
-            ToolbarDragTests.Drive("mousemove " + at.X + " " + at.Y + " click 1 sleep 0.5 key Up Up Return mousemove 700 600", delegate { return named >= 0; });
+            ToolbarDragTests.Drive("mousemove " + at.X + " " + at.Y + " click 1 sleep 0.5 key Up Up Return sleep 1 key Escape mousemove 700 600", delegate { return named >= 0 && !shown.Visible; });
             timer.Dispose();
+            shown.Dispose();
             Assert.Equal(bands.Length, named);
         }
     }
