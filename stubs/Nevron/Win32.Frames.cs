@@ -9,7 +9,8 @@
 //   window manager to do it either) is done by DefFrameProc: moving and sizing by the frame (a
 //   modal loop while the left button is down, with WM_ENTERSIZEMOVE, WM_MOVING/WM_SIZING and
 //   WM_EXITSIZEMOVE), the system commands (close, move, size, minimize, maximize, restore) and
-//   maximizing/restoring on a caption double-click;
+//   maximizing/restoring on a caption double-click; FilterCaptionPress moves a window by a left
+//   press in its client area where it answers HTCAPTION;
 // - ShowWindow's maximize, minimize and restore keep the window's state here: maximized fills the
 //   working area of its screen less the docked application bars, minimized is iconified where a
 //   window manager frames the window and else hidden (there is no task bar to show it in), restore
@@ -564,6 +565,37 @@ namespace Nevron.Utility
 			return true;
 		}
 
+		/// <summary>
+		/// Windows asks a window where a left press falls (WM_NCHITTEST) and moves the window while
+		/// the button is down where it answers HTCAPTION; Mono asks only over a frame. From the
+		/// first call on, a message filter asks for the presses in the client areas of top-level
+		/// windows that are not forms (forms and MDI children move by their own frame code).
+		/// </summary>
+		public static bool FilterCaptionPress()
+		{
+			if (s_CaptionFilter == null)
+			{
+				s_CaptionFilter = new CaptionFilter();
+				Application.AddMessageFilter(s_CaptionFilter);
+			}
+			return true;
+		}
+
+		class CaptionFilter : IMessageFilter
+		{
+			public bool PreFilterMessage(ref Message m)
+			{
+				Control control = m.Msg == 0x0201 ? Control.FromHandle(m.HWnd) : null;
+				if (control == null || control.Parent != null || control is Form)
+					return false;
+				Point p = Control.MousePosition;
+				if (SendMessage(m.HWnd, WMAPI.WM_NCHITTEST, IntPtr.Zero, new IntPtr((p.Y << 16) | (p.X & 0xFFFF))) != WMAPI.HTCAPTION)
+					return false;
+				TrackFrame(control, 0);
+				return true;
+			}
+		}
+
 		class CaptureFilter : IMessageFilter
 		{
 			public bool PreFilterMessage(ref Message m)
@@ -582,6 +614,7 @@ namespace Nevron.Utility
 		#endregion
 
 		static CaptureFilter s_CaptureFilter;
+		static CaptionFilter s_CaptionFilter;
 		static readonly Dictionary<IntPtr, Graphics> s_WindowDCs = new Dictionary<IntPtr, Graphics>();
 		static readonly Dictionary<string, int> s_Messages = new Dictionary<string, int>();
 		static readonly Dictionary<IntPtr, FormWindowState> s_States = new Dictionary<IntPtr, FormWindowState>();
