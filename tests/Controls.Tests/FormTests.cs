@@ -41,7 +41,8 @@ namespace Controls.Tests
         {
             using (Process process = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false }))
             {
-                Pump(() => process.HasExited, 5000);
+                // Until the release is taken too: a button left down breaks later hover tests.
+                Pump(() => process.HasExited && Control.MouseButtons == MouseButtons.None, 5000);
                 Pump(() => false, 200);
             }
         }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Windows.Forms;
 using Nevron.UI.WinForm.Controls;
 using Xunit;
 
@@ -30,7 +31,7 @@ namespace Controls.Tests
             Point press = window.PointToScreen(new Point(60, y));
             Point moved = new Point(window.Left - 200, window.Top - 150);
             ToolbarDragTests.Drive("mousemove " + press.X + " " + press.Y + " sleep 0.3 mousedown 1 sleep 0.3 mousemove " + (press.X - 100) + " " + (press.Y - 50)
-                + " sleep 0.3 mousemove " + (press.X - 200) + " " + (press.Y - 150) + " sleep 0.3 mouseup 1", delegate { return window.Location == moved; });
+                + " sleep 0.3 mousemove " + (press.X - 200) + " " + (press.Y - 150) + " sleep 0.3 mouseup 1", delegate { return window.Location == moved && Control.MouseButtons == MouseButtons.None; });
             Assert.Equal(moved, window.Location);
 
             popup.Show();

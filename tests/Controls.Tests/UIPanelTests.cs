@@ -72,22 +72,14 @@ namespace Controls.Tests
             Assert.Equal(10, first.Top);
         }
 
-        // Drags the bar's thumb by (dx, dy) with real input (xdotool) and pumps until done (or 10 seconds pass).
+        // Drags the bar's thumb by (dx, dy) with real input (xdotool) and pumps until done and the
+        // release is taken (a button left down breaks later hover tests), or 10 seconds pass.
         private void DragThumb(Nevron.UI.NScrollBarElement bar, int dx, int dy, Func<bool> done)
         {
             Rectangle thumb = bar.Thumb.Bounds;
             Point at = form.PointToScreen(new Point(panel.Left + thumb.X + thumb.Width / 2, panel.Top + thumb.Y + thumb.Height / 2));
-            string input = "mousemove " + at.X + " " + at.Y + " sleep 0.3 mousedown 1 sleep 0.3 mousemove " + (at.X + dx / 2) + " " + (at.Y + dy / 2)
-                + " sleep 0.3 mousemove " + (at.X + dx) + " " + (at.Y + dy) + " sleep 0.3 mouseup 1";
-            using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", input) { UseShellExecute = false }))
-            {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (!(done() && xdotool.HasExited) && watch.ElapsedMilliseconds < 10000)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
-                }
-            }
+            ToolbarDragTests.Drive("mousemove " + at.X + " " + at.Y + " sleep 0.3 mousedown 1 sleep 0.3 mousemove " + (at.X + dx / 2) + " " + (at.Y + dy / 2)
+                + " sleep 0.3 mousemove " + (at.X + dx) + " " + (at.Y + dy) + " sleep 0.3 mouseup 1", () => done() && Control.MouseButtons == MouseButtons.None);
         }
 
         [Fact]
