@@ -324,9 +324,12 @@ namespace Nevron.UI.WinForm.Controls
 
 					m_PressedPart = part;
 					m_PressedCode = code;
-					m_DragStart = Control.MousePosition;
-					m_DragValue = GetScrollInfo(part >= HitPart.VFirst).m_Value;
-					if (code != SB_THUMBTRACK)
+					if (code == SB_THUMBTRACK)
+					{
+						m_DragStart = Control.MousePosition;
+						m_DragValue = GetScrollInfo(part >= HitPart.VFirst).m_Value;
+					}
+					else
 					{
 						SendScroll(part >= HitPart.VFirst, code, 0);
 						NTimerManager.Instance.StartTimer(this, FirstRepeatDelay, 0, null);

@@ -125,15 +125,22 @@ namespace Nevron.Utility
 		/// </summary>
 		static IntPtr OuterWindow(IntPtr hWnd)
 		{
-			Type type = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd");
-			if (type == null)
+			object record = WindowRecord(hWnd);
+			if (record == null)
 				return hWnd;
-			object record = type.GetMethod("ObjectFromHandle", BindingFlags.Public | BindingFlags.Static).Invoke(null, new object[] { hWnd });
-			FieldInfo pending = type.GetField("nc_expose_pending", BindingFlags.NonPublic | BindingFlags.Instance);
-			if (record != null && pending != null)
+			FieldInfo pending = s_WindowRecord.GetField("nc_expose_pending", BindingFlags.NonPublic | BindingFlags.Instance);
+			if (pending != null)
 				pending.SetValue(record, false);
-			PropertyInfo whole = type.GetProperty("WholeWindow");
-			return record == null || whole == null ? hWnd : (IntPtr)whole.GetValue(record, null);
+			PropertyInfo whole = s_WindowRecord.GetProperty("WholeWindow");
+			return whole == null ? hWnd : (IntPtr)whole.GetValue(record, null);
+		}
+
+		/// <summary>
+		/// Mono's record of the window (its Hwnd), null on a runtime without one.
+		/// </summary>
+		static object WindowRecord(IntPtr hWnd)
+		{
+			return s_WindowRecord == null ? null : s_WindowRecord.GetMethod("ObjectFromHandle", BindingFlags.Public | BindingFlags.Static).Invoke(null, new object[] { hWnd });
 		}
 
 		#endregion
@@ -223,9 +230,7 @@ namespace Nevron.Utility
 		public static bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags)
 		{
 			Control control = Control.FromHandle(hWnd);
-			Type windowing = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-			MethodInfo setPos = windowing == null ? null : windowing.GetMethod("SetWindowPos", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, new Type[] { typeof(IntPtr), typeof(int), typeof(int), typeof(int), typeof(int) }, null);
-			if (control == null || setPos == null)
+			if (control == null || s_SetWindowPos == null)
 				return false;
 			if ((flags & SWP_NOMOVE) != 0)
 			{
@@ -237,7 +242,7 @@ namespace Nevron.Utility
 				cx = control.Width;
 				cy = control.Height;
 			}
-			setPos.Invoke(null, new object[] { hWnd, x, y, cx, cy });
+			s_SetWindowPos.Invoke(null, new object[] { hWnd, x, y, cx, cy });
 			if ((flags & SWP_NOZORDER) != 0)
 				return true;
 			Form form = control as Form;
@@ -356,9 +361,8 @@ namespace Nevron.Utility
 		/// </summary>
 		static bool IsFramedByWindowManager(IntPtr hWnd)
 		{
-			Type type = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd");
-			object record = type == null ? null : type.GetMethod("ObjectFromHandle", BindingFlags.Public | BindingFlags.Static).Invoke(null, new object[] { hWnd });
-			return record != null && (bool)type.GetProperty("Reparented").GetValue(record, null);
+			object record = WindowRecord(hWnd);
+			return record != null && (bool)s_WindowRecord.GetProperty("Reparented").GetValue(record, null);
 		}
 
 		/// <summary>
@@ -367,8 +371,7 @@ namespace Nevron.Utility
 		/// </summary>
 		static bool IsMovedByWindowManager(Control window)
 		{
-			Type windowing = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-			MethodInfo getPos = windowing == null ? null : windowing.GetMethod("GetWindowPos", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+			MethodInfo getPos = s_Windowing == null ? null : s_Windowing.GetMethod("GetWindowPos", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
 			if (getPos == null)
 				return false;
 			object[] args = { window.Handle, true, 0, 0, 0, 0, 0, 0 };
