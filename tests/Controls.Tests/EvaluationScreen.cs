@@ -34,17 +34,29 @@ namespace Controls.Tests
         internal static Timer Press(string buttonName)
         {
             Pressed = null;
-            Timer timer = new Timer { Interval = 50 };
+            return WhenShown<EvaluationNagScreen>(50, delegate(EvaluationNagScreen screen)
+            {
+                Pressed = screen;
+                ((Button)screen.Controls[buttonName]).PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// A started timer that, once a form of type T shows (a modal dialog), stops and hands the
+        /// form to act.
+        /// </summary>
+        internal static Timer WhenShown<T>(int interval, Action<T> act) where T : Form
+        {
+            Timer timer = new Timer { Interval = interval };
             timer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    EvaluationNagScreen screen = form as EvaluationNagScreen;
-                    if (screen == null || !screen.Visible)
+                    T shown = form as T;
+                    if (shown == null || !shown.Visible)
                         continue;
                     timer.Stop();
-                    Pressed = screen;
-                    ((Button)screen.Controls[buttonName]).PerformClick();
+                    act(shown);
                     return;
                 }
             };

@@ -42,21 +42,11 @@ namespace Controls.Tests
 
             foreach (DialogResult answer in new[] { DialogResult.Cancel, DialogResult.OK })
             {
-                Timer timer = new Timer { Interval = 50 };
-                timer.Tick += delegate
+                Timer timer = EvaluationScreen.WhenShown<PropertyPageDialog>(50, delegate(PropertyPageDialog dialog)
                 {
-                    foreach (Form form in Application.OpenForms)
-                    {
-                        PropertyPageDialog dialog = form as PropertyPageDialog;
-                        if (dialog == null)
-                            continue;
-                        timer.Stop();
-                        ((NGlobalMenuOptions)dialog.m_Page.EditedObject).HasShadow = false;
-                        dialog.DialogResult = answer;
-                        return;
-                    }
-                };
-                timer.Start();
+                    ((NGlobalMenuOptions)dialog.m_Page.EditedObject).HasShadow = false;
+                    dialog.DialogResult = answer;
+                });
                 Assert.Equal(answer, options.ShowEditor());
                 timer.Dispose();
                 Assert.Equal(answer == DialogResult.Cancel, options.HasShadow);

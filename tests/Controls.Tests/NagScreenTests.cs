@@ -40,8 +40,6 @@ namespace Controls.Tests
         [Fact]
         public void ExitEndsTheApplicationsMessageLoop()
         {
-            var fl = typeof(Application).GetField("message_filters", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Static); System.Collections.IList l = fl == null ? null : fl.GetValue(null) as System.Collections.IList; if (l != null) foreach (object o in l) Console.Error.WriteLine("FILTER " + o);
-            foreach (Form f in Application.OpenForms) Console.Error.WriteLine("OPEN " + f + " " + f.Visible + " " + f.IsDisposed);
             MakeFirstControl("exitButton");
             Assert.True(EvaluationScreen.Pressed.IsDisposed);
 

@@ -119,34 +119,25 @@ namespace Controls.Tests
             // Once the dialog is open, each row's text part shows something other than its back; Escape closes it.
             int named = -1;
             NavigationPaneEditor shown = null;
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += delegate
+            Timer timer = EvaluationScreen.WhenShown<NavigationPaneEditor>(200, delegate(NavigationPaneEditor editor)
             {
-                foreach (Form open in Application.OpenForms)
+                shown = editor;
+                NListBox list = editor.m_ButtonsListBox;
+                using (Bitmap bitmap = new Bitmap(list.Width, list.Height))
                 {
-                    NavigationPaneEditor editor = open as NavigationPaneEditor;
-                    if (editor == null)
-                        continue;
-                    timer.Stop();
-                    shown = editor;
-                    NListBox list = editor.m_ButtonsListBox;
-                    using (Bitmap bitmap = new Bitmap(list.Width, list.Height))
+                    list.DrawToBitmap(bitmap, new Rectangle(Point.Empty, list.Size));
+                    named = 0;
+                    foreach (NListBoxItem item in list.Items)
                     {
-                        list.DrawToBitmap(bitmap, new Rectangle(Point.Empty, list.Size));
-                        named = 0;
-                        foreach (NListBoxItem item in list.Items)
-                        {
-                            Rectangle r = item.ItemRect;
-                            bool text = false;
-                            for (int y = r.Y + 3; y < r.Bottom - 3; y++)
-                                for (int x = r.X + 22; x < r.X + 80; x++)
-                                    text |= bitmap.GetPixel(x, y) != bitmap.GetPixel(r.Right - 4, y);
-                            named += text ? 1 : 0;
-                        }
+                        Rectangle r = item.ItemRect;
+                        bool text = false;
+                        for (int y = r.Y + 3; y < r.Bottom - 3; y++)
+                            for (int x = r.X + 22; x < r.X + 80; x++)
+                                text |= bitmap.GetPixel(x, y) != bitmap.GetPixel(r.Right - 4, y);
+                        named += text ? 1 : 0;
                     }
                 }
-            };
-            timer.Start();
+            });
             CommandToolbar toolbar = pane.ButtonContainer.commandToolbar;
             Rectangle bounds = toolbar.CommandItems[0].m_State.m_Bounds;
             Point at = toolbar.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));

@@ -20,27 +20,15 @@ namespace Controls.Tests
                 Button newButton = (Button)customize.m_tabPageToolbars.Controls[1];
 
                 string proposed = null;
-                using (Timer timer = new Timer { Interval = 50 })
+                // In the dialog: the proposed name is replaced, the dock set to Bottom, OK pressed.
+                using (EvaluationScreen.WhenShown<NewToolbarDialog>(50, delegate(NewToolbarDialog dialog)
                 {
-                    // In the dialog: the proposed name is replaced, the dock set to Bottom, OK pressed.
-                    timer.Tick += delegate
-                    {
-                        foreach (Form open in Application.OpenForms)
-                        {
-                            NewToolbarDialog dialog = open as NewToolbarDialog;
-                            if (dialog == null || !dialog.Visible)
-                                continue;
-                            timer.Stop();
-                            proposed = dialog.Controls["m_NameTextBox"].Text;
-                            dialog.Controls["m_NameTextBox"].Text = "Tools";
-                            ((NComboBox)dialog.Controls["m_DockComboBox"]).SelectedIndex = 2;
-                            ((Button)dialog.Controls["m_OKButton"]).PerformClick();
-                            return;
-                        }
-                    };
-                    timer.Start();
+                    proposed = dialog.Controls["m_NameTextBox"].Text;
+                    dialog.Controls["m_NameTextBox"].Text = "Tools";
+                    ((NComboBox)dialog.Controls["m_DockComboBox"]).SelectedIndex = 2;
+                    ((Button)dialog.Controls["m_OKButton"]).PerformClick();
+                }))
                     newButton.PerformClick();
-                }
 
                 Assert.Equal("Custom 1", proposed);
                 NDockingToolbar toolbar = manager.DockingToolbars[0];

@@ -179,21 +179,11 @@ namespace Controls.Tests
             form.Controls.Add(button);
             form.Show();
             bool dialog = false;
-            Timer timer = new Timer { Interval = 300 };
-            timer.Tick += delegate
+            Timer timer = EvaluationScreen.WhenShown<NColorDialog>(300, delegate(NColorDialog colours)
             {
-                timer.Stop();
-                foreach (Form open in Application.OpenForms)
-                {
-                    NColorDialog colours = open as NColorDialog;
-                    if (colours == null)
-                        continue;
-                    dialog = true;
-                    colours.m_Pane.Color = Color.FromArgb(0, 128, 0);
-                    break;
-                }
-            };
-            timer.Start();
+                dialog = true;
+                colours.m_Pane.Color = Color.FromArgb(0, 128, 0);
+            });
             button.PerformClick();
             timer.Dispose();
             Assert.True(dialog);
