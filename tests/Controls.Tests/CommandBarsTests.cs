@@ -36,7 +36,7 @@ namespace Controls.Tests
             toolbar.Commands.AddRange(new[] { Command("New", 1), Command("Open", 2), new NComboBoxCommand(), host });
             manager.Toolbars.Add(toolbar);
             form.Show();
-            Pump(() => Form.ActiveForm == form);
+            FormTests.Pump(() => Form.ActiveForm == form, 15000);
         }
 
         public void Dispose()
@@ -65,23 +65,13 @@ namespace Controls.Tests
             return At(command.m_Parent, new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
         }
 
-        private static void Pump(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 15000)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         // Starts the input and pumps until a command is clicked (or 15 seconds pass).
         private NCommand Drive(string xdotool)
         {
             clicked = null;
             using (Process input = Process.Start(new ProcessStartInfo("xdotool", xdotool) { UseShellExecute = false }))
             {
-                Pump(() => clicked != null);
+                FormTests.Pump(() => clicked != null, 15000);
                 input.WaitForExit(5000);
             }
             return clicked;
@@ -137,7 +127,7 @@ namespace Controls.Tests
             Assert.Same(file.Commands[2], Drive("key ctrl+s"));
 
             using (Process input = Process.Start("xdotool", "key ctrl+shift+e"))
-                Pump(() => manager.CustomizeForm != null && manager.CustomizeForm.Visible);
+                FormTests.Pump(() => manager.CustomizeForm != null && manager.CustomizeForm.Visible, 15000);
             Assert.True(manager.IsEditing);
             manager.CustomizeForm.Close();
         }
@@ -161,7 +151,7 @@ namespace Controls.Tests
                     menu.ExitLoop();
                 };
                 timer.Start();
-                Pump(() => !timer.Enabled);
+                FormTests.Pump(() => !timer.Enabled, 15000);
             }
             Assert.Same(file, popped);
             Assert.False(open);

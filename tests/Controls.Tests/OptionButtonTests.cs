@@ -24,13 +24,6 @@ namespace Controls.Tests
                 process.WaitForExit(5000);
         }
 
-        private static void Pump(int ms)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < ms)
-                Application.DoEvents();
-        }
-
         /// <summary>
         /// Clicks the button at pt with the mouse. A drop-down's loop runs until it closes, so act
         /// runs on a timer tick inside it; a later tick ends the menu's loop should act not close it.
@@ -49,7 +42,7 @@ namespace Controls.Tests
             guard.Start();
             Point at = button.PointToScreen(pt);
             Xdotool("mousemove " + at.X + " " + at.Y + " click 1", true);
-            Pump(1500);
+            FormTests.Pump(() => false, 1500);
             timer.Dispose();
             guard.Dispose();
         }

@@ -85,7 +85,7 @@ namespace Controls.Tests
 
             bar.BeginWait();
             int start = bar.Properties.Position;
-            Pump(300);
+            FormTests.Pump(() => false, 300);
             Assert.NotEqual(start, bar.Properties.Position);
             bar.EndWait();
             using (Bitmap bitmap = Paint(bar))
@@ -98,18 +98,8 @@ namespace Controls.Tests
             }
 
             int stopped = bar.Properties.Position;
-            Pump(200);
+            FormTests.Pump(() => false, 200);
             Assert.Equal(stopped, bar.Properties.Position);
-        }
-
-        private static void Pump(int milliseconds)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(5);
-            }
         }
     }
 }

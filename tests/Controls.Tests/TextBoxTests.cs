@@ -25,16 +25,6 @@ namespace Controls.Tests
                 NUser32.SendMessage(box.Handle, WM_CHAR, c, 0);
         }
 
-        private static void Pump(int milliseconds)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         private static Color ScreenPixel(Control control, int x, int y)
         {
             Point origin = control.Parent.PointToScreen(control.Location);
@@ -77,7 +67,7 @@ namespace Controls.Tests
             Point at = shortcut.PointToScreen(new Point(20, 10));
             using (System.Diagnostics.Process keys = System.Diagnostics.Process.Start("xdotool", "mousemove " + at.X + " " + at.Y + " click 1 sleep 0.2 keydown ctrl keydown s keyup s keyup ctrl"))
                 keys.WaitForExit(5000);
-            Pump(300);
+            FormTests.Pump(() => false, 300);
             Assert.Equal(new NShortcut(Keys.S, Keys.Control).ToString(), shortcut.Text);
 
             // A right click shows the context menu; its Select All selects the text.

@@ -16,45 +16,22 @@ namespace Controls.Tests
             form.Dispose();
         }
 
-        private static void Pump(int milliseconds)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
-        // Pumps until done holds, for at most the given time; the delays are the tooltip's own
-        // timers, so a slow machine waits longer rather than failing.
-        private static bool PumpUntil(Func<bool> done, int milliseconds)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            return done();
-        }
-
         [Fact]
         public void TooltipShowsItsTextAtTheMouseAfterTheDelayAndHidesWhenTheMouseLeaves()
         {
             Label label = new Label { Location = new Point(20, 20), Size = new Size(150, 40) };
             form.Controls.Add(label);
             form.Show();
-            Pump(100);
+            FormTests.Pump(() => false, 100);
             Cursor.Position = label.PointToScreen(new Point(30, 10));
-            Pump(100);
+            FormTests.Pump(() => false, 100);
 
             using (NTooltip tooltip = new NTooltip())
             {
                 TooltipControl window = tooltip.TooltipWindow;
                 tooltip.SetTooltip(label, "Title", "Body text");
                 Assert.False(window.IsShown);
-                Assert.True(PumpUntil(() => window.IsShown, 5000));
+                Assert.True(FormTests.Pump(() => window.IsShown, 5000));
                 Assert.True(window.Visible);
                 Point mouse = Control.MousePosition;
                 Assert.Equal(mouse.X, window.Left);
@@ -64,12 +41,12 @@ namespace Controls.Tests
                 Assert.Equal(window.TitleItem.Bottom, window.BodyItem.Bounds.Top);
 
                 Cursor.Position = form.PointToScreen(new Point(300, 250));
-                Assert.True(PumpUntil(() => !window.IsShown, 5000));
+                Assert.True(FormTests.Pump(() => !window.IsShown, 5000));
                 Assert.False(window.Visible);
 
                 // Nothing to show: no tooltip.
                 tooltip.SetTooltip(label, "", "");
-                Pump(700);
+                FormTests.Pump(() => false, 700);
                 Assert.False(window.IsShown);
             }
         }
