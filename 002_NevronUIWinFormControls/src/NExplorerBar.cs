@@ -42,8 +42,7 @@ namespace Nevron.UI.WinForm.Controls
 			BackgroundImage.PropertyChanged += new PropertyChangedEventHandler(OnBackSegmentChanged);
 
 			ScrollBar = new NVScrollBar();
-			// An arrow click scrolls 8 pixels, the small change of the panels' scroll bars (NScrollInfo).
-			ScrollBar.SmallChange = 8;
+			ScrollBar.SmallChange = 1;
 			ScrollBar.Minimum = 0;
 			ScrollBar.Visible = false;			
 			ScrollBar.Width = SystemInformation.VerticalScrollBarWidth;

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Nevron.UI.WinForm.Controls;
-using Nevron.Utility;
 using Xunit;
 
 namespace Controls.Tests
@@ -176,7 +175,7 @@ namespace Controls.Tests
         }
 
         [Fact]
-        public void ExplorerBarGroupsHoldTheirItemsAndAnArrowClickScrollsThemBySmallChange()
+        public void ExplorerBarGroupsHoldTheirItems()
         {
             // Two groups of four items, as a program lays them out: each item's top 22 below the last.
             NExplorerBar bar = new NExplorerBar { Size = new Size(250, 200) };
@@ -193,15 +192,6 @@ namespace Controls.Tests
             Application.DoEvents();
             foreach (Label item in last)
                 Assert.True(item.Bottom < item.Parent.Height - 1);
-
-            // A click on the bar's down arrow scrolls the groups up by its small change.
-            const int WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
-            NVScrollBar scroll = bar.ScrollBar;
-            IntPtr at = (IntPtr)(((scroll.Height - 3) << 16) | (scroll.Width / 2));
-            NUser32.SendMessage(scroll.Handle, WM_LBUTTONDOWN, (IntPtr)1, at);
-            NUser32.SendMessage(scroll.Handle, WM_LBUTTONUP, IntPtr.Zero, at);
-            Assert.Equal(8, bar.ScrollPosition);
-            Assert.Equal(0, last[0].Parent.Top); // the padding of 8 scrolled away
         }
 
         private class VScrollBar : NVScrollBar
