@@ -87,7 +87,12 @@ namespace ControlsExample {
             table.Rows.Add("Send the invoices", new DateTime(2024, 4, 2).ToOADate());
             DataGrid grid = new DataGrid { Location = new Point(10, 150), Size = new Size(540, 140), DataSource = table, CaptionText = "Tasks" };
             DataGridTableStyle style = new DataGridTableStyle { MappingName = "Tasks" };
-            style.GridColumnStyles.Add(new DataGridTextBoxColumn { MappingName = "Task", HeaderText = "Task", Width = 200 });
+            DataGridTextBoxColumn task = new DataGridTextBoxColumn { MappingName = "Task", HeaderText = "Task", Width = 200 };
+            // Mono's grid moves to the next cell on the Tab key's press, then hands the key's character to the
+            // task's hidden text box, which takes it as typing: the column's next commit, on another row, would
+            // write the box's old text there. The Tab character leaves the box unedited.
+            task.TextBox.KeyPress += (sender, e) => { if (e.KeyChar == '\t') ((DataGridTextBox)sender).IsInEditOrNavigateMode = true; };
+            style.GridColumnStyles.Add(task);
             style.GridColumnStyles.Add(new NDataGridDateTimeColumnStyle(DataGridDateTimeFormat.LongDate, null, CultureInfo.InvariantCulture) { MappingName = "Due", HeaderText = "Due", Width = 220 });
             grid.TableStyles.Add(style);
             content.Controls.Add(grid);

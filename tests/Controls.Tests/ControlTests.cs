@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
@@ -190,6 +191,25 @@ namespace Controls.Tests
             grid.EndEdit(column, 0, false);
             Assert.False(picker.Visible);
             Assert.Equal(new DateTime(2024, 5, 1).ToOADate(), (double)table.Rows[0]["Due"]);
+        }
+
+        [Fact]
+        public void TabFromANewRowsTextIntoTheDateColumnLeavesRowOnesText()
+        {
+            // The example's Basics page: a grid of tasks whose Due column is the date column.
+            Control page = (Control)Type.GetType("ControlsExample.Program, ControlsExample", true).GetMethod("BuildBasicsPage", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            page.Dock = DockStyle.Fill;
+            form.ClientSize = new Size(760, 480);
+            form.Controls.Add(page);
+            Show();
+            DataGrid grid = page.Controls[0].Controls.OfType<DataGrid>().Single();
+            Func<int, string> cell = row => { Rectangle r = grid.GetCellBounds(row, 0); Point p = grid.PointToScreen(new Point(r.X + 20, r.Y + r.Height / 2)); return "mousemove " + p.X + " " + p.Y + " click 1"; };
+
+            // Type into the new row's Task cell, Tab into its Due cell, click row 1's Task cell, then row 2's.
+            FormTests.Mouse(cell(2) + " sleep 0.3 key --delay 150 D a n Tab");
+            FormTests.Mouse(cell(0));
+            FormTests.Mouse(cell(1));
+            Assert.Equal(new[] { "Write the report", "Send the invoices", "Dan" }, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => (string)r["Task"]));
         }
 
         [Fact]
