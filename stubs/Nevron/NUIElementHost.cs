@@ -188,6 +188,18 @@ namespace Nevron.UI
 		}
 
 		/// <summary>
+		/// Mono's text box takes its own height when its window is made, after the dock layout (a
+		/// multiline one its last asked height); the host lays out anew once shown, as Mono's
+		/// scrollable controls do.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (this.Visible)
+				this.PerformLayout(this, "Visible");
+		}
+
+		/// <summary>
 		/// A resize places the element anew at once, also while the control's layout is suspended.
 		/// </summary>
 		protected override void OnSizeChanged(EventArgs e)

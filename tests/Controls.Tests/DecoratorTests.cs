@@ -115,11 +115,13 @@ namespace Controls.Tests
             NGrouper grouper = new NGrouper { Size = new Size(200, 160) };
             grouper.HeaderItem.Text = "Header";
             grouper.FooterItem.Text = "Footer";
-            Panel child = new Panel { Dock = DockStyle.Fill };
+            // Mono's multiline text box takes back its asked height when its window is made.
+            TextBox child = new TextBox { Dock = DockStyle.Fill, Multiline = true };
             grouper.Controls.Add(child);
             form.Controls.Add(grouper);
             form.Show();
             Application.DoEvents();
+            Assert.Equal(grouper.DisplayRectangle, child.Bounds);
 
             Rectangle header = grouper.HeaderItem.Bounds, footer = grouper.FooterItem.Bounds;
             Rectangle element = grouper.ElementBounds;
