@@ -55,8 +55,8 @@ namespace Nevron.UI.WinForm.Controls
 			Control mc = Control.FromHandle(m.HWnd);
 			Control tmc = mc != null ? NControlHelper.GetTopLevelParent(mc) : null;
 			
-			// If the message target is the combo list, exit
-			if(m.HWnd == comboBox.m_List.Handle)
+			// If the message target is the combo list or its scroll bar (a child window under Mono), exit
+			if(m.HWnd == comboBox.m_List.Handle || (mc != null && mc.Parent == comboBox.m_List))
 				return false;
 			
 			// If the message target is the message filter parent(for example PropertyGrid's list), exit

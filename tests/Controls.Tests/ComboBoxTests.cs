@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using Nevron.UI.WinForm.Controls;
@@ -29,20 +30,24 @@ namespace Controls.Tests
         }
 
         /// <summary>
-        /// Presses the arrow; the drop-down's loop runs until the list closes, so act runs on a
-        /// timer tick inside it (and the loop is left if act does not close the list).
+        /// Presses the arrow; the drop-down's loop runs until the list closes, so act runs on timer
+        /// ticks inside it until it returns true (and the loop is left if act does not close the list).
         /// </summary>
-        private void DropDown(Action<NListBox> act)
+        private void DropDown(Func<NListBox, bool> act)
         {
             Rectangle arrow = combo.GetArrowRect();
             Exception failure = null;
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += delegate
             {
-                timer.Stop();
-                try { act(combo.m_List); }
+                bool done = true;
+                try { done = act(combo.m_List); }
                 catch (Exception e) { failure = e; }
-                combo.ExitLoop();
+                if (done)
+                {
+                    timer.Stop();
+                    combo.ExitLoop();
+                }
             };
             timer.Start();
             NUser32.SendMessage(combo.Handle, WM_LBUTTONDOWN, 1, At(new Point(arrow.X + 2, arrow.Y + 2)));
@@ -73,6 +78,7 @@ namespace Controls.Tests
                 Point third = list.GetItemRectangle(2).Location + new Size(5, 5);
                 NUser32.SendMessage(list.Handle, WM_MOUSEMOVE, 0, At(third));
                 NUser32.SendMessage(list.Handle, WM_LBUTTONUP, 0, At(third));
+                return true;
             });
 
             Assert.False(combo.Dropped);
@@ -94,6 +100,37 @@ namespace Controls.Tests
             combo.SelectedIndex = 0;
             combo.SelectedIndex = 5;
             Assert.Equal(-1, combo.SelectedIndex);
+        }
+
+        [Fact]
+        public void ClickOnTheOpenListsScrollArrowScrollsItAndLeavesItOpen()
+        {
+            for (int i = 0; i < 30; i++)
+                combo.Items.Add(new NListBoxItem("Item " + i));
+            form.Show();
+            FormTests.Pump(() => false, 300);
+
+            // Under Mono the list's scroll bar is a child window of the list; a real click on its
+            // down arrow (bottom right) goes to that window.
+            Process click = null;
+            int top = -1, ticks = 0;
+            DropDown(list =>
+            {
+                if (click == null)
+                {
+                    // The release of the press that opened the list ends the combo's capture.
+                    NUser32.SendMessage(combo.Handle, WM_LBUTTONUP, 0, 0);
+                    Point arrow = list.PointToScreen(new Point(list.ClientSize.Width - 6, list.ClientSize.Height - 6));
+                    click = Process.Start(new ProcessStartInfo("xdotool", "mousemove " + arrow.X + " " + arrow.Y + " click 1") { UseShellExecute = false });
+                }
+                // A few ticks more after xdotool is done, so the press and release are taken.
+                if (!click.HasExited || Control.MouseButtons != MouseButtons.None || ++ticks < 3)
+                    return false;
+                top = list.TopIndex;
+                return true;
+            });
+            FormTests.Pump(() => click.HasExited && Control.MouseButtons == MouseButtons.None, 3000);
+            Assert.True(top > 0, "the list closed or did not scroll");
         }
     }
 }
