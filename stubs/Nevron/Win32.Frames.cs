@@ -450,12 +450,12 @@ namespace Nevron.Utility
 		}
 
 		/// <summary>
-		/// Moves (edge 0) or sizes by an edge (WMSZ_LEFT 1 ... WMSZ_BOTTOMRIGHT 8) the window with
-		/// the mouse while the left button is down; the window may change the proposed bounds
-		/// (WM_MOVING/WM_SIZING, in screen coordinates). Only a normal window moves or sizes. Started
-		/// with no button down (from the system menu), the mouse is put on the caption (or the
-		/// corner being sized) and carries the window until a button or Enter is pressed (Escape
-		/// puts it back). A window that a window manager has just moved or sized is left as it is.
+		/// Moves (edge 0) or sizes by an edge (WMSZ_LEFT 1 ... WMSZ_BOTTOMRIGHT 8) the window with the
+		/// mouse while the left button is down; at each move of the mouse the window may change the
+		/// proposed bounds (WM_MOVING/WM_SIZING, in screen coordinates). Only a normal window moves or
+		/// sizes. Started with no button down (from the system menu), the mouse is put on the caption (or
+		/// the corner being sized) and carries the window until a button or Enter is pressed (Escape puts
+		/// it back). A window that a window manager has just moved or sized is left as it is.
 		/// </summary>
 		static void TrackFrame(Control window, int edge)
 		{
@@ -472,7 +472,7 @@ namespace Nevron.Utility
 				Cursor.Position = edge == 0 ? new Point(r.Left + r.Width / 2, r.Top + 8) : new Point(edge == 2 || edge == 5 || edge == 8 ? r.Right - 1 : r.Left, edge >= 6 ? r.Bottom - 1 : r.Top);
 			}
 
-			Point start = Control.MousePosition;
+			Point start = Control.MousePosition, last = start;
 			Rectangle startBounds = ToScreen(window, window.Bounds);
 			SendMessage(hWnd, WM_ENTERSIZEMOVE, IntPtr.Zero, IntPtr.Zero);
 			window.Capture = true;
@@ -484,6 +484,9 @@ namespace Nevron.Utility
 					Application.DoEvents();
 					Thread.Sleep(10);
 					Point p = Control.MousePosition;
+					if (p == last)
+						continue;
+					last = p;
 					int dx = p.X - start.X, dy = p.Y - start.Y;
 					int left = startBounds.Left, top = startBounds.Top, right = startBounds.Right, bottom = startBounds.Bottom;
 					if (edge == 0)

@@ -148,6 +148,17 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void AClickOnAChildsCaptionKeepsItsBoundsWithinTheStickDistance()
+        {
+            // 5 pixels from the next window's right edge and from the area's top: a move would stick there.
+            NMdiChild child = children[2];
+            child.Location = new Point(children[1].Right + 5, 5);
+            Rectangle bounds = child.Bounds;
+            FormTests.Mouse(At(child, 60, 8) + " click 1 sleep 0.6 click 1");
+            Assert.Equal(bounds, child.Bounds);
+        }
+
+        [Fact]
         public void ApplyPaletteReachesEveryPaletteProviderInTheFormUnlessItInheritsNothing()
         {
             NLineControl line = new NLineControl();
