@@ -82,14 +82,20 @@ namespace Nevron.Utility
 
 		/// <summary>
 		/// Has the window work out its frame again (WM_NCCALCSIZE, as Windows does on a frame
-		/// change: Control.UpdateStyles) and repaints it with its frame.
+		/// change: Control.UpdateStyles) and repaints it with its frame. The window takes its new
+		/// client size at once (Control.UpdateBounds; Mono's comes later) and, when it changed, lays
+		/// out again as after Windows' WM_SIZE (Mono lays out only when the window's size changes).
 		/// </summary>
 		public static void SendNCCalcSize(IntPtr hWnd)
 		{
 			Control control = Control.FromHandle(hWnd);
 			if(control == null)
 				return;
+			Size client = control.ClientSize;
 			typeof(Control).GetMethod("UpdateStyles", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, null);
+			typeof(Control).GetMethod("UpdateBounds", BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(control, null);
+			if(control.ClientSize != client)
+				control.PerformLayout();
 			control.Invalidate(true);
 		}
 

@@ -118,6 +118,22 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void MaximizeAndRestoreLayTheClientAreaOutAgain()
+        {
+            using (NForm form = ShowForm())
+            {
+                Panel docked = new Panel { Dock = DockStyle.Fill };
+                form.Controls.Add(docked);
+                Rectangle client = form.ClientRectangle;
+                Mouse(Center(form, 9) + " sleep 0.2 click 1");
+                Assert.Equal(form.ClientRectangle, docked.Bounds);
+                Mouse(Center(form, 9) + " sleep 0.2 click 1");
+                Assert.Equal(client, form.ClientRectangle);
+                Assert.Equal(client, docked.Bounds);
+            }
+        }
+
+        [Fact]
         public void FormMovesByItsCaptionAndSizesByItsBorderNoSmallerThanItsFrame()
         {
             using (NForm form = ShowForm())
