@@ -450,12 +450,12 @@ namespace Nevron.Utility
 		}
 
 		/// <summary>
-		/// Moves (edge 0) or sizes by an edge (WMSZ_LEFT 1 ... WMSZ_BOTTOMRIGHT 8) the window with the
-		/// mouse while the left button is down; at each move of the mouse the window may change the
-		/// proposed bounds (WM_MOVING/WM_SIZING, in screen coordinates). Only a normal window moves or
-		/// sizes. Started with no button down (from the system menu), the mouse is put on the caption (or
-		/// the corner being sized) and carries the window until a button or Enter is pressed (Escape puts
-		/// it back). A window that a window manager has just moved or sized is left as it is.
+		/// Moves (edge 0) or sizes by an edge (WMSZ_LEFT 1 ... WMSZ_BOTTOMRIGHT 8) the window with
+		/// the mouse while the left button is down; at each move of the mouse the window may change
+		/// the proposed bounds (WM_MOVING/WM_SIZING, in screen coordinates). Only a normal window moves or sizes. Started
+		/// with no button down (from the system menu), the mouse is put on the caption (or the
+		/// corner being sized) and carries the window until a button or Enter is pressed (Escape
+		/// puts it back). A window that a window manager has just moved or sized is left as it is.
 		/// </summary>
 		static void TrackFrame(Control window, int edge)
 		{
