@@ -68,7 +68,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		private void OnToolbarCheck(object sender, ItemCheckEventArgs e)
 		{
-			((NToolbar)m_ToolbarList.Items[e.Index]).Visible = e.NewValue == CheckState.Checked;
+			((NDockingToolbar)m_ToolbarList.Items[e.Index]).Visible = e.NewValue == CheckState.Checked;
 		}
 
 		/// <summary>
@@ -82,6 +82,8 @@ namespace Nevron.UI.WinForm.Controls
 					return;
 				NToolbar toolbar = m_Manager.DockingToolbars[m_Manager.DockingToolbars.Count - 1];
 				m_ToolbarList.Items.Add(toolbar, toolbar.Visible);
+				// Mono's list paints the added item before it takes the item's check.
+				m_ToolbarList.Invalidate();
 			}
 		}
 

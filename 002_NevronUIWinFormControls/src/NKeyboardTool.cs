@@ -134,6 +134,23 @@ namespace Nevron.UI.WinForm.Controls
 		}
 
 		/// <summary>
+		/// A letter or digit acts as Enter on the command whose mnemonic it is; false when no
+		/// command has it.
+		/// </summary>
+		protected bool PressMnemonic(Keys key)
+		{
+			foreach(NCommand comm in m_Parent.CommandItems)
+			{
+				if(key <= Keys.Z && comm.m_State.Visible && Control.IsMnemonic((char)key, comm.m_Properties.m_sText))
+				{
+					SelectCommand(comm);
+					return OnKeyDown(Keys.Return);
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
 		/// Ends the top-level loop and clicks a command.
 		/// </summary>
 		protected void Click(NCommand comm)
@@ -197,16 +214,7 @@ namespace Nevron.UI.WinForm.Controls
 				case Keys.Escape:
 					return CloseMenu(key == Keys.Escape);
 			}
-			// A letter or digit runs the command whose mnemonic it is, as Enter on it does.
-			foreach(NCommand comm in m_Parent.CommandItems)
-			{
-				if(key <= Keys.Z && comm.m_State.Visible && Control.IsMnemonic((char)key, comm.m_Properties.m_sText))
-				{
-					SelectCommand(comm);
-					return OnKeyDown(Keys.Return);
-				}
-			}
-			return false;
+			return PressMnemonic(key);
 		}
 
 		/// <summary>
@@ -266,7 +274,7 @@ namespace Nevron.UI.WinForm.Controls
 
 	/// <summary>
 	/// Keyboard navigation on a toolbar or menu bar: Left/Right move, Down/Enter open a menu,
-	/// Enter clicks, Escape ends the loop.
+	/// Enter clicks, Escape ends the loop, a mnemonic letter acts as Enter on its command.
 	/// </summary>
 	internal class NToolbarLayout : NKeyboardTool
 	{
@@ -306,7 +314,8 @@ namespace Nevron.UI.WinForm.Controls
 					((INHookProvider)m_Parent).ExitLoop();
 				return true;
 			}
-			return false;
+			// With no menu open (the keys' mode after Alt alone) a mnemonic opens its command's menu.
+			return (selected == null || selected.m_State.m_State != CommandState.DroppedDown) && PressMnemonic(key);
 		}
 	}
 }

@@ -220,9 +220,13 @@ namespace Nevron.UI.WinForm.Controls {
 					comm.m_State.m_CurrStyle != CommandStyle.Image &&
 					IsMnemonic(charCode, comm.m_Properties.m_sText) ) {
 					// Mnemonics on drop-down commands open their menu, and on other commands they
-					// act like a click.
+					// act like a click. A menu opens as Enter does in the keys' mode after Alt alone:
+					// the command is selected, the loop runs the posted Enter first, and the menu
+					// opens on its first command.
 					if ( comm.IsDropDownAt(Point.Empty, false) ) {
-						SetCommandState(comm, CommandState.DroppedDown);
+						KeyboardTool.SelectCommand(comm);
+						BeginInvoke(new MethodInvoker(delegate { KeyboardTool.ProcessKey(Keys.Return); }));
+						EnterLoop();
 						return true;
 					}
 					else {

@@ -113,6 +113,11 @@ namespace Nevron.Utility
 		/// </summary>
 		public static int GetMessage(ref MSG msg, IntPtr hWnd, int wMsgFilterMin, int wMsgFilterMax)
 		{
+			if(!s_DeliversTaken)
+			{
+				s_DeliversTaken = true;
+				Application.Idle += DeliverTaken;
+			}
 			while(true)
 			{
 				lock(s_Queue)
@@ -162,6 +167,18 @@ namespace Nevron.Utility
 				msg = new MSG();
 				return 1;
 			}
+		}
+
+		/// <summary>
+		/// Messages taken from the queue that no loop asks for any more (a press outside a menu
+		/// ends its loop, its release still taken) go to their windows once the application's
+		/// loop is idle, as on Windows they stay in the queue for that loop.
+		/// </summary>
+		private static void DeliverTaken(object sender, EventArgs e)
+		{
+			MSG msg = new MSG();
+			while(s_Queue.Count != 0 && GetMessage(ref msg, IntPtr.Zero, 0, 0) == 1)
+				DispatchMessage(ref msg);
 		}
 
 		public static bool TranslateMessage(ref MSG msg)
@@ -403,6 +420,7 @@ namespace Nevron.Utility
 			s_Windowing.GetMethod("SetWindowPos", BindingFlags.Static | BindingFlags.NonPublic, null, new Type[] { typeof(IntPtr), typeof(int), typeof(int), typeof(int), typeof(int) }, null);
 		private static readonly MethodInfo s_ControlWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
 		private static int s_NextHook;
+		private static bool s_DeliversTaken;
 
 		private const int WM_PAINT = 0x000F;
 		private const int WM_MOUSEMOVE = 0x0200;

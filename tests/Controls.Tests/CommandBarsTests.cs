@@ -172,6 +172,65 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void AfterAltAloneAMnemonicOpensItsMenuAndAMenuOpenedByKeysStartsOnItsFirstCommand()
+        {
+            Assert.Same(view.Commands[0], Drive("key alt sleep 0.5 key v sleep 0.8 key Return"));
+            Assert.Same(file.Commands[0], Drive("key alt+f sleep 0.8 key Return"));
+        }
+
+        [Fact]
+        public void TheClickAfterAClickOutsideAMenuActsAsUsual()
+        {
+            NTabControl tabs = new NTabControl { Location = new Point(0, 100), Size = new Size(400, 180) };
+            tabs.TabPages.Add(new NTabPage { Text = "One" });
+            tabs.TabPages.Add(new NTabPage { Text = "Two" });
+            form.Controls.Add(tabs);
+            Application.DoEvents();
+            Rectangle two = tabs.tabHost.m_TabStrip.m_Tabs[1].m_Bounds;
+            // File's menu opens, a click on the page closes it, a click on the second tab shows its
+            // page; the application's own loop runs meanwhile, as in a program.
+            string input = At(file) + " sleep 0.3 click 1 sleep 0.8 " + At(tabs, new Point(200, 120)) + " click 1 sleep 0.5 " +
+                At(tabs.tabHost.m_TabStrip, new Point(two.X + two.Width / 2, two.Y + two.Height / 2)) + " click 1 sleep 0.5";
+            using (Process process = Process.Start(new ProcessStartInfo("xdotool", input) { UseShellExecute = false }))
+            using (ApplicationContext loop = new ApplicationContext())
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    if (process.HasExited && Control.MouseButtons == MouseButtons.None)
+                        loop.ExitThread();
+                };
+                timer.Start();
+                Application.Run(loop);
+            }
+            Assert.Equal(1, tabs.SelectedIndex);
+        }
+
+        [Fact]
+        public void ANewToolbarsBoxInCustomizeShowsCheckedAndUncheckingItHidesTheToolbar()
+        {
+            manager.ShowEditor();
+            CheckedListBox list = manager.CustomizeForm.m_ToolbarList;
+            Button newButton = (Button)manager.CustomizeForm.m_tabPageToolbars.Controls[1];
+            FormTests.Pump(() => false, 500);
+            // New..., and Return takes the dialog's proposed name.
+            FormTests.Mouse(At(newButton, new Point(newButton.Width / 2, newButton.Height / 2)) + " click 1 sleep 1.5 key Return");
+            NDockingToolbar added = manager.DockingToolbars[2];
+            Assert.Same(added, list.Items[2]);
+
+            // On the screen its box is as the menu bar's checked box.
+            Rectangle menuBox = list.GetItemRectangle(0), addedBox = list.GetItemRectangle(2);
+            for (int x = 0; x < menuBox.Height; x++)
+                for (int y = 0; y < menuBox.Height; y++)
+                    Assert.Equal(FormTests.ScreenPixel(list.PointToScreen(new Point(menuBox.X + x, menuBox.Y + y))), FormTests.ScreenPixel(list.PointToScreen(new Point(addedBox.X + x, addedBox.Y + y))));
+
+            FormTests.Mouse(At(list, new Point(addedBox.X + addedBox.Height / 2, addedBox.Y + addedBox.Height / 2)) + " click 1");
+            Assert.False(list.GetItemChecked(2));
+            Assert.False(added.Visible);
+            manager.CustomizeForm.Close();
+        }
+
+        [Fact]
         public void ArrowsMoveOverACommandGroupInAMenuAndEnterClicksTheSelectedCommand()
         {
             NCommandGroup group = new NCommandGroup { Columns = 2 };
