@@ -592,7 +592,8 @@ namespace Nevron.UI.WinForm.Controls
 		#region IMessageFilter
 
 		/// <summary>
-		/// Returning true swallows the message. The base lets focus, paint, hit-test, timer, hover
+		/// Returning true swallows the message. The base lets focus, paint (frame paint too: Mono
+		/// queues it, and until it is taken the window is not repainted), hit-test, timer, hover
 		/// and leave messages through and swallows everything else.
 		/// </summary>
 		public virtual bool PreFilterMessage(ref Message m)
@@ -602,6 +603,7 @@ namespace Nevron.UI.WinForm.Controls
 				case Utility.Constants.WM_SETFOCUS:
 				case Utility.Constants.WM_KILLFOCUS:
 				case Utility.Constants.WM_PAINT:
+				case Utility.Constants.WM_NCPAINT:
 				case Utility.Constants.WM_NCHITTEST:
 				case Utility.Constants.WM_TIMER:
 				case Utility.Constants.WM_NCMOUSEHOVER:

@@ -14,6 +14,7 @@ namespace Nevron.Utility
 		public const int WM_ACTIVATEAPP = 0x001C;
 		public const int WM_MOUSEACTIVATE = 0x0021;
 		public const int WM_NCHITTEST = 0x0084;
+		public const int WM_NCPAINT = 0x0085;
 		public const int WM_NCACTIVATE = 0x0086;
 		public const int WM_NCLBUTTONDOWN = 0x00A1;
 		public const int WM_NCRBUTTONDOWN = 0x00A4;

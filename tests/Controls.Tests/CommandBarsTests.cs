@@ -231,6 +231,27 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void ATabPageMovedWhileCustomizeIsOpenRepaintsWhereCustomizeLayAfterItCloses()
+        {
+            // Customize's filter took the frame paint Mono queues for a moved window, and the page
+            // painted no more.
+            Panel above = new Panel { Dock = DockStyle.Top, Height = 10 };
+            NTabControl tabs = new NTabControl { Dock = DockStyle.Fill };
+            tabs.TabPages.Add(new NTabPage { Text = "Page", BackColor = Color.White });
+            form.Controls.AddRange(new Control[] { tabs, above });
+            tabs.BringToFront();
+            manager.ShowEditor();
+            CheckedListBox list = manager.CustomizeForm.m_ToolbarList;
+            FormTests.Pump(() => false, 500);
+            above.Height = 30;
+            FormTests.Pump(() => false, 500);
+            Point p = list.PointToScreen(new Point(list.Width / 2, list.Height / 2));
+            Assert.True(tabs.SelectedTab.RectangleToScreen(tabs.SelectedTab.ClientRectangle).Contains(p));
+            manager.CustomizeForm.Close();
+            Assert.True(FormTests.Pump(() => FormTests.ScreenPixel(p).ToArgb() == Color.White.ToArgb(), 2000));
+        }
+
+        [Fact]
         public void ArrowsMoveOverACommandGroupInAMenuAndEnterClicksTheSelectedCommand()
         {
             NCommandGroup group = new NCommandGroup { Columns = 2 };
