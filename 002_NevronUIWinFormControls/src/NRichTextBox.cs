@@ -732,7 +732,9 @@ namespace Nevron.UI.WinForm.Controls
 
 			// Paste is enabled if the control can paste any one of the clipboard's current
 			// formats.
-			string[] asFormats = Clipboard.GetDataObject().GetFormats();
+			// Mono gives no data object for an empty clipboard.
+			IDataObject dataObject = Clipboard.GetDataObject();
+			string[] asFormats = dataObject != null ? dataObject.GetFormats() : new string[0];
                         
 			for (int i=0; i<asFormats.Length; i++)
 			{

@@ -91,5 +91,33 @@ namespace Controls.Tests
             Assert.DoesNotContain("&Copy", shown);
             Assert.Equal(3, text.SelectionLength);
         }
+
+        [Fact]
+        public void RichTextBoxShowsItsContextMenuOnARightClickWithAnEmptyClipboard()
+        {
+            NRichTextBox rich = new NRichTextBox { Location = new Point(10, 10), Size = new Size(150, 60), Text = "abc" };
+            form.Controls.Add(rich);
+            form.Show();
+            Application.DoEvents();
+
+            // Mono gives no clipboard data object while nothing was copied: the menu still shows, without Paste.
+            string[] shown = null;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                if (!rich.isShowingContextMenu)
+                    return;
+                timer.Stop();
+                shown = rich.m_ContextMenu.Commands.Cast<NCommand>().Where(c => c.isEnabled).Select(c => c.m_Properties.m_sText).ToArray();
+                ((NContextMenu2)rich.m_ContextMenu.m_Menu).ExitLoop();
+            };
+            timer.Start();
+            Point at = rich.PointToScreen(new Point(20, 20));
+            FormTests.Mouse("mousemove " + at.X + " " + at.Y + " click 1 sleep 0.2 click 3");
+            timer.Dispose();
+
+            Assert.NotNull(shown);
+            Assert.DoesNotContain("&Paste", shown);
+        }
     }
 }
