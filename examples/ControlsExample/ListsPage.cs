@@ -13,7 +13,7 @@ namespace ControlsExample {
     internal static partial class Program {
         internal static Control BuildListsPage() {
             Panel page = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
-            Label log = new Label { Location = new Point(10, 370), Size = new Size(720, 20) };
+            Label log = new Label { Dock = DockStyle.Bottom, Height = 20 };
             page.Controls.Add(log);
 
             // Text entry: a text box, one that takes a key combination, and a rich text box.
@@ -51,7 +51,7 @@ namespace ControlsExample {
             page.Controls.Add(combo);
 
             // A panel whose content is larger than itself, scrolled by its scroll bars.
-            NUIPanel panel = new NUIPanel { Location = new Point(10, 170), Size = new Size(300, 180), AutoScroll = true };
+            NUIPanel panel = new NUIPanel { Location = new Point(10, 170), Size = new Size(300, 176), AutoScroll = true };
             for (int i = 0; i < 12; i++)
                 panel.Controls.Add(new Label { Text = "Panel row " + (i + 1), Location = new Point(10 + i * 20, 10 + i * 30), AutoSize = true });
             page.Controls.Add(panel);
