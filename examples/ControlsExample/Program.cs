@@ -67,8 +67,9 @@ namespace ControlsExample {
             NSplitter splitter = new NSplitter { Dock = DockStyle.Left, Width = 8 };
             page.Controls.AddRange(new Control[] { content, splitter, list });
 
-            // Line controls in the colours of a palette.
-            NUIPalette palette = new NUIPalette();
+            // Line controls in the colours of a palette; it inherits none, so the tab control does not
+            // hand them its own when it loads.
+            NUIPalette palette = new NUIPalette { PaletteInheritance = PaletteInheritance.None };
             palette.ColorTable.Control = Color.SteelBlue;
             NLineControl line = new NLineControl { Location = new Point(10, 14), Width = 540 };
             NLineControl vertical = new NLineControl { Orientation = Orientation.Vertical, Location = new Point(560, 10), Height = 130 };
