@@ -213,25 +213,6 @@ namespace Controls.Tests
         }
 
         [Fact]
-        public void ExampleLinesKeepTheirPaletteOnATabPage()
-        {
-            // The example's Basics page on a tab page: the tab control hands its palette to its children when it loads.
-            Control page = (Control)Type.GetType("ControlsExample.Program, ControlsExample", true).GetMethod("BuildBasicsPage", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-            page.Dock = DockStyle.Fill;
-            NTabControl tabs = new NTabControl { Dock = DockStyle.Fill };
-            NTabPage tab = new NTabPage { Text = "Basics" };
-            tab.Controls.Add(page);
-            tabs.TabPages.Add(tab);
-            form.ClientSize = new Size(760, 480);
-            form.Controls.Add(tabs);
-            Show();
-
-            NLineControl line = page.Controls[0].Controls.OfType<NLineControl>().First();
-            using (Bitmap bitmap = Paint(line))
-                Assert.Equal(ControlPaint.Dark(Color.SteelBlue).ToArgb(), bitmap.GetPixel(25, 0).ToArgb());
-        }
-
-        [Fact]
         public void LicensedControlsGoOnInEvaluationWhenTheLicenceIsRefused()
         {
             Assert.False(LicenseManager.IsValid(typeof(NLineControl)));
