@@ -756,8 +756,9 @@ namespace Nevron.UI.WinForm.Controls
             Point loc = this.Parent.PointToScreen( this.Location );
             loc.Y += this.Height + 1; 
 
-			// The picker starts from the current colour each time it opens.
-			m_Menu.Color = m_Color; 			
+			// The picker starts from the current colour each time it opens (set without raising
+			// its ColorChanged, which would report a colour the user has not picked).
+			m_Menu.m_Color = m_Color; 			
 			m_Menu.m_Renderer.m_Palette.Copy( m_Renderer.m_Palette );
 
 			m_bDroppedDown = true;

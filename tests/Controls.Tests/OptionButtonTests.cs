@@ -166,6 +166,27 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void ColorButtonDroppedDownAndClosedWithEscapeRaisesNoColorChanged()
+        {
+            NColorButton button = new NColorButton { Color = Color.SteelBlue, Size = new Size(100, 26), Location = new Point(10, 10) };
+            form.Controls.Add(button);
+            form.Show();
+            int changed = 0;
+            button.ColorChanged += delegate { changed++; };
+
+            bool dropped = false;
+            ClickAndAct(button, new Point(90, 13), delegate
+            {
+                dropped = button.m_Menu.Visible;
+                Xdotool("key Escape", false);
+            });
+            Assert.True(dropped);
+            Assert.False(button.m_Menu.Visible);
+            Assert.Equal(0, changed);
+            Assert.Equal(Color.SteelBlue, button.Color);
+        }
+
+        [Fact]
         public void ColorButtonInModalModePicksFromTheColourDialogAndKeepsItsCommandsAndCellSizeToItself()
         {
             NColorButton button = new NColorButton { Size = new Size(100, 26), Location = new Point(10, 10), Mode = OptionButtonMode.Modal };
