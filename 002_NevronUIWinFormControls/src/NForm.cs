@@ -968,8 +968,10 @@ public partial class NForm : Form, INPaletteProvider, INFrameControl
 					break;
 				return;
 			case WM_NCLBUTTONDOWN:
+				// Straight to the default procedure, as on Windows: Mono's base form hands the press
+				// of a tool window to its own window manager, which moves it by its own hit test.
 				if (!m_Controller.TrackCaptionButtonPress(ref m))
-					break;
+					DefWndProc(ref m);
 				return;
 			case WM_NCLBUTTONUP:
 				if (!m_Controller.HandleCaptionButtonMouseUp(ref m))

@@ -38,6 +38,20 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void DockedToolbarStaysAtItsEdgeWhenItsCaptionIsDragged()
+        {
+            using (NDesktopToolbar toolbar = new NDesktopToolbar { Width = 120, Dock = DockStyle.Top })
+            {
+                toolbar.Show();
+                FormTests.Pump(() => false, 200);
+                Rectangle docked = toolbar.Bounds;
+                int x = docked.Left + docked.Width / 2, y = docked.Top + 15;
+                FormTests.Mouse("mousemove " + x + " " + y + " mousedown 1 sleep 0.2 mousemove " + x + " " + (y + 40) + " sleep 0.2 mousemove " + x + " " + (y + 200) + " sleep 0.2 mouseup 1");
+                Assert.Equal(docked, toolbar.Bounds);
+            }
+        }
+
+        [Fact]
         public void MaximizedFormLeavesOutTheStripOfADockedToolbarAndFillsTheWorkingAreaOnceItCloses()
         {
             using (NForm form = FormTests.ShowForm())
