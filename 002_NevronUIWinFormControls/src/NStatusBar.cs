@@ -524,6 +524,7 @@ namespace Nevron.UI.WinForm.Controls
 		protected override void OnLayout(LayoutEventArgs levent)
 		{
 			base.OnLayout(levent);
+			this.LayoutSpringPanels();
 			this.UpdatePanels();
 		}
 

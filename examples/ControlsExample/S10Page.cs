@@ -50,6 +50,7 @@ namespace ControlsExample {
             NUIPalette statusPalette = new NUIPalette { ColorScheme = ColorScheme.Custom };
             statusPalette.ColorTable.Control = Color.LightSteelBlue;
             status.ApplyPalette(statusPalette);
+            status.PaletteInheritance = PaletteInheritance.None;
             status.Panels.Add(new NStatusBarPanel("Ready") { AutoSize = StatusBarPanelAutoSize.Spring, BorderStyle = Nevron.UI.BorderStyle3D.Sunken });
             status.Panels.Add(new NStatusBarPanel("Image", 0) { Width = 90 });
             NStatusBarPanel drawn = new NStatusBarPanel { Style = StatusBarPanelStyle.OwnerDraw, Width = 120 };

@@ -53,5 +53,27 @@ namespace Controls.Tests
                 }
             }
         }
-    }
+
+        [Fact]
+        public void ASpringPanelTakesTheWidthTheOtherPanelsLeave()
+        {
+            using (Form form = new Form { ClientSize = new Size(400, 100), StartPosition = FormStartPosition.Manual, Location = new Point(40, 40) })
+            {
+                NStatusBar bar = new NStatusBar { Dock = DockStyle.Bottom };
+                NStatusBarPanel spring = new NStatusBarPanel("Ready") { AutoSize = StatusBarPanelAutoSize.Spring };
+                NStatusBarPanel fixedPanel = new NStatusBarPanel("Fixed") { Width = 90 };
+                bar.Panels.AddRange(new[] { spring, fixedPanel });
+                form.Controls.Add(bar);
+                form.Show();
+                FormTests.Pump(() => false, 200);
+                // The fixed panel ends at the sizing grip's 16 pixels.
+                Assert.Equal(400 - 16, fixedPanel.LayoutBounds.Right + 1);
+
+                form.ClientSize = new Size(600, 100);
+                FormTests.Pump(() => false, 200);
+                Assert.Equal(600 - 16, fixedPanel.LayoutBounds.Right + 1);
+                Assert.Equal(spring.LayoutBounds.Right + 1, fixedPanel.LayoutBounds.X);
+            }
+        }
+}
 }
