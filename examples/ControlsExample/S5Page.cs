@@ -60,7 +60,7 @@ namespace ControlsExample {
 
             // Track bars: the palette's (classic) renderer with ticks below, and the plain renderer
             // with ticks on both sides; the label follows the value.
-            Label value = new Label { Location = new Point(10, 360), AutoSize = true, Text = "Value: 3" };
+            Label value = new Label { Location = new Point(10, 346), AutoSize = true, Text = "Value: 3" };
             NTrackBar track = new NTrackBar { Location = new Point(10, 250), Width = 200 };
             track.TrackBarElement.Value = 3;
             track.TrackBarElement.ValueChanged += delegate { value.Text = "Value: " + track.TrackBarElement.Value; };
