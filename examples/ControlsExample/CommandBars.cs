@@ -2,7 +2,7 @@
 // and View with sub-menus, one of them a command group of colours; Save has the shortcut Ctrl+S) and
 // a toolbar with commands, a combo box command and a control-host command (a track bar); a status
 // label shows the last clicked command, and a context menu opens on right-click in the area of the
-// "Command bars" page.
+// "Command bars" page, whose buttons save the bars' state to a file and load it back.
 namespace ControlsExample {
     using System.Drawing;
     using System.Windows.Forms;
@@ -70,6 +70,13 @@ namespace ControlsExample {
                 if (e.Button == MouseButtons.Right)
                     context.Show(page, page.PointToScreen(e.Location));
             };
+            // The bars' state saved to a file and loaded back: the bars are made again from it.
+            string stateFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ControlsExample.bars");
+            Button save = new Button { Text = "Save the bars' state", Location = new Point(10, 40), AutoSize = true };
+            save.Click += delegate { status.Text = "Bars' state saved: " + new NCommandBarsState(manager).Save(stateFile); };
+            Button load = new Button { Text = "Load it back", Location = new Point(180, 40), AutoSize = true };
+            load.Click += delegate { status.Text = "Bars' state loaded: " + new NCommandBarsState(manager).Load(stateFile); };
+            page.Controls.AddRange(new Control[] { save, load });
             AddPage(tabs, "Command bars", page);
             return manager;
         }
