@@ -290,6 +290,16 @@ namespace Nevron.UI.WinForm.Controls
 			}
 		}
 
+		// Mono learns late that a grab ended (the window left its parent or was let go above): after the
+		// move took the mouse again it drops that new capture too, while the X server still holds the
+		// mouse for the toolbar and gives it the clicks after the move. The move takes it back.
+		protected override void OnMouseCaptureChanged(EventArgs e)
+		{
+			if(m_bMoving && !Capture)
+				Capture = true;
+			base.OnMouseCaptureChanged(e);
+		}
+
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			if(m_bMoving)

@@ -69,6 +69,23 @@ namespace Controls.Tests
             Drive("mousemove " + top.X + " " + top.Y + " sleep 0.3 mouseup 1 mousemove 700 600", delegate { return toolbar.Dock == DockStyle.Top && Control.MouseButtons == MouseButtons.None; });
             Assert.Same(manager.GetDock(DockStyle.Top), toolbar.Parent);
         }
+
+        [Fact]
+        public void TheClickAfterADragIntoAnotherDockActs()
+        {
+            bool clicked = false;
+            Button button = new Button { Location = new Point(200, 150) };
+            button.Click += delegate { clicked = true; };
+            form.Controls.Add(button);
+            Point gripper = toolbar.PointToScreen(new Point(3, toolbar.Height / 2));
+            Point left = form.PointToScreen(new Point(4, 200));
+            Drive("mousemove " + gripper.X + " " + gripper.Y + " sleep 0.3 mousedown 1 sleep 0.3 mousemove " + (left.X + 2) + " " + (left.Y - 50) + " sleep 0.3 mousemove " + left.X + " " + left.Y + " sleep 0.3 mouseup 1",
+                delegate { return toolbar.Dock == DockStyle.Left && Control.MouseButtons == MouseButtons.None; });
+
+            Point center = button.PointToScreen(new Point(button.Width / 2, button.Height / 2));
+            Drive("mousemove " + center.X + " " + center.Y + " sleep 0.3 click 1", delegate { return clicked && Control.MouseButtons == MouseButtons.None; });
+            Assert.True(clicked);
+        }
     }
 
     // The same drag with a window manager on the display, which maps the floating window later.
