@@ -26,6 +26,8 @@ namespace ControlsExample {
                 }
                 images.Images.Add(image);
             }
+            // The manager's image lists are the ones its saved state keeps.
+            manager.ImageLists.Add(images);
 
             NMenuBar menu = new NMenuBar(manager) { Text = "Menu" };
             NCommand file = Command("&File", 100, Command("&New", 101), Command("&Open", 102), Command("&Save", 103), Command("E&xit", 104));
@@ -53,7 +55,8 @@ namespace ControlsExample {
                 combo.Items.Add(size);
             NControlHostCommand host = new NControlHostCommand();
             host.Properties.Text = "Zoom";
-            host.SetControl(new TrackBar { AutoSize = false, Size = new Size(100, 22), Minimum = 1, Maximum = 10, TickStyle = TickStyle.None });
+            host.Properties.ID = 5;
+            host.SetControl(ZoomBar());
             toolbar.Commands.AddRange(new[] { Command("New", 1), Command("Open", 2), Command("Save", 3), combo, host });
             for (int i = 0; i < 3; i++)
                 toolbar.Commands[i].Properties.ImageIndex = i;
@@ -75,10 +78,22 @@ namespace ControlsExample {
             Button save = new Button { Text = "Save the bars' state", Location = new Point(10, 40), AutoSize = true };
             save.Click += delegate { status.Text = "Bars' state saved: " + new NCommandBarsState(manager).Save(stateFile); };
             Button load = new Button { Text = "Load it back", Location = new Point(180, 40), AutoSize = true };
-            load.Click += delegate { status.Text = "Bars' state loaded: " + new NCommandBarsState(manager).Load(stateFile); };
+            load.Click += delegate {
+                status.Text = "Bars' state loaded: " + new NCommandBarsState(manager).Load(stateFile);
+                // A state keeps no hosted control: the loaded Zoom command gets a new track bar.
+                NControlHostCommand zoom = manager.Toolbars[1].Commands.GetCommandById(5) as NControlHostCommand;
+                if (zoom == null)
+                    return;
+                zoom.SetControl(ZoomBar());
+                manager.Toolbars[1].UpdateCommands(true, true);
+            };
             page.Controls.AddRange(new Control[] { save, load });
             AddPage(tabs, "Command bars", page);
             return manager;
+        }
+
+        private static TrackBar ZoomBar() {
+            return new TrackBar { AutoSize = false, Size = new Size(100, 22), Minimum = 1, Maximum = 10, TickStyle = TickStyle.None };
         }
 
         private static NCommand Command(string text, int id, params NCommand[] subCommands) {

@@ -335,5 +335,32 @@ namespace Controls.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void AFloatingToolbarLoadedBackShowsItsCommandsWithTheirImages()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                // The manager's image lists are the ones the state keeps.
+                ImageList images = new ImageList();
+                images.Images.Add(new Bitmap(16, 16));
+                manager.ImageLists.Add(images);
+                toolbar.ImageList = images;
+                toolbar.Dock = DockStyle.None;
+                Assert.True(new NCommandBarsState(manager).Save(path));
+                Assert.True(new NCommandBarsState(manager).Load(path));
+
+                NDockingToolbar loaded = manager.Toolbars[1];
+                Assert.IsType<ToolbarHostForm>(loaded.Parent);
+                Assert.True(loaded.Parent.Visible);
+                Assert.Single(loaded.ImageList.Images);
+                Assert.False(loaded.Commands[0].m_State.m_Bounds.IsEmpty);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }
