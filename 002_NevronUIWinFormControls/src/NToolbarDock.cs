@@ -47,13 +47,14 @@ namespace Nevron.UI.WinForm.Controls
 			if(!m_Rows.ContainsKey(toolbar))
 				m_Rows[toolbar] = toolbar.m_CachedRowIndex >= 0 ? toolbar.m_CachedRowIndex : RowCount;
 
-			if(toolbar.m_Panel != this)
-				toolbar.SizeChanged += new EventHandler(OnToolbarSizeChanged);
-			toolbar.m_Panel = this;
 			toolbar.m_DockStyle = Dock;
 			if(toolbar.Parent != this)
 				toolbar.Parent = this;
+			// Laid out before the dock follows its size: a move from within its resize is undone on Mono.
 			toolbar.ApplyDockStyleLayout();
+			if(toolbar.m_Panel != this)
+				toolbar.SizeChanged += new EventHandler(OnToolbarSizeChanged);
+			toolbar.m_Panel = this;
 			UpdateRows(false);
 		}
 

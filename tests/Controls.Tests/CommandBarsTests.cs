@@ -347,6 +347,10 @@ namespace Controls.Tests
                 images.Images.Add(new Bitmap(16, 16));
                 manager.ImageLists.Add(images);
                 toolbar.ImageList = images;
+                // Loading puts it in the dock it came from first, here after the menu's column,
+                // before it floats again at the start of its window.
+                menu.Dock = DockStyle.Left;
+                toolbar.Dock = DockStyle.Left;
                 toolbar.Dock = DockStyle.None;
                 Assert.True(new NCommandBarsState(manager).Save(path));
                 Assert.True(new NCommandBarsState(manager).Load(path));
@@ -354,6 +358,7 @@ namespace Controls.Tests
                 NDockingToolbar loaded = manager.Toolbars[1];
                 Assert.IsType<ToolbarHostForm>(loaded.Parent);
                 Assert.True(loaded.Parent.Visible);
+                Assert.Equal(Point.Empty, loaded.Location);
                 Assert.Single(loaded.ImageList.Images);
                 Assert.False(loaded.Commands[0].m_State.m_Bounds.IsEmpty);
             }
