@@ -41,6 +41,8 @@ namespace Controls.Tests
 
         public void Dispose()
         {
+            // The manager closes its floating toolbars' windows too.
+            manager.Dispose();
             form.Dispose();
         }
 
