@@ -14,7 +14,8 @@ namespace Controls.Tests
         {
             NForm form = FormTests.ShowForm();
             form.BackColor = Color.FromArgb(0, 255, 0);
-            Assert.True(FormTests.Pump(() => IsGreen(form, new Point(150, 100)), 2000));
+            // Shown and active: an activation coming between a press and its release loses the click.
+            Assert.True(FormTests.Pump(() => IsGreen(form, new Point(150, 100)) && Form.ActiveForm == form, 5000));
             return form;
         }
 
