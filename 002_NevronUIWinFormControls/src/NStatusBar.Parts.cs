@@ -31,9 +31,14 @@ namespace Nevron.UI.WinForm.Controls
 				else
 					width -= panel.Width + 1;
 			}
+			if (springs == 0)
+				return;
 			foreach (NStatusBarPanel panel in m_arrPanels)
-				if (panel.m_bVisible && panel.AutoSize == StatusBarPanelAutoSize.Spring && panel.Width != Math.Max(panel.MinWidth, width / springs - 1))
-					panel.Width = Math.Max(panel.MinWidth, width / springs - 1);
+			{
+				int share = Math.Max(panel.MinWidth, width / springs - 1);
+				if (panel.m_bVisible && panel.AutoSize == StatusBarPanelAutoSize.Spring && panel.Width != share)
+					panel.Width = share;
+			}
 		}
 	}
 }

@@ -418,10 +418,10 @@ namespace Nevron.Utility
 		private static readonly Queue s_Queue = new Queue();
 		private static readonly MessageCatcher s_Catcher = new MessageCatcher();
 		private static readonly MethodInfo s_NativeWndProc = typeof(NativeWindow).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
-		// Mono's own window positioning (moves a window without its control knowing).
 		// Mono's windowing layer and its record of a window (null on a runtime without them).
 		private static readonly Type s_Windowing = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
 		private static readonly Type s_WindowRecord = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd");
+		// Mono's own window positioning (moves a window without its control knowing).
 		private static readonly MethodInfo s_SetWindowPos = s_Windowing == null ? null :
 			s_Windowing.GetMethod("SetWindowPos", BindingFlags.Static | BindingFlags.NonPublic, null, new Type[] { typeof(IntPtr), typeof(int), typeof(int), typeof(int), typeof(int) }, null);
 		private static readonly MethodInfo s_ControlWndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
