@@ -888,6 +888,7 @@ internal partial class FormFrameController
         }
         else
         {
+            pt.Offset(-r.X, -r.Y);
             r = hostControl.ClientRectangle;
 
             r = new Rectangle(appearance.leftBorder,
