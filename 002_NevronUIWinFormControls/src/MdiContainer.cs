@@ -111,7 +111,7 @@ public class MdiContainer : Control
     }
 
     /// <summary>
-    /// Forward sends 1 in lParam to move to the next child; zero moves to the previous one.
+    /// Forward sends zero in lParam to move to the next child; 1 moves to the previous one.
     /// </summary>
     public void NextWindow(bool forward)
     {	
@@ -123,7 +123,7 @@ public class MdiContainer : Control
 		    return;
 
 	    IntPtr handle = (activeChild == null) ? IntPtr.Zero : activeChild.Handle;
-	    IntPtr next		= (forward) ? new IntPtr(1) : IntPtr.Zero;
+	    IntPtr next		= (forward) ? IntPtr.Zero : new IntPtr(1);
 
         NUser32.SendMessage(ClientControl.Handle, 548/*WM_MDINEXT*/, handle, next);
     }  

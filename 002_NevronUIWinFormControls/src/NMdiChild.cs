@@ -1731,7 +1731,7 @@ namespace Nevron.UI.WinForm.Controls
 			if (mdiParent == null)
 				return;
 
-			mdiParent.Container.NextWindow(false);
+			mdiParent.Container.NextWindow(true);
 		}
 
 		// --------------------------------------------------------------------------------
