@@ -902,6 +902,7 @@ public partial class NCommandBarsManager :
 		if(!DocksCreated || IsDisposing)
 		   return;
 		
+		DockPanels.Clear();
 		CreateDockPanels();
 	}
 	private void OnPaletteChanged(NPalette Palette, PaletteChangeEventArgs e)
