@@ -323,6 +323,12 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			try
 			{
+				if(ManagerData == null)
+				{
+					ManagerData			= CommandBarsManager.GetSerializationData() as NCommandBarsManagerData;
+					ManagerData.m_Flags	= m_Flags;
+				}
+
 				ManagerData.SaveData();
 
     			BinaryFormatter formatter	= new BinaryFormatter();
