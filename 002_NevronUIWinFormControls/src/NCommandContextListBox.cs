@@ -90,8 +90,8 @@ namespace Nevron.UI.WinForm.Controls
 			// A 10 x 10 box centred on the press point, e.g. a press at (50,30) gives
 			// (45,25)-(55,35).
 			Rectangle drag = new Rectangle(this.PressPoint.X - 5, this.PressPoint.Y - 5, 10, 10);
-			// The drag starts only while the pointer is still inside that box.
-			if(!drag.Contains(point) )
+			// The drag starts only once the pointer leaves that box.
+			if(drag.Contains(point) )
 				return;
 			NCommandContext context = this.Items[this.PressedIndex].TagObject as NCommandContext;
 			// Cleared before DoDragDrop, which blocks until the drop ends, so the same press
