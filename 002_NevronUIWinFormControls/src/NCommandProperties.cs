@@ -1035,6 +1035,7 @@ public partial class NCommandProperties : ICloneable, INImageListProvider, IDisp
 
 	[NonSerialized]
 	internal EventHandlerList m_EventHandlers;
+	[NNonCloneableField]
 	internal NDrawImageInfo m_ImageInfo;
 
 	internal bool m_FadeImage;
