@@ -56,8 +56,10 @@ namespace Nevron.UI.WinForm.Controls
 				// The new palette takes over the current inheritance setting, so replacing the
 				// palette keeps what higher-level changes may overwrite.
 				value.m_PaletteInheritance = m_Palette.m_PaletteInheritance;
+				m_Palette.PaletteChanged -= this.OnPaletteChanged;
 				m_Palette = value;
-				this.Invalidate(true);
+				m_Palette.PaletteChanged += this.OnPaletteChanged;
+				this.ApplyPalette(null);
 			}
         }
         /// <summary>
