@@ -776,6 +776,8 @@ namespace Nevron.UI.WinForm.Controls
 		public const int HWND_TOP = 0;
 		/// <summary>Places the window at the bottom of the Z order. If the hWnd parameter identifies a topmost window, the window loses its topmost status and is placed at the bottom of all other windows. </summary>
 		public const int HWND_BOTTOM = 1;
+		/// <summary>Places the window above all non-topmost windows, behind all topmost windows; a topmost window loses its topmost status. </summary>
+		private const int HWND_NOTOPMOST = -2;
 
 		#endregion
 
@@ -817,7 +819,7 @@ namespace Nevron.UI.WinForm.Controls
 		/// that DockStyle.Fill is not allowed.
 		/// </summary>
 		[
-		DefaultValue(DockStyle.None), 
+		DefaultValue(DockStyle.Right), 
 		Browsable(true),
 		DesignerSerializationVisibility(DesignerSerializationVisibility.Visible), 
 		Description("Gets or sets the docking edge for the Form. Specify DockStyle.None to make the Form floating. Note that DockStyle.Fill is not allowed.")
@@ -898,8 +900,8 @@ namespace Nevron.UI.WinForm.Controls
 
 				m_State[ALWAYS_ON_TOP] = value;
 
-				// Turning it off moves the window to HWND_TOP, which is not topmost.
-				int lZPosiion = (value) ? HWND_TOPMOST : HWND_TOP;
+				// Turning it off moves the window to HWND_NOTOPMOST, which removes topmost status.
+				int lZPosiion = (value) ? HWND_TOPMOST : HWND_NOTOPMOST;
 				UpdateZOrder(lZPosiion);
 			}
 		}

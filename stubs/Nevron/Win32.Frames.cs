@@ -223,9 +223,9 @@ namespace Nevron.Utility
 		/// Moves and sizes the window (SWP_NOMOVE and SWP_NOSIZE keep the position or size) through
 		/// the windowing layer of Windows Forms, which reports the new bounds to the control as
 		/// Windows does (the control's own SetBoundsCore is not run again), and, unless
-		/// SWP_NOZORDER, places it in the z-order: HWND_TOPMOST (-1) keeps a form on top, HWND_TOP
-		/// (0) brings the window to the front (a form no longer on top), HWND_BOTTOM (1) sends it to
-		/// the back. False when there is no such window or layer.
+		/// SWP_NOZORDER, places it in the z-order: HWND_TOPMOST (-1) keeps a form on top,
+		/// HWND_NOTOPMOST (-2) takes it off the top, HWND_TOP (0) brings the window to the front,
+		/// HWND_BOTTOM (1) sends it to the back. False when there is no such window or layer.
 		/// </summary>
 		public static bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags)
 		{
@@ -252,9 +252,11 @@ namespace Nevron.Utility
 					if (form != null)
 						form.TopMost = true;
 					break;
-				case 0:
+				case -2:
 					if (form != null)
 						form.TopMost = false;
+					break;
+				case 0:
 					control.BringToFront();
 					break;
 				case 1:
