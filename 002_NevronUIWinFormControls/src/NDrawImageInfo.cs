@@ -246,11 +246,12 @@ namespace Nevron.UI.WinForm.Controls
             if (!File.Exists(fileName))
 				throw new ArgumentException ("Specified file does not exist.");		
 
+			IntPtr hBitmap = IntPtr.Zero;
 			try
 			{
 				// Loads the file as a DIB section so bmBits points at its raw pixel memory, which
 				// FlipBitmap reads.
-				IntPtr hBitmap = NUser32.LoadImage (IntPtr.Zero, fileName, NU32.IMAGE_BITMAP, 0, 0, NU32.LR_LOADFROMFILE | NU32.LR_CREATEDIBSECTION);
+				hBitmap = NUser32.LoadImage (IntPtr.Zero, fileName, NU32.IMAGE_BITMAP, 0, 0, NU32.LR_LOADFROMFILE | NU32.LR_CREATEDIBSECTION);
 
 				if (hBitmap == IntPtr.Zero)
 				{
@@ -273,6 +274,11 @@ namespace Nevron.UI.WinForm.Controls
 			catch
 			{
 				return null;
+			}
+			finally
+			{
+				if (hBitmap != IntPtr.Zero)
+					NGdi32.DeleteObject (hBitmap);
 			}
 		}
 
@@ -297,6 +303,10 @@ namespace Nevron.UI.WinForm.Controls
 			result = result.Clone (rc, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
 			FlipBitmap (ref result, bitmapInfo.bmBits);
+
+			NGdi32.DeleteObject (hBitmap);
+			bmp.Dispose ();
+			s.Close ();
 
 			return result;
 		}
