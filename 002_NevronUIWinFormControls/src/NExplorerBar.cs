@@ -117,7 +117,12 @@ namespace Nevron.UI.WinForm.Controls
 				// The new palette keeps the current inheritance setting instead of bringing its
 				// own.
 				value.m_PaletteInheritance = m_Palette.m_PaletteInheritance;
+				m_Palette.PaletteChanged -= new PaletteChangeEventHandler(this.OnPaletteChanged);
 				m_Palette = value;
+				m_Palette.PaletteChanged += new PaletteChangeEventHandler(this.OnPaletteChanged);
+
+				// apply the palette to child controls
+				NUIManager.UpdateChildControls(this, m_Palette);
 
 				Invalidate(true);
 			}
