@@ -55,7 +55,7 @@ namespace Nevron.UI.WinForm.Controls
 					brush = this.CreateGelBrush( bounds, rounding, edges );
 					break;
 				case FillStyle.Hatch:
-					brush = new System.Drawing.Drawing2D.HatchBrush( hatchStyleSetting, gradient1Setting, gradient2Setting );
+					brush = new System.Drawing.Drawing2D.HatchBrush( hatchStyleSetting, this.Gradient1, this.Gradient2 );
 					break;
 				case FillStyle.Gradient:
 					System.Drawing.Drawing2D.LinearGradientBrush linearGradientBrush = new System.Drawing.Drawing2D.LinearGradientBrush( r,
@@ -122,10 +122,10 @@ namespace Nevron.UI.WinForm.Controls
 
 							transformMatrix.Scale( scaleX, scaleY );
 						}
-						// Translate runs after Scale with the default prepend order, so the offset
+						// Translate is appended after Scale, so the offset
 						// is applied in unscaled units; the brush origin thus tracks bounds.X and
 						// bounds.Y.
-						transformMatrix.Translate( bounds.X, bounds.Y );
+						transformMatrix.Translate( bounds.X, bounds.Y, System.Drawing.Drawing2D.MatrixOrder.Append );
 						textureBrush.Transform = transformMatrix;
 
 						brush = textureBrush;
