@@ -856,6 +856,7 @@ public partial class NForm : Form, INPaletteProvider, INFrameControl
 		// Runs before the base dispose so the form is removed while its handle and children are
 		// still valid.
 		NUIManager.lIl1IlI111(this);
+		Microsoft.Win32.SystemEvents.UserPreferenceChanged -= new Microsoft.Win32.UserPreferenceChangedEventHandler(OnUserPreferenceChanged);
 		base.Dispose(disposing);
 	}
 	protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
@@ -1023,11 +1024,10 @@ public partial class NForm : Form, INPaletteProvider, INFrameControl
 		Cursor = m_Controller.savedCursor;
 
 		Point pMouse = Control.MousePosition;
-		// The caption height is added to X and the left border to Y here, the reverse of
-		// ClientMouse; the resulting point is what ControlFromPoint and the WM_HELP mouse position
-		// receive.
-		pMouse.X += m_Controller.appearance.captionHeight;
-		pMouse.Y += m_Controller.appearance.leftBorder;
+		// The left border is added to X and the caption height to Y here, as in ClientMouse; the
+		// resulting point is what ControlFromPoint and the WM_HELP mouse position receive.
+		pMouse.X += m_Controller.appearance.leftBorder;
+		pMouse.Y += m_Controller.appearance.captionHeight;
 
 		Control control = NControlHelper.ControlFromPoint(pMouse);
 		if (control == null)
