@@ -66,6 +66,9 @@ namespace Nevron.UI.WinForm.Controls
 			// init the origin of the text
 			textOrigin = 6;
 
+			// no image selected by default
+			imageIndex = -1;
+
 			// set default style
 			m_Style = GroupBoxStyle.LineAtTop;
 
@@ -131,7 +134,9 @@ namespace Nevron.UI.WinForm.Controls
 				// The new palette takes over the current inheritance flags, so replacing the
 				// palette keeps the PaletteInheritance setting.
 				value.m_InheritFlags = m_Palette.m_InheritFlags;
+				m_Palette.PaletteChanged -= new PaletteChangeEventHandler(OnPaletteChanged);
 				m_Palette = value;
+				m_Palette.PaletteChanged += new PaletteChangeEventHandler(OnPaletteChanged);
 				this.Invalidate(true);
 			}
 		}
