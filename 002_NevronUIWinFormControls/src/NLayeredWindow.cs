@@ -254,6 +254,7 @@ namespace Nevron.UI.WinForm.Controls
                 // The style bits are read only in CreateParams, so the handle has to be rebuilt
                 // for the change to apply.
                 RecreateHandle();
+                BackgroundChanged = true;
             }
         }
 
@@ -269,6 +270,7 @@ namespace Nevron.UI.WinForm.Controls
 					return;
 				TopMostFlag = value;
 				RecreateHandle();
+				BackgroundChanged = true;
 			}
 		}
 
