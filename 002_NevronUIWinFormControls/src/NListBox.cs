@@ -64,7 +64,7 @@ namespace Nevron.UI.WinForm.Controls
 		internal int pendingCheckIndex;
 		internal int spareIndex;
 		internal int fixedItemHeight;
-		internal int defaultImageIndex;
+		internal int defaultImageIndex = -1;
 		[NonSerialized]
 		internal bool isMouseDown;
 		[NonSerialized]
@@ -101,8 +101,6 @@ namespace Nevron.UI.WinForm.Controls
 			SetDrawStyles(false);
 			CheckOnClick = false;
 			this.checkBoxesEnabled = false;
-			// No default image (DefaultImageIndex's default), so an item without one shows none.
-			this.defaultImageIndex = -1;
 			this.DoubleBuffered = true;
 
 			m_Renderer = CreateRendererCore();
