@@ -1045,10 +1045,10 @@ namespace Nevron.UI.WinForm.Controls
 
 			// get point and adjust to NC
 			Point screenP = Control.MousePosition;
-			// The point is shifted by caption height in X and left border in Y, crossed compared
-			// with ClientMouse.
-			screenP.X += m_Controller.appearance.captionHeight;
-			screenP.Y += m_Controller.appearance.leftBorder;
+			// The point is shifted by left border in X and caption height in Y, as in
+			// ClientMouse.
+			screenP.X += m_Controller.appearance.leftBorder;
+			screenP.Y += m_Controller.appearance.captionHeight;
 
 			// find the target W/O capture
 			Control tgt = NControlHelper.ControlFromPoint(screenP);
