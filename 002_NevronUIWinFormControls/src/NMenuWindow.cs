@@ -793,7 +793,7 @@ namespace Nevron.UI.WinForm.Controls
 				if(rc.Y < upper || rc.Y+rc.Height > end)
 					comm.SetVisibility(false);
 				else
-					comm.SetVisibility(true);
+					comm.SetVisibility(comm.m_Properties.m_bVisible);
 			}
 		}
 
