@@ -425,7 +425,7 @@ namespace Nevron.UI.WinForm.Controls
 					flags |= SWP_NOMOVE;
 				}
 
-				if (this.Width == width && this.Height == height)
+				if (this.Width == width && this.Height == this.PrefferedHeight)
 				{
 					flags |= SWP_NOSIZE;
 				}
