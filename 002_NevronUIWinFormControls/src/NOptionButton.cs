@@ -272,7 +272,8 @@ namespace Nevron.UI.WinForm.Controls
 			if (!m_bDroppedDown)
 				return;
 
-			m_ContextMenu.ExitLoop();
+			if (m_ContextMenu != null)
+				m_ContextMenu.ExitLoop();
 			m_bDroppedDown = false;
 			m_Info.IsMouseDown = false;
 			m_Info.SetState(InteractiveState.Hovered);
