@@ -221,7 +221,7 @@ namespace Nevron.UI.WinForm.Controls
 		protected virtual bool ShouldSerializeOptionsButton()
 		{
 			bool defaultValue = true;
-			return this.OptionsButton == defaultValue;
+			return this.OptionsButton != defaultValue;
 		}
 		protected virtual bool ShouldSerializePreserveLastBounds()
 		{
