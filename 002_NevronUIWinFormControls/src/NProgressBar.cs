@@ -284,7 +284,9 @@ namespace Nevron.UI.WinForm.Controls
 				value.m_Palette.Copy(m_Renderer.m_Palette);
 				value.m_Palette.l1lllI11 = m_Renderer.m_Palette.l1lllI11;
 
+				m_Renderer.m_Palette.PaletteChanged -= new PaletteChangeEventHandler(this.OnPaletteChanged);
 				m_Renderer = value as NProgressBarRenderer;
+				m_Renderer.m_Palette.PaletteChanged += new PaletteChangeEventHandler(this.OnPaletteChanged);
 
 				this.Refresh();
 			}
@@ -314,7 +316,13 @@ namespace Nevron.UI.WinForm.Controls
 				if(m_Renderer.m_Palette != null)
 					value.l1lllI11 = m_Renderer.m_Palette.l1lllI11;
 
+				if(m_Renderer.m_Palette != null)
+					m_Renderer.m_Palette.PaletteChanged -= new PaletteChangeEventHandler(this.OnPaletteChanged);
+
 				m_Renderer.m_Palette = value;
+				m_Renderer.m_Palette.PaletteChanged += new PaletteChangeEventHandler(this.OnPaletteChanged);
+
+				this.ApplyPalette(null);
 				
 				// Refresh control
 				this.Refresh();
