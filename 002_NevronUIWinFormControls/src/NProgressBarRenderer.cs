@@ -501,8 +501,8 @@ namespace Nevron.UI.WinForm.Controls
 			// calculate the percent
 			float range = info.Properties.CurrentValue - info.Properties.MinimumValue;
 			float actualRange = info.Properties.MaximumValue - info.Properties.MinimumValue;
-			// When the maximum equals the minimum this divides by zero, giving NaN or infinity.
-			float percent = range / actualRange;
+			// When the maximum equals the minimum the percent is taken as zero.
+			float percent = actualRange == 0 ? 0 : range / actualRange;
 			// For example, Min 0, Max 200 and Current 50 give percent 0.25 and m_PercentComplete
 			// 25.
 			info.m_PercentComplete = (int)Math.Round(percent * 100);
