@@ -858,10 +858,10 @@ namespace Nevron.UI.WinForm.Controls
 				if (MaximumPosition < value)
 					MaximumPosition = value;
 
-				// This assigns the field directly without raising ValueChanged. UpdateValue then
-				// clamps the value and fires the event if it changes.
+				// This goes through Value, which raises ValueChanged. UpdateValue then clamps the
+				// value against the new minimum and fires the event if it changes again.
 				if (value > CurrentValue)
-					CurrentValue = value;
+					Value = value;
                 
 				MinimumPosition = value;
 				// MinimumPosition must be set before UpdateValue, because UpdateValue clamps
