@@ -36,8 +36,7 @@ namespace Nevron.UI.WinForm.Controls
 		#region Public methods
 
 		/// <summary>
-		/// An active shadow enlarges the preferred size by the signed offsets, so negative offsets
-		/// shrink it.
+		/// An active shadow enlarges the preferred size by the absolute offsets.
 		/// </summary>
 		public override Size CalculatePreferredSize()
 		{
@@ -45,8 +44,8 @@ namespace Nevron.UI.WinForm.Controls
 			if( !shadowSettings.drawEnabled)
                 return size;
 
-			size.Width += shadowSettings.offsetXValue;
-			size.Height += shadowSettings.offsetYValue;
+			size.Width += Math.Abs( shadowSettings.offsetXValue );
+			size.Height += Math.Abs( shadowSettings.offsetYValue );
 
 			return size;
 		}
