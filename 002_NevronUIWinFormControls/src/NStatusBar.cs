@@ -424,9 +424,9 @@ namespace Nevron.UI.WinForm.Controls
 			if (hitTestSection != HTBOTTOMRIGHT)
 				return;
 
-			// The resize command is only sent when the owning form is an NForm; other forms get no
+			// The resize command is sent to the owning form; without a form there is nothing to
 			// resize from the grip.
-			NForm baseParent = FindForm() as NForm;
+			Form baseParent = FindForm();
 			if (baseParent == null)
 				return;
 
