@@ -443,7 +443,12 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				// No check is made here against the control already being hosted elsewhere; the
 				// next layout pass moves it into the bar.
+				// The previous control leaves the bar once it is no longer m_Control, or the layout
+				// that its removal runs would host it again.
+				Control previous = m_Control;
 				m_Control = value;
+				if (previous != null && previous != value && Parent != null)
+					Parent.Controls.Remove(previous);
 				if (Parent != null)
 					Parent.PerformLayout();
 			}
@@ -712,7 +717,7 @@ namespace Nevron.UI.WinForm.Controls
 		/// <param name="panel"> A NStatusBarPanel that represents the panel to insert.</param>
 		public void Insert(int index, NStatusBarPanel panel) 
 		{
-			base.Insert(index, panel);
+			this.Insert(index, (StatusBarPanel)panel);
 		}
 
 		/// <summary>
