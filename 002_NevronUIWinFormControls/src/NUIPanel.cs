@@ -173,8 +173,8 @@ namespace Nevron.UI.WinForm.Controls
 				return m_Palette;
 			}
 			// The inheritance setting belongs to the panel, not the assigned palette, so it
-			// carries over. The new palette is not hooked to OnPaletteChanged and is not passed on
-			// to child controls here.
+			// carries over. The new palette is hooked to OnPaletteChanged and is passed on to child
+			// controls here.
 			set
 			{
 				if (value == null)
@@ -183,9 +183,11 @@ namespace Nevron.UI.WinForm.Controls
 				// save palette inheritance
 				value.m_PaletteInheritance = m_Palette.m_PaletteInheritance;
 				// set palette
+				m_Palette.PaletteChanged -= new PaletteChangeEventHandler(OnPaletteChanged);
 				m_Palette = value;
+				m_Palette.PaletteChanged += new PaletteChangeEventHandler(OnPaletteChanged);
 
-				Invalidate(true);
+				ApplyPalette(null);
 			}
 		}
 		/// <summary>
