@@ -1040,6 +1040,7 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			if(ShouldSerializeShowFocusRect()) return true;
 			if(ShouldSerializeImageSize()) return true;
+			if(ShouldSerializeBorderOffset()) return true;
 			if(TextWraps) return true;
 			
 			return false;
