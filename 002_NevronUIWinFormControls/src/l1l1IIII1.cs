@@ -918,11 +918,11 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				return ControlBorderInfo.Color;
 			}
-			// Only DefaultColor is written here, so a color whose IsDefault is false keeps
-			// returning its custom value.
+			// Both values are written here, so the color shows in either mode.
 			set
 			{
 				ControlBorderInfo.DefaultColor = value;
+				ControlBorderInfo.CustomColor = value;
 			}
 		}
 		private bool ShouldSerializeControlBorder()
