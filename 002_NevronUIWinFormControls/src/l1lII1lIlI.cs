@@ -234,6 +234,7 @@ namespace Nevron.UI.WinForm.Controls
 			SolidBrush textboxBkBrush = new SolidBrush(this.m_Palette.m_ColorTable.l1lll1II.Color);
 
 			g.FillPath(textboxBkBrush, path);	
+			textboxBkBrush.Dispose();
 
 			path.Dispose();
 		}
