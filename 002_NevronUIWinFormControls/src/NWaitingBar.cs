@@ -292,9 +292,10 @@ namespace Nevron.UI.WinForm.Controls
 				value.m_Palette.Copy(m_Renderer.m_Palette);
 				value.m_Palette.m_PaletteInheritance = m_Renderer.m_Palette.m_PaletteInheritance;
 
-				// The palette-changed handler added in the constructor is not wired to the new
-				// renderer's palette here.
+				// The palette-changed handler moves from the old renderer's palette to the new one.
+				m_Renderer.m_Palette.PaletteChanged -= new PaletteChangeEventHandler(OnRendererPaletteChanged);
 				m_Renderer = value as NWaitingBarRenderer;
+				m_Renderer.m_Palette.PaletteChanged += new PaletteChangeEventHandler(OnRendererPaletteChanged);
 				this.Refresh();
 			}
 		}
@@ -325,9 +326,11 @@ namespace Nevron.UI.WinForm.Controls
 				// change applies the same way as before.
 				value.m_PaletteInheritance = m_Renderer.m_Palette.m_PaletteInheritance;
 
+				m_Renderer.m_Palette.PaletteChanged -= new PaletteChangeEventHandler(OnRendererPaletteChanged);
 				m_Renderer.m_Palette = value;
+				m_Renderer.m_Palette.PaletteChanged += new PaletteChangeEventHandler(OnRendererPaletteChanged);
 
-				this.Refresh();
+				this.ApplyPalette(null);
 			}
 		}
 		/// <summary>
