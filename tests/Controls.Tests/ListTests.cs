@@ -107,5 +107,24 @@ namespace Controls.Tests
             contexts.SelectedIndex = 0;
             Assert.Same(context, contexts.Items[contexts.SelectedIndex].TagObject);
         }
+
+        [Fact]
+        public void AClickOnACommandContextThatMovesAPixelSelectsItWithoutStartingADrag()
+        {
+            NCommandContextListBox contexts = Show(new NCommandContextListBox());
+            foreach (string text in new[] { "File", "Edit" })
+            {
+                NCommandContext context = new NCommandContext();
+                context.Properties.Text = text;
+                contexts.Items.Add(new NListBoxItem(context) { Text = text });
+            }
+            int changes = 0;
+            contexts.SelectedIndexChanged += delegate { changes++; };
+            Rectangle item = contexts.GetItemRectangle(1);
+            Point at = contexts.PointToScreen(new Point(item.X + 40, item.Y + item.Height / 2));
+            FormTests.Mouse("mousemove " + at.X + " " + at.Y + " mousedown 1 sleep 0.2 mousemove " + (at.X + 2) + " " + (at.Y + 1) + " sleep 0.2 mouseup 1");
+            Assert.Equal(1, contexts.SelectedIndex);
+            Assert.Equal(1, changes);
+        }
     }
 }

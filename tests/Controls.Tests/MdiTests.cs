@@ -125,6 +125,39 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void SystemMenuNextWindowActivatesTheChildBehindAndPreviousWindowTheOneAtTheBack()
+        {
+            RunSystemMenu(children[2], 5, "");
+            Assert.Same(children[1], mdi.ActiveChild);
+            RunSystemMenu(children[1], 6, "");
+            Assert.Same(children[2], mdi.ActiveChild);
+        }
+
+        [Fact]
+        public void AChangeToAPaletteGivenToAContainerReachesItsChildren()
+        {
+            NUIPalette custom = new NUIPalette { ColorScheme = ColorScheme.Custom };
+            custom.ColorTable.Control = Color.FromArgb(10, 120, 30);
+            NUIPanel panel = new NUIPanel();
+            NGroupBox group = new NGroupBox();
+            NDecorator decorator = new NDecorator();
+            foreach (Control container in new Control[] { panel, group, decorator })
+            {
+                container.Controls.Add(new NLineControl());
+                form.Controls.Add(container);
+            }
+            panel.Palette = new NUIPalette();
+            group.Palette = new NUIPalette();
+            decorator.Palette = new NUIPalette();
+
+            panel.Palette.Copy(custom);
+            group.Palette.Copy(custom);
+            decorator.Palette.Copy(custom);
+            foreach (Control container in new Control[] { panel, group, decorator })
+                Assert.Equal(custom.ColorTable.Control, ((NLineControl)container.Controls[0]).Palette.ColorTable.Control);
+        }
+
+        [Fact]
         public void DraggedEdgesStickWithinTheStickDistanceOfOtherWindowsUnlessStickingIsOff()
         {
             NMdiChild child = children[0];

@@ -75,5 +75,29 @@ namespace Controls.Tests
                 Assert.Equal(spring.LayoutBounds.Right + 1, fixedPanel.LayoutBounds.X);
             }
         }
+
+        [Fact]
+        public void APanelInsertedAtAnIndexHostsItsControlAndAReplacedControlLeavesTheBar()
+        {
+            using (Form form = new Form { ClientSize = new Size(400, 100), StartPosition = FormStartPosition.Manual, Location = new Point(40, 40) })
+            {
+                NStatusBar bar = new NStatusBar { Dock = DockStyle.Bottom };
+                bar.Panels.Add(new NStatusBarPanel("Ready") { Width = 100 });
+                form.Controls.Add(bar);
+                form.Show();
+                FormTests.Pump(() => false, 200);
+
+                TextBox first = new TextBox(), second = new TextBox();
+                NStatusBarPanel panel = new NStatusBarPanel { Width = 80, Control = first };
+                bar.Panels.Insert(0, panel);
+                FormTests.Pump(() => false, 200);
+                Assert.Same(bar, first.Parent);
+
+                panel.Control = second;
+                FormTests.Pump(() => false, 200);
+                Assert.Same(bar, second.Parent);
+                Assert.False(bar.Controls.Contains(first));
+            }
+        }
 }
 }
