@@ -61,6 +61,12 @@ namespace Controls.Tests
                 Assert.Equal(Back.ToArgb(), bitmap.GetPixel(9, 12).ToArgb());
                 Assert.Equal(Fill.ToArgb(), bitmap.GetPixel(12, 12).ToArgb());
             }
+            // A maximum equal to the minimum shows no progress, as a value at the minimum does.
+            using (Bitmap atMinimum = Paint(MakeBar(p => { p.ShowText = true; p.Value = 100; })))
+            using (Bitmap noRange = Paint(MakeBar(p => { p.ShowText = true; p.Maximum = 100; })))
+                for (int x = 0; x < atMinimum.Width; x++)
+                    for (int y = 0; y < atMinimum.Height; y++)
+                        Assert.Equal(atMinimum.GetPixel(x, y), noRange.GetPixel(x, y));
         }
 
         [Fact]

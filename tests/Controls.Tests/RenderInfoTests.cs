@@ -57,6 +57,9 @@ namespace Controls.Tests
                     colours.Add(bitmap.GetPixel(x, 3).ToArgb());
                 Assert.Equal(new HashSet<int> { Light.ToArgb(), Dark.ToArgb() }, colours);
             }
+            // Left at their defaults, the gradient colours give the hatch its colours.
+            using (Bitmap bitmap = Fill(new NFillInfo { FillStyle = FillStyle.Hatch }, 16, 16))
+                Assert.Equal(255, bitmap.GetPixel(3, 3).A);
 
             Bitmap tile = new Bitmap(4, 4);
             tile.SetPixel(0, 0, Dark);
