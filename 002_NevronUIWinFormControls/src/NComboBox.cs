@@ -491,7 +491,7 @@ namespace Nevron.UI.WinForm.Controls
                     break;
 
                 case WM.KEYDOWN:
-                    int vKey = ((IntPtr)m.WParam).ToInt32();
+                    int vKey = m.WParam.ToInt32();
             
                     switch ( vKey )
                     {
@@ -859,7 +859,7 @@ namespace Nevron.UI.WinForm.Controls
             switch (m.Msg)
             {
                 case WM.KEYDOWN:
-                    vKey = ((IntPtr)m.WParam).ToInt32();
+                    vKey = m.WParam.ToInt32();
             
                     switch ( vKey )
                     {

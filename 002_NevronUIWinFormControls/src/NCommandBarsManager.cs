@@ -807,7 +807,7 @@ public partial class NCommandBarsManager :
 			CustomizeForm.m_propGrid.EditObject(null);
 		
 		// invalidate the command so it gets repainted without the flat styles
-		NCommandParent parent = (NCommandParent)SelectedCommand.m_Parent;
+		NCommandParent parent = SelectedCommand.m_Parent;
 		if(parent == null) return;
 
 		parent.Invalidate( SelectedCommand.m_State.m_Bounds, true );
@@ -1089,7 +1089,7 @@ public partial class NCommandBarsManager :
 		}
 
 		// WParam holds the virtual key for key messages and the character for WM_SYSCHAR.
-		int keyCode = ((IntPtr)m.WParam).ToInt32();
+		int keyCode = m.WParam.ToInt32();
 				
 		NMenuBar menu = DockingToolbars.GetMenu();
 
@@ -1125,7 +1125,7 @@ public partial class NCommandBarsManager :
 				if(isMnemonic)
 					return true;
 				
-				e = new KeyEventArgs( (Keys)((IntPtr)m.WParam).ToInt32() | Control.ModifierKeys);
+				e = new KeyEventArgs( (Keys)m.WParam.ToInt32() | Control.ModifierKeys);
 
 				if(OnShortcut(e))
 					return true;
@@ -1150,7 +1150,7 @@ public partial class NCommandBarsManager :
 				
 				// Any key other than Alt (VK_MENU, 0x12) pressed while Alt is held counts as a
 				// chord; after one such key the next Alt release must not activate the menu.
-				if((int)((IntPtr)m.WParam) != 0x12) // VK_MENU
+				if((int)m.WParam != 0x12) // VK_MENU
 					AltKeyPressCount ++;
 
 				if(AltKeyPressCount > 1)

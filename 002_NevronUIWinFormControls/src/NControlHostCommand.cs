@@ -56,7 +56,7 @@ namespace Nevron.UI.WinForm.Controls
 				// Input that reaches a control on an inactive form first activates that form and
 				// is swallowed, so one click never both activates the form and acts on the
 				// control.
-				Form formOwner = ((Control)m_Parent.CommandBarsManager.ParentControl).FindForm();
+				Form formOwner = m_Parent.CommandBarsManager.ParentControl.FindForm();
 				if (formOwner != null && !formOwner.ContainsFocus && formOwner != Form.ActiveForm)
 				{
 					// do not process mouse input
@@ -127,7 +127,7 @@ namespace Nevron.UI.WinForm.Controls
 				case WM.MOUSEMOVE:
 					// A WParam of exactly 1 means only the left button is held; any other button
 					// state is swallowed without starting a drag.
-					if (((IntPtr)m.WParam).ToInt32() != 1)
+					if (m.WParam.ToInt32() != 1)
 						return true;
 
 					pt = m_Parent.PointToClient(Control.MousePosition);

@@ -147,7 +147,7 @@ namespace Nevron.UI.WinForm.Controls
             this.UpdateFromPalette(palette);			
                         
             // Now apply the palette on all child controls
-            NUIManager.UpdateChildControls((Control)this, m_Palette);			
+            NUIManager.UpdateChildControls(this, m_Palette);			
             
             // And finally invalidate
             this.Invalidate(true);

@@ -376,8 +376,8 @@ namespace Nevron.UI.WinForm.Controls
 		/// </summary>
 		protected virtual void OnAppBarNotification(ref Message m)
 		{
-			int lNotification = ((IntPtr) m.WParam).ToInt32();
-			int lFlag = ((IntPtr) m.LParam).ToInt32();
+			int lNotification = m.WParam.ToInt32();
+			int lFlag = m.LParam.ToInt32();
 
 			bool lTopMost = NShell32.IsTaskBarTopMost();
 			int lTopMostFlag;
@@ -427,7 +427,7 @@ namespace Nevron.UI.WinForm.Controls
 					// Determine whether the display window has been hidden so that we 
 				// can restore it.
 				case NShell32.ABN_WINDOWARRANGE:
-					if(((IntPtr) m.LParam).ToInt32() != 0)
+					if(m.LParam.ToInt32() != 0)
 					{
 						Hide();
 					}
@@ -556,7 +556,7 @@ namespace Nevron.UI.WinForm.Controls
 			if(m_DockStyle == DockStyle.None)
 				return;
 
-			int lResult = ((IntPtr) m.Result).ToInt32();
+			int lResult = m.Result.ToInt32();
 
 			if(lResult == WMAPI.HTCLIENT || lResult == WMAPI.HTCLOSE)
 				return;

@@ -325,7 +325,7 @@ namespace Nevron.UI.WinForm.Controls
 			// Vertical gradient from the light control color at the top to the dark one at the
 			// bottom.
 			LinearGradientBrush backBrush = new LinearGradientBrush(clientRect,
-				backColor1, backColor2, (float)90);
+				backColor1, backColor2, 90f);
 
 			g.FillRectangle(backBrush, clientRect);
 		

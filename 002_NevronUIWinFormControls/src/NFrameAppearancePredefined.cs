@@ -110,50 +110,50 @@ namespace Nevron.UI.WinForm.Controls
             Type t = typeof(ResourceFrameAppearance);
 			
 			//Frame
-			frameActiveImage.Image = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"FrameActive.png", path);
+			frameActiveImage.Image = NResourceHelper.BitmapFromResource(t, @"FrameActive.png", path);
 			// Resource names must match these file names exactly within the folder. This applies
 			// to every image below as well.
-			frameInactiveImage.Image = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"FrameInactive.png", path);
+			frameInactiveImage.Image = NResourceHelper.BitmapFromResource(t, @"FrameInactive.png", path);
 
 			//close
-			closeButtonImages.NormalImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"CloseButtonNormal.png", path);
-			closeButtonImages.InactiveImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"CloseButtonInactive.png", path);
-			closeButtonImages.HotImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"CloseButtonHot.png", path);
-			closeButtonImages.PressedImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"CloseButtonPushed.png", path);
+			closeButtonImages.NormalImage = NResourceHelper.BitmapFromResource(t, @"CloseButtonNormal.png", path);
+			closeButtonImages.InactiveImage = NResourceHelper.BitmapFromResource(t, @"CloseButtonInactive.png", path);
+			closeButtonImages.HotImage = NResourceHelper.BitmapFromResource(t, @"CloseButtonHot.png", path);
+			closeButtonImages.PressedImage = NResourceHelper.BitmapFromResource(t, @"CloseButtonPushed.png", path);
 			// Each button image set covers five states: normal, inactive, hot, pushed and
 			// disabled.
-			closeButtonImages.DisabledImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"CloseButtonDisabled.png", path);
+			closeButtonImages.DisabledImage = NResourceHelper.BitmapFromResource(t, @"CloseButtonDisabled.png", path);
 			
 
 			//maximize
-			maximizeButtonImages.NormalImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MaxButtonNormal.png", path);
-			maximizeButtonImages.InactiveImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MaxButtonInactive.png", path);
-			maximizeButtonImages.HotImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MaxButtonHot.png", path);
-			maximizeButtonImages.PressedImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MaxButtonPushed.png", path);
-			maximizeButtonImages.DisabledImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MaxButtonDisabled.png", path);
+			maximizeButtonImages.NormalImage = NResourceHelper.BitmapFromResource(t, @"MaxButtonNormal.png", path);
+			maximizeButtonImages.InactiveImage = NResourceHelper.BitmapFromResource(t, @"MaxButtonInactive.png", path);
+			maximizeButtonImages.HotImage = NResourceHelper.BitmapFromResource(t, @"MaxButtonHot.png", path);
+			maximizeButtonImages.PressedImage = NResourceHelper.BitmapFromResource(t, @"MaxButtonPushed.png", path);
+			maximizeButtonImages.DisabledImage = NResourceHelper.BitmapFromResource(t, @"MaxButtonDisabled.png", path);
 			
 			//restore
-			restoreButtonImages.NormalImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"RestoreButtonNormal.png", path);
-			restoreButtonImages.InactiveImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"RestoreButtonInactive.png", path);
-			restoreButtonImages.HotImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"RestoreButtonHot.png", path);
-			restoreButtonImages.PressedImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"RestoreButtonPushed.png", path);
-			restoreButtonImages.DisabledImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"RestoreButtonDisabled.png", path);
+			restoreButtonImages.NormalImage = NResourceHelper.BitmapFromResource(t, @"RestoreButtonNormal.png", path);
+			restoreButtonImages.InactiveImage = NResourceHelper.BitmapFromResource(t, @"RestoreButtonInactive.png", path);
+			restoreButtonImages.HotImage = NResourceHelper.BitmapFromResource(t, @"RestoreButtonHot.png", path);
+			restoreButtonImages.PressedImage = NResourceHelper.BitmapFromResource(t, @"RestoreButtonPushed.png", path);
+			restoreButtonImages.DisabledImage = NResourceHelper.BitmapFromResource(t, @"RestoreButtonDisabled.png", path);
 			
 
 			//minimize
-			minimizeButtonImages.NormalImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MinButtonNormal.png", path);
-			minimizeButtonImages.InactiveImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MinButtonInactive.png", path);
-			minimizeButtonImages.HotImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MinButtonHot.png", path);
-			minimizeButtonImages.PressedImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MinButtonPushed.png", path);
-			minimizeButtonImages.DisabledImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"MinButtonDisabled.png", path);
+			minimizeButtonImages.NormalImage = NResourceHelper.BitmapFromResource(t, @"MinButtonNormal.png", path);
+			minimizeButtonImages.InactiveImage = NResourceHelper.BitmapFromResource(t, @"MinButtonInactive.png", path);
+			minimizeButtonImages.HotImage = NResourceHelper.BitmapFromResource(t, @"MinButtonHot.png", path);
+			minimizeButtonImages.PressedImage = NResourceHelper.BitmapFromResource(t, @"MinButtonPushed.png", path);
+			minimizeButtonImages.DisabledImage = NResourceHelper.BitmapFromResource(t, @"MinButtonDisabled.png", path);
 			
 
 			//help
-			helpButtonImages.NormalImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"HelpButtonNormal.png", path);
-			helpButtonImages.InactiveImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"HelpButtonInactive.png", path);
-			helpButtonImages.HotImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"HelpButtonHot.png", path);
-			helpButtonImages.PressedImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"HelpButtonPushed.png", path);
-			helpButtonImages.DisabledImage = (System.Drawing.Image)NResourceHelper.BitmapFromResource(t, @"HelpButtonDisabled.png", path);
+			helpButtonImages.NormalImage = NResourceHelper.BitmapFromResource(t, @"HelpButtonNormal.png", path);
+			helpButtonImages.InactiveImage = NResourceHelper.BitmapFromResource(t, @"HelpButtonInactive.png", path);
+			helpButtonImages.HotImage = NResourceHelper.BitmapFromResource(t, @"HelpButtonHot.png", path);
+			helpButtonImages.PressedImage = NResourceHelper.BitmapFromResource(t, @"HelpButtonPushed.png", path);
+			helpButtonImages.DisabledImage = NResourceHelper.BitmapFromResource(t, @"HelpButtonDisabled.png", path);
 						
 		}
 

@@ -1121,7 +1121,7 @@ namespace Nevron.UI.WinForm.Controls
 				case WM_SHOWWINDOW:
 					// WParam 1 means the window is being shown, and that triggers OnLoad to
 					// refresh the bounds.
-					if(((IntPtr)(m.WParam)).ToInt32() == 1)
+					if(m.WParam.ToInt32() == 1)
 						this.OnLoad();
 
 					base.WndProc(ref m);

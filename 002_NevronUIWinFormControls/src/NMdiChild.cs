@@ -1114,7 +1114,7 @@ namespace Nevron.UI.WinForm.Controls
 
 					// The last hit-test result is stored; OnWmEnterSizeMove reads it to tell a
 					// caption drag from an edge resize.
-					hitTestResult = ((IntPtr)m.Result).ToInt32();
+					hitTestResult = m.Result.ToInt32();
 					return;
 				case NUser32.WM_NCCALCSIZE:
 					if (m_Controller==null || !m_Controller.IsHooked || m_State == FormWindowState.Maximized)
@@ -1391,7 +1391,7 @@ namespace Nevron.UI.WinForm.Controls
 			if (mdiParent==null)
 				return;
 
-			int wParam = ((IntPtr)m.WParam).ToInt32();
+			int wParam = m.WParam.ToInt32();
 			// true : activate, false: deactivate
 			isMdiActive = wParam == 1;
 
@@ -1438,7 +1438,7 @@ namespace Nevron.UI.WinForm.Controls
 			}
 
 			// state
-			int sizeType = ((IntPtr)m.WParam).ToInt32();
+			int sizeType = m.WParam.ToInt32();
 			switch(sizeType)
 			{
 				case SIZE_MAXIMIZED:
@@ -1530,7 +1530,7 @@ namespace Nevron.UI.WinForm.Controls
 				return;
 			}
 
-			int command = ((IntPtr)m.WParam).ToInt32();
+			int command = m.WParam.ToInt32();
 			switch (command)
 			{
 				case SC_MINIMIZE:        
@@ -1849,7 +1849,7 @@ namespace Nevron.UI.WinForm.Controls
 			Size displacement = sm.StickedSize;
 			// WParam names the edge being dragged, and the snap displacement is added at the
 			// opposite side of the rectangle.
-			int edge = ((IntPtr)m.WParam).ToInt32();
+			int edge = m.WParam.ToInt32();
 			switch (edge)
 			{
 				case WMSZ_LEFT:

@@ -535,7 +535,7 @@ namespace Nevron.UI.WinForm.Controls
 			// Painting is held off only when the pane has a handle; EndUpdate below uses the same
 			// check so the two calls stay paired.
 			if(navigationPane.IsHandleCreated)
-				NControlHelper.BeginUpdate((Control)navigationPane);
+				NControlHelper.BeginUpdate(navigationPane);
 			
 			int iCount = els.ChildrenCount(null);
 			for(int i=0; i<iCount; i++)
@@ -563,7 +563,7 @@ namespace Nevron.UI.WinForm.Controls
 			navigationPane.ButtonContainer.UpdateCommandMenu();			
 
 			if(navigationPane.IsHandleCreated)
-				NControlHelper.EndUpdate((Control)navigationPane, true);
+				NControlHelper.EndUpdate(navigationPane, true);
 			
 			// The event is raised last, after painting resumes, so handlers see the caption and
 			// command menu already updated.

@@ -98,8 +98,8 @@ namespace Nevron.UI.WinForm.Controls
 
 			Rectangle rect = renderRect;
 
-			int offsetX =(int) shadowSettings.offsetXValue;
-			int offsetY =(int) shadowSettings.offsetYValue;
+			int offsetX = shadowSettings.offsetXValue;
+			int offsetY = shadowSettings.offsetYValue;
 
 			int half;
 			// Strokes wider than one pixel push the shadow outward by half the extra width; e.g.
