@@ -80,7 +80,7 @@ namespace Controls.Tests
                 shown = menu.Commands.Cast<NCommand>().Where(c => c.isEnabled).Select(c => c.m_Properties.m_sText).ToArray();
                 NCommand selectAll = menu.Commands.Cast<NCommand>().Last();
                 menu.m_Menu.OnCommandClick(new CommandEventArgs(selectAll));
-                ((NContextMenu2)menu.m_Menu).ExitLoop();
+                menu.m_Menu.ExitLoop();
             };
             timer.Start();
             NUser32.SendMessage(text.Handle, WM_CONTEXTMENU, text.Handle.ToInt32(), 0);
@@ -109,7 +109,7 @@ namespace Controls.Tests
                     return;
                 timer.Stop();
                 shown = rich.m_ContextMenu.Commands.Cast<NCommand>().Where(c => c.isEnabled).Select(c => c.m_Properties.m_sText).ToArray();
-                ((NContextMenu2)rich.m_ContextMenu.m_Menu).ExitLoop();
+                rich.m_ContextMenu.m_Menu.ExitLoop();
             };
             timer.Start();
             Point at = rich.PointToScreen(new Point(20, 20));
