@@ -1,4 +1,4 @@
-// Stage S7 of the example: the command core's text, list, combo and panel controls. Text boxes
+// A page of the example: the command core's text, list, combo and panel controls. Text boxes
 // (plain, shortcut and rich) take typed text and show their border and, on a right click, their
 // context menu; a list box of items with images and check boxes selects and checks them; an
 // image-index list lists an image list's images; a combo box drops down its list and takes the

@@ -1,4 +1,4 @@
-// Stage S11 of the example: an MDI container holding three document windows with frames the
+// A page of the example: an MDI container holding three document windows with frames the
 // library paints. Click a window to activate it; drag its caption or edges to move or size it
 // (windows stick to each other and to the area's edges within the sticky distance); its caption
 // buttons minimize, maximize, restore and close it; right-click the active window's caption for

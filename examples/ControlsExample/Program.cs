@@ -1,5 +1,5 @@
 // Makes a form with the controls library's controls in code, as a user of the library does: a
-// tab control with a page per stage. The first holds a splitter between a list and the rest, line
+// tab control with a page per group of controls. The first holds a splitter between a list and the rest, line
 // controls in palette colours, fills and a shadow painted by the library's render infos and a
 // data grid whose date column edits in a date picker; a layered popup window shows beside it. An optional argument closes the program after that many seconds.
 // Without a licence the first control shows the evaluation screen: press Evaluate to go on (Exit ends
@@ -20,18 +20,18 @@ namespace ControlsExample {
             Application.EnableVisualStyles();
             NForm form = new NForm { Text = "Controls example", ClientSize = new Size(760, 480), StartPosition = FormStartPosition.Manual, Location = new Point(20, 20) };
 
-            // One tab page per stage of the library.
+            // One tab page per group of controls.
             NTabControl tabs = new NTabControl { Dock = DockStyle.Fill };
             form.Controls.Add(tabs);
             AddPage(tabs, "Basics", BuildBasicsPage());
-            AddPage(tabs, "Scroll, group, tabs", BuildS4Page());
-            AddPage(tabs, "Decorators, track bar", BuildS5Page());
-            AddPage(tabs, "Expander, explorer bar", BuildS6Page());
+            AddPage(tabs, "Scroll, group, tabs", BuildScrollGroupTabsPage());
+            AddPage(tabs, "Decorators, track bar", BuildDecoratorsPage());
+            AddPage(tabs, "Expander, explorer bar", BuildExplorerBarPage());
             AddPage(tabs, "Text, lists, combo, panel", BuildListsPage());
-            AddPage(tabs, "Buttons, bars, tree, lists", BuildS8Page());
-            AddPage(tabs, "Navigation pane, popups", BuildS9Page());
+            AddPage(tabs, "Buttons, bars, tree, lists", BuildButtonsPage());
+            AddPage(tabs, "Navigation pane, popups", BuildNavigationPanePage());
             AddPage(tabs, "Option buttons", BuildOptionButtonsPage());
-            AddPage(tabs, "Form, status bar", BuildS10Page());
+            AddPage(tabs, "Form, status bar", BuildFormPage());
             AddPage(tabs, "MDI", BuildMdiPage());
 
             // Command bars (menu bar, toolbar, context menu) of the main form.
@@ -57,7 +57,7 @@ namespace ControlsExample {
             tabs.TabPages.Add(page);
         }
 
-        // The first stages: a splitter between a list and the rest, line controls, fills and a
+        // The basics: a splitter between a list and the rest, line controls, fills and a
         // shadow, and the date column grid.
         private static Control BuildBasicsPage() {
             Panel page = new Panel();

@@ -1,4 +1,4 @@
-// Stage S4 of the example: a horizontal scroll bar reporting its value, group boxes in their two
+// A page of the example: a horizontal scroll bar reporting its value, group boxes in their two
 // styles, a tab control with its tabs at the bottom reporting its selection, and an up-down
 // control whose spin buttons the library's up-down renderer draws.
 namespace ControlsExample {
@@ -8,7 +8,7 @@ namespace ControlsExample {
     using Nevron.UI.WinForm.Controls;
 
     internal static partial class Program {
-        internal static Control BuildS4Page() {
+        internal static Control BuildScrollGroupTabsPage() {
             Panel panel = new Panel();
 
             Label scrollLabel = new Label { Location = new Point(10, 10), AutoSize = true, Text = "Value 0" };

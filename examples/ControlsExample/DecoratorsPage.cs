@@ -1,4 +1,4 @@
-// Stage S5 of the example: decorators and group boxes made in code, painted in their fills,
+// A page of the example: decorators and group boxes made in code, painted in their fills,
 // borders, rounded corners and shadows with child controls laid out inside; track bars to drag or
 // step with the arrow keys; caption buttons drawn by the popup renderers; and a tooltip shown at
 // the mouse over a label.
@@ -12,7 +12,7 @@ namespace ControlsExample {
     using Nevron.UI.WinForm.Controls;
 
     internal static partial class Program {
-        internal static Control BuildS5Page() {
+        internal static Control BuildDecoratorsPage() {
             Panel page = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
 
             // A decorator: gradient fill, thick rounded border, padding around its child button.

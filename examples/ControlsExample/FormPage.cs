@@ -1,4 +1,4 @@
-// Stage S10 of the example: the main window is an NForm whose frame the library paints; buttons
+// A page of the example: the main window is an NForm whose frame the library paints; buttons
 // here give it a predefined frame appearance or change its palette (the frame repaints), dock a
 // desktop toolbar at the right screen edge, and a status bar at the bottom shows a text panel, an
 // image panel and an owner-drawn panel in its palette.
@@ -8,7 +8,7 @@ namespace ControlsExample {
     using Nevron.UI.WinForm.Controls;
 
     internal static partial class Program {
-        internal static Control BuildS10Page() {
+        internal static Control BuildFormPage() {
             Panel page = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
             Label label = new Label { Text = "The window frame, its caption and buttons are painted by the library:", Location = new Point(10, 10), AutoSize = true };
             page.Controls.Add(label);

@@ -1,4 +1,4 @@
-// Stage S9 of the example: a navigation pane with five bands (the last ones do not fit and sit in
+// A page of the example: a navigation pane with five bands (the last ones do not fit and sit in
 // the pane's toolbar), a label logging the selected band; buttons that show a popup notification
 // in each style, logging its events; and the global menu options, with a context menu to try them.
 namespace ControlsExample {
@@ -9,7 +9,7 @@ namespace ControlsExample {
     using Nevron.UI.WinForm.Controls;
 
     internal static partial class Program {
-        internal static Control BuildS9Page() {
+        internal static Control BuildNavigationPanePage() {
             Panel page = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
 
             NNavigationPane pane = new NNavigationPane { Location = new Point(10, 10), Size = new Size(220, 250) };

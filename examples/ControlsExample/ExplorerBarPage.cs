@@ -1,4 +1,4 @@
-// Stage S6 of the example: an expander whose header collapses and expands its body (animated),
+// A page of the example: an expander whose header collapses and expands its body (animated),
 // with controls inside that hide and show with it and a label that logs its state events; and an
 // explorer bar (keeping its own gradient colour scheme) stacking four expanders, relaying them out when one
 // collapses and scrolling them with its vertical scroll bar when they do not fit.
@@ -9,7 +9,7 @@ namespace ControlsExample {
     using Nevron.UI.WinForm.Controls;
 
     internal static partial class Program {
-        internal static Control BuildS6Page() {
+        internal static Control BuildExplorerBarPage() {
             Panel page = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
 
             // A single expander with a few controls; the label below logs its events.

@@ -1,4 +1,4 @@
-// Stage S8 of the example: a button counting its clicks, check boxes and a group of radio
+// A page of the example: a button counting its clicks, check boxes and a group of radio
 // buttons; progress bars in their styles driven by an up-down, a waiting bar started and stopped
 // by a check box; a tree view; an entry box; the colour, font, drag-select and command lists and
 // the font combo boxes, each reporting what is selected in the label beside the combo boxes.
@@ -9,7 +9,7 @@ namespace ControlsExample {
     using Nevron.UI.WinForm.Controls;
 
     internal static partial class Program {
-        internal static Control BuildS8Page() {
+        internal static Control BuildButtonsPage() {
             Panel page = new Panel { Dock = DockStyle.Fill, BackColor = Color.White };
             Label status = new Label { Location = new Point(430, 347), Size = new Size(310, 20), Text = "Select something" };
             page.Controls.Add(status);
