@@ -5,7 +5,7 @@ namespace Nevron.UI.WinForm.Controls
 {
 	/// <summary>
 	/// A tooltip: shows a title and a text at the mouse over a control, after a delay, until the
-	/// mouse leaves it. (Smallest piece the tooltip window needs; stage S4 owns the fuller one.)
+	/// mouse leaves it.
 	/// </summary>
 	public class NTooltip : IDisposable
 	{

@@ -1,6 +1,5 @@
 // Stand-in for the outside Nevron.UI library's INUIElementHost: the control that hosts a user-
-// interface element, giving it coordinates, focus, capture, painting and layout. Waits for
-// INUIElement (stage S5) before it can be built.
+// interface element, giving it coordinates, focus, capture, painting and layout.
 using System.Drawing;
 
 namespace Nevron.UI

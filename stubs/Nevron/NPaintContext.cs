@@ -1,5 +1,5 @@
 // Stand-in for the outside Nevron.UI library's NPaintContext, the painting state handed to
-// elements: the graphics they draw on. (Smallest piece the S5 elements need; stage S4 owns it.)
+// elements: the graphics they draw on.
 using System.Drawing;
 
 namespace Nevron.UI
