@@ -134,8 +134,7 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				Rectangle rect		= this.DisplayRectangle;
 				Point point			= new Point(rect.Left + 1, rect.Bottom - 2);
-				int indexAtPoint	= this.IndexFromPoint( point );
-				return indexAtPoint;
+				return this.IndexFromPoint( point );
 			}
 		}
 		#endregion Properties

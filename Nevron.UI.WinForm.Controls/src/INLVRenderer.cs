@@ -117,8 +117,7 @@ namespace Nevron.UI.WinForm.Controls
 
 			int x = comm.m_State.m_fullRectangle.Left + offsetX;
 			int y = comm.m_State.m_fullRectangle.Top + offsetY;
-			Rectangle rect = new Rectangle(new Point(x, y), imgsize);
-			return rect;
+			return new Rectangle(new Point(x, y), imgsize);
 		}
 		
 		public override void DrawArrow(NCommand comm, Graphics g)

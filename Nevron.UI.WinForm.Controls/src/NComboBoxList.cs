@@ -42,8 +42,7 @@ namespace Nevron.UI.WinForm.Controls
 
 		protected override ListBox.ObjectCollection CreateItemCollection()
 		{
-			NListBoxItemCollection itemCollection = base.CreateItemCollection() as NListBoxItemCollection;
-			return itemCollection;
+			return base.CreateItemCollection() as NListBoxItemCollection;
 		}
 		#endregion
 

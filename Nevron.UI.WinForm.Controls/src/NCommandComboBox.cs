@@ -196,9 +196,7 @@ namespace Nevron.UI.WinForm.Controls
 					else
 						y = orVirtualScreen.Height - this.m_List.Height - 1;
 							
-					Point ptTmp = new Point(x, y);
-					
-					return ptTmp; 
+					return new Point(x, y);
 				default:
 					return base.GetDropDownLocation();
 			}

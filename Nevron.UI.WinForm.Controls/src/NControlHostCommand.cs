@@ -453,9 +453,7 @@ namespace Nevron.UI.WinForm.Controls
 			System.Reflection.ConstructorInfo constructor	= controlType.GetConstructor(Type.EmptyTypes);
 			// The clone is a fresh control of the same type built through its parameterless
 			// constructor; no property values are copied.
-			Control control			= constructor.Invoke(null) as Control;
-
-			return control;
+			return constructor.Invoke(null) as Control;
 		}
 		#endregion
 		#endregion

@@ -47,8 +47,7 @@ namespace Nevron.UI.WinForm.Controls
         protected override System.Drawing.Size CalcPreferredSize()
         {
             // Size.Empty means no custom size, so the base preferred size is used.
-            Size size = (this.CustomSize != Size.Empty) ? this.CustomSize : base.CalcPreferredSize();
-            return size;
+            return (this.CustomSize != Size.Empty) ? this.CustomSize : base.CalcPreferredSize();
         }
 		#endregion
 		

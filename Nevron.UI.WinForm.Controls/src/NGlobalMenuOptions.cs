@@ -97,8 +97,7 @@ namespace Nevron.UI.WinForm.Controls
 		{
 			get
 			{
-				GlobalMenuOptionsPage pp = new GlobalMenuOptionsPage(this);
-				return pp;
+				return new GlobalMenuOptionsPage(this);
 			}
 		}
 		

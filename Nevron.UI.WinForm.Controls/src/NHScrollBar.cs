@@ -56,8 +56,7 @@ namespace Nevron.UI.WinForm.Controls
 				// Buttons are as wide as the system arrow and as tall as the control. This keeps
 				// them square at the default height and lets them stretch if the control is made
 				// taller.
-				Size size = new Size(SystemInformation.HorizontalScrollBarArrowWidth, this.Height); 
-				return size;
+				return new Size(SystemInformation.HorizontalScrollBarArrowWidth, this.Height);
 			}
 		}
 		#endregion

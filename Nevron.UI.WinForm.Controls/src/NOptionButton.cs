@@ -596,11 +596,8 @@ namespace Nevron.UI.WinForm.Controls
 			Rectangle clientRect = this.ClientRectangle;
 			// The arrow sits 2 pixels in from the right edge; with Width 100 and ArrowWidth 14 it
 			// spans x 84 to 98, y 5 to Height-5.
-			Rectangle rect	 = 
-				new Rectangle(clientRect.Width - m_iArrowWidth - 2, 
+			return new Rectangle(clientRect.Width - m_iArrowWidth - 2, 
 				5, m_iArrowWidth, this.Height - 10);
-
-			return rect;
 		}
 		#endregion
 

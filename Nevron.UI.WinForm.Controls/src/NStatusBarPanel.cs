@@ -582,9 +582,7 @@ namespace Nevron.UI.WinForm.Controls
 				throw new ArgumentException("You may add only NStatusBarPanel panels to a NStatusBar!");
 
 			// This overload does not set m_Parent or call OnPanelAdded; that happens in Insert.
-			int index = base.Add(panel);
-				
-			return index;
+			return base.Add(panel);
 		}
 
 		/// <summary>

@@ -857,8 +857,7 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				IDataObject dataObject = Clipboard.GetDataObject();
 				// Mono gives no data object for an empty clipboard.
-				bool hasText = dataObject != null && dataObject.GetDataPresent(DataFormats.StringFormat);
-				return hasText;
+				return dataObject != null && dataObject.GetDataPresent(DataFormats.StringFormat);
 			}
 		}
 

@@ -959,23 +959,19 @@ namespace Nevron.UI.WinForm.Controls
 		}
 		protected internal virtual Rectangle GetImageRect()
 		{
-			Rectangle r = Rectangle.Empty;
-			return r;
+			return Rectangle.Empty;
 		}
 		protected internal virtual Rectangle GetTextRect()
 		{
-			Rectangle r = Rectangle.Empty;
-			return r;
+			return Rectangle.Empty;
 		}
 		protected internal virtual Rectangle GetCheckRect()
 		{
-			Rectangle r = Rectangle.Empty;
-			return r;
+			return Rectangle.Empty;
 		}
 		protected internal virtual Rectangle GetCheckRectRightToLeft()
 		{
-			Rectangle r = Rectangle.Empty;
-			return r;
+			return Rectangle.Empty;
 		}
 		protected internal virtual void DrawThemeCheckMark(Graphics g)
 		{		
