@@ -121,10 +121,8 @@ namespace Nevron.UI.WinForm.Controls
 				m_Palette = value;
 				m_Palette.PaletteChanged += new PaletteChangeEventHandler(this.OnPaletteChanged);
 
-				// apply the palette to child controls
-				NUIManager.UpdateChildControls(this, m_Palette);
-
-				Invalidate(true);
+				// applies the palette to child controls and redraws
+				this.ApplyPalette(null);
 			}
 		}
 		[NObfuscatorVisible(false)]

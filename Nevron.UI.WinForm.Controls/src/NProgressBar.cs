@@ -314,18 +314,16 @@ namespace Nevron.UI.WinForm.Controls
 						
 				// Copy Inheritance
 				if(m_Renderer.m_Palette != null)
+				{
 					value.l1lllI11 = m_Renderer.m_Palette.l1lllI11;
-
-				if(m_Renderer.m_Palette != null)
 					m_Renderer.m_Palette.PaletteChanged -= new PaletteChangeEventHandler(this.OnPaletteChanged);
+				}
 
 				m_Renderer.m_Palette = value;
 				m_Renderer.m_Palette.PaletteChanged += new PaletteChangeEventHandler(this.OnPaletteChanged);
 
+				// ApplyPalette refreshes the control.
 				this.ApplyPalette(null);
-				
-				// Refresh control
-				this.Refresh();
 			}
 		}
 		/// <summary>
