@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 
@@ -260,6 +261,26 @@ namespace Nevron.UI.WinForm.Controls
 			ImageLists		= 16,
 			All				= Toolbars | Contexts | Ranges | ImageLists
 		}
+
+		/// <summary>
+		/// Lets a state read only the types a state is made of: the library's own, enumerations,
+		/// array lists, the holder a saved type is written as, and the drawing values and images.
+		/// </summary>
+		private sealed class StateBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = Type.GetType(typeName + ", " + assemblyName, true);
+				Type checkedType = type.IsArray ? type.GetElementType() : type;
+
+				if (checkedType.Assembly == typeof(NCommandBarsState).Assembly || checkedType.IsEnum || Array.IndexOf(s_StateTypes, checkedType) >= 0)
+					return type;
+
+				throw new SerializationException("A command bars state does not hold " + typeName + ".");
+			}
+
+			private static readonly Type[] s_StateTypes = new Type[] { typeof(ArrayList), Type.GetType("System.UnitySerializationHolder"), typeof(Image), typeof(Bitmap), typeof(Color), typeof(Point), typeof(Size), typeof(Rectangle) };
+		}
 		#endregion
 
 		#region Constructors
@@ -369,13 +390,14 @@ namespace Nevron.UI.WinForm.Controls
 				return false;
 
 			bool result			= true;
+			FileStream      stream = null;
 
 			try
 			{
-				FileStream      stream;
 				BinaryFormatter formatter;
 
 				formatter			= new BinaryFormatter();
+				formatter.Binder	= new StateBinder();
 				stream				= File.Open(path, FileMode.Open, FileAccess.Read);
 				object obj				= formatter.Deserialize(stream);
 				ManagerData				= (NCommandBarsManagerData)obj;
@@ -384,6 +406,9 @@ namespace Nevron.UI.WinForm.Controls
 			}
 			catch(Exception )
 			{
+				// A file that is not read as a state is not left open.
+				if(stream != null)
+					stream.Close();
 				result = false;
 			}
 
@@ -398,6 +423,7 @@ namespace Nevron.UI.WinForm.Controls
 			try
 			{
 				BinaryFormatter formatter	= new BinaryFormatter();
+				formatter.Binder			= new StateBinder();
 				ManagerData					= (NCommandBarsManagerData)formatter.Deserialize(stream);
 				ManagerData.CommandBarsManager	= CommandBarsManager;
 
