@@ -186,10 +186,6 @@ namespace Nevron.UI.WinForm.Controls
 			if (msg == Utility.Constants.WM_NCACTIVATE)
 				wparam = (IntPtr)1;
 
-			// WM_DESTROY is swallowed here and never reaches the original window procedure.
-			if (msg == Utility.Constants.WM_DESTROY)
-				return 0;
-
 			return NUser32.CallWindowProc(originalWndProc, hwnd, msg, wparam, lparam);
 		}
 		protected virtual int MsgFilterProc(int code, IntPtr wparam, IntPtr lparam)
@@ -251,7 +247,7 @@ namespace Nevron.UI.WinForm.Controls
 			if ((installedHooks & HookKind.Keyboard) != 0)
 				return;
 
-			keyboardHookHandle = NUser32.SetWindowsHookEx(WH_KEYBOARD, m_ShellHandler, IntPtr.Zero, NUIManager.ThreadID);
+			keyboardHookHandle = NUser32.SetWindowsHookEx(WH_KEYBOARD, m_KeyboardHandler, IntPtr.Zero, NUIManager.ThreadID);
 			installedHooks |= HookKind.Keyboard;
 		}
 		public void MsgFilterHook()
