@@ -965,10 +965,7 @@ namespace Nevron.UI.WinForm.Controls
 					return;
 				}
 
-				isChecked = value;	
-
-				// When the parent refuses the value, the exception comes after isChecked was
-				// already set, so the new value stays without a refresh.
+				// A value the parent refuses is not taken.
 				if (m_Parent != null && !m_Parent.CanAcceptPropertyChange("Checked", value))
 					throw new ArgumentException("The parent of this command does not accepts this property value!");
 
