@@ -111,9 +111,12 @@ namespace Nevron.UI.WinForm.Controls
 				return;
 			}
 			DateTime dt = (DateTime)value;						
-			// The cell stores an OLE Automation double, not a DateTime; GetColumnValueAtRow turns
-			// it back with FromOADate.
-			base.SetColumnValueAtRow(source, rowNum, dt.ToOADate());
+			// A DateTime column takes the DateTime; any other cell stores an OLE Automation
+			// double, which GetColumnValueAtRow turns back with FromOADate.
+			if (PropertyDescriptor != null && PropertyDescriptor.PropertyType == typeof(DateTime))
+				base.SetColumnValueAtRow(source, rowNum, dt);
+			else
+				base.SetColumnValueAtRow(source, rowNum, dt.ToOADate());
 		}
 		/// <summary>
 		///  Properly retrieves the value of a cell in the column.
@@ -125,9 +128,9 @@ namespace Nevron.UI.WinForm.Controls
 		{			
 			object obj = base.GetColumnValueAtRow(source, rowNum);
 			
-            // A null source value reads as DBNull, matching what SetColumnValueAtRow writes for
-            // empty input.
-            if (null == obj)
+            // A null or DBNull source value reads as DBNull, matching what SetColumnValueAtRow
+            // writes for empty input.
+            if (null == obj || obj == Convert.DBNull)
             {
                 return Convert.DBNull; 
             }
