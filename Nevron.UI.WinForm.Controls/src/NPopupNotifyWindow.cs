@@ -455,10 +455,11 @@ namespace Nevron.UI.WinForm.Controls
 					if (Flags[m_iStateAnimating])
 					{
 						// A drag during animation ends it at once and restarts the full display
-						// time, so the popup cannot vanish mid-drag.
+						// time (when the popup hides by itself), so the popup cannot vanish mid-drag.
 						NTimerManager.Instance.StopAll(this);
 						EndAnimation();
-						NTimerManager.Instance.StartTimer(this, DisplayDuration, TimerAutostartStep, null);
+						if (Flags[AutoHideMask])
+							NTimerManager.Instance.StartTimer(this, DisplayDuration, TimerAutostartStep, null);
 					}
 					break;
 
@@ -1156,7 +1157,8 @@ namespace Nevron.UI.WinForm.Controls
 			{
 				this.Bounds = screenBounds;
 				// don't forget to start the auto hide timer
-				NTimerManager.Instance.StartTimer(this, DisplayDuration, TimerAutostartStep, null);
+				if (Flags[AutoHideMask])
+					NTimerManager.Instance.StartTimer(this, DisplayDuration, TimerAutostartStep, null);
 				this.OnDisplayed(EventArgs.Empty);
 				return;
 			}
