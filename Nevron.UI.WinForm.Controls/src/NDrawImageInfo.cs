@@ -262,6 +262,11 @@ namespace Nevron.UI.WinForm.Controls
 				NGdi32.BITMAP bitmapInfo = new NGdi32.BITMAP ();
 				NGdi32.GetObjectBitmap (hBitmap, Marshal.SizeOf (bitmapInfo), ref bitmapInfo);
 
+				// Only a 32-bit file has 4-byte pixels (and an alpha channel) for FlipBitmap; one of
+				// fewer bits per pixel is read through GDI+.
+				if (bitmapInfo.bmBitsPixel != 32)
+					return Image.FromHbitmap (hBitmap);
+
 				Bitmap bmp = new Bitmap (bitmapInfo.bmWidth, bitmapInfo.bmHeight);
 				Rectangle rc = new Rectangle (0, 0, bitmapInfo.bmWidth, bitmapInfo.bmHeight);
 				// Clone to 32bpp ARGB so FlipBitmap can copy 4 bytes per pixel.
