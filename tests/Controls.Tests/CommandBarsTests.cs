@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
@@ -92,6 +94,24 @@ namespace Controls.Tests
             Assert.Same(toolbar, host.HostedControl.Parent);
 
             Assert.Same(toolbar.Commands[1], Drive(At(toolbar.Commands[1]) + " sleep 0.3 click 1"));
+
+            // A command whose toolbar refuses the check stays unchecked.
+            RefusingToolbar refusing = new RefusingToolbar(manager);
+            refusing.Commands.Add(Command("Bold", 7));
+            Assert.Throws<ArgumentException>(() => refusing.Commands[0].Checked = true);
+            Assert.False(refusing.Commands[0].Checked);
+        }
+
+        private class RefusingToolbar : NDockingToolbar
+        {
+            public RefusingToolbar(NCommandBarsManager manager) : base(manager)
+            {
+            }
+
+            public override bool CanAcceptPropertyChange(string propName, object value)
+            {
+                return propName != "Checked";
+            }
         }
 
         [Fact]
@@ -331,10 +351,30 @@ namespace Controls.Tests
                 Assert.Equal(new[] { "New", "Open" }, new[] { loaded.Commands[0].Properties.Text, loaded.Commands[1].Properties.Text });
                 Assert.False(loaded.Commands[1].Properties.Visible);
                 Assert.Equal(102, manager.Toolbars.GetMenu().Commands[0].Commands.GetCommandById(102).Properties.ID);
+
+                // A file holding what a state does not hold is refused before that is made.
+                using (FileStream stream = File.Create(path))
+                    new BinaryFormatter().Serialize(stream, new NotAState());
+                Assert.False(state.Load(path));
+                using (FileStream stream = File.OpenRead(path))
+                    Assert.False(state.Read(stream));
+                Assert.Equal(0, NotAState.Made);
             }
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        [Serializable]
+        private class NotAState
+        {
+            public static int Made;
+
+            [OnDeserialized]
+            private void OnDeserialized(StreamingContext context)
+            {
+                Made++;
             }
         }
 

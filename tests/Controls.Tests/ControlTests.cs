@@ -156,11 +156,11 @@ namespace Controls.Tests
             }
         }
 
-        private DataGrid GridWithDates(DataTable table, NDataGridDateTimeColumnStyle column)
+        private DataGrid GridWithDates(DataTable table, NDataGridDateTimeColumnStyle column, Type dueType)
         {
             table.TableName = "Tasks";
-            table.Columns.Add("Due", typeof(double));
-            table.Rows.Add(new DateTime(2024, 3, 15).ToOADate());
+            table.Columns.Add("Due", dueType);
+            table.Rows.Add(dueType == typeof(double) ? (object)new DateTime(2024, 3, 15).ToOADate() : new DateTime(2024, 3, 15));
             DataGrid grid = new DataGrid { Dock = DockStyle.Fill, DataSource = table };
             DataGridTableStyle style = new DataGridTableStyle { MappingName = "Tasks" };
             column.MappingName = "Due";
@@ -176,7 +176,7 @@ namespace Controls.Tests
         {
             DataTable table = new DataTable();
             NDataGridDateTimeColumnStyle column = new NDataGridDateTimeColumnStyle(DataGridDateTimeFormat.Date, null, CultureInfo.InvariantCulture);
-            DataGrid grid = GridWithDates(table, column);
+            DataGrid grid = GridWithDates(table, column, typeof(double));
             DateTimePicker picker = (DateTimePicker)grid.Controls.Cast<Control>().First(c => c is DateTimePicker);
 
             Assert.Equal("d", column.Format);
@@ -191,6 +191,27 @@ namespace Controls.Tests
             grid.EndEdit(column, 0, false);
             Assert.False(picker.Visible);
             Assert.Equal(new DateTime(2024, 5, 1).ToOADate(), (double)table.Rows[0]["Due"]);
+
+            // An empty cell reads as empty, not as the first OLE Automation date.
+            table.Rows.Add(DBNull.Value);
+            CurrencyManager rows = (CurrencyManager)grid.BindingContext[table];
+            Assert.Same(DBNull.Value, typeof(NDataGridDateTimeColumnStyle).GetMethod("GetColumnValueAtRow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(column, new object[] { rows, 1 }));
+        }
+
+        [Fact]
+        public void DateColumnEditsADateTimeColumnsDates()
+        {
+            DataTable table = new DataTable();
+            NDataGridDateTimeColumnStyle column = new NDataGridDateTimeColumnStyle(DataGridDateTimeFormat.Date, null, CultureInfo.InvariantCulture);
+            DataGrid grid = GridWithDates(table, column, typeof(DateTime));
+            DateTimePicker picker = (DateTimePicker)grid.Controls.Cast<Control>().First(c => c is DateTimePicker);
+
+            grid.BeginEdit(column, 0);
+            Application.DoEvents();
+            Assert.Equal(new DateTime(2024, 3, 15), picker.Value);
+            picker.Value = new DateTime(2024, 5, 1);
+            grid.EndEdit(column, 0, false);
+            Assert.Equal(new DateTime(2024, 5, 1), (DateTime)table.Rows[0]["Due"]);
         }
 
         [Fact]

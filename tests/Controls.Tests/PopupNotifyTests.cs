@@ -54,8 +54,11 @@ namespace Controls.Tests
         {
             popup.PredefinedStyle = PredefinedPopupStyle.Office2003;
             popup.Animation = PopupAnimation.None;
+            // Without auto-hide it stays past its display time.
+            popup.AutoHide = false;
+            popup.VisibleSpan = 100;
             popup.Show();
-            Assert.True(Window.Visible);
+            Assert.False(FormTests.Pump(() => !Window.Visible, 600));
             Assert.Equal(Corner(new Size(200, 120)), Window.Bounds);
             Assert.Equal("displayed ", events);
 
@@ -69,6 +72,20 @@ namespace Controls.Tests
                 typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Window, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0) });
             Assert.False(Window.Visible);
             Assert.Equal("displayed button0 closed ", events);
+        }
+
+        [Fact]
+        public void WithoutAutoHideAPopupWhoseShowAnimationADragEndsStays()
+        {
+            popup.AutoHide = false;
+            popup.VisibleSpan = 100;
+            popup.Animation = PopupAnimation.Slide;
+            popup.AnimationInterval = 10;
+            popup.Show();
+            // The drag's start (WM_ENTERSIZEMOVE) ends the animation; the mouse is off the popup.
+            Cursor.Position = new Point(300, 300);
+            NUser32.SendMessage(Window.Handle, 0x0231, IntPtr.Zero, IntPtr.Zero);
+            Assert.False(FormTests.Pump(() => !Window.Visible, 600));
         }
 
         [Fact]
