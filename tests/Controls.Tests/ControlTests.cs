@@ -156,11 +156,17 @@ namespace Controls.Tests
             }
         }
 
+        // A date as a cell of a Due column of this type holds it: an OLE Automation double or a DateTime.
+        private static object Due(Type dueType, DateTime date)
+        {
+            return dueType == typeof(double) ? (object)date.ToOADate() : date;
+        }
+
         private DataGrid GridWithDates(DataTable table, NDataGridDateTimeColumnStyle column, Type dueType)
         {
             table.TableName = "Tasks";
             table.Columns.Add("Due", dueType);
-            table.Rows.Add(dueType == typeof(double) ? (object)new DateTime(2024, 3, 15).ToOADate() : new DateTime(2024, 3, 15));
+            table.Rows.Add(Due(dueType, new DateTime(2024, 3, 15)));
             DataGrid grid = new DataGrid { Dock = DockStyle.Fill, DataSource = table };
             DataGridTableStyle style = new DataGridTableStyle { MappingName = "Tasks" };
             column.MappingName = "Due";
@@ -171,12 +177,14 @@ namespace Controls.Tests
             return grid;
         }
 
-        [Fact]
-        public void DateColumnShowsAndEditsTheGridsDatesInItsFormat()
+        [Theory]
+        [InlineData(typeof(double))]
+        [InlineData(typeof(DateTime))]
+        public void DateColumnShowsAndEditsTheGridsDatesInItsFormat(Type dueType)
         {
             DataTable table = new DataTable();
             NDataGridDateTimeColumnStyle column = new NDataGridDateTimeColumnStyle(DataGridDateTimeFormat.Date, null, CultureInfo.InvariantCulture);
-            DataGrid grid = GridWithDates(table, column, typeof(double));
+            DataGrid grid = GridWithDates(table, column, dueType);
             DateTimePicker picker = (DateTimePicker)grid.Controls.Cast<Control>().First(c => c is DateTimePicker);
 
             Assert.Equal("d", column.Format);
@@ -187,31 +195,16 @@ namespace Controls.Tests
             Assert.True(picker.Visible);
             Assert.Equal(new DateTime(2024, 3, 15), picker.Value);
 
+            // The edited date is written as the column's type holds it.
             picker.Value = new DateTime(2024, 5, 1);
             grid.EndEdit(column, 0, false);
             Assert.False(picker.Visible);
-            Assert.Equal(new DateTime(2024, 5, 1).ToOADate(), (double)table.Rows[0]["Due"]);
+            Assert.Equal(Due(dueType, new DateTime(2024, 5, 1)), table.Rows[0]["Due"]);
 
             // An empty cell reads as empty, not as the first OLE Automation date.
             table.Rows.Add(DBNull.Value);
             CurrencyManager rows = (CurrencyManager)grid.BindingContext[table];
             Assert.Same(DBNull.Value, typeof(NDataGridDateTimeColumnStyle).GetMethod("GetColumnValueAtRow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(column, new object[] { rows, 1 }));
-        }
-
-        [Fact]
-        public void DateColumnEditsADateTimeColumnsDates()
-        {
-            DataTable table = new DataTable();
-            NDataGridDateTimeColumnStyle column = new NDataGridDateTimeColumnStyle(DataGridDateTimeFormat.Date, null, CultureInfo.InvariantCulture);
-            DataGrid grid = GridWithDates(table, column, typeof(DateTime));
-            DateTimePicker picker = (DateTimePicker)grid.Controls.Cast<Control>().First(c => c is DateTimePicker);
-
-            grid.BeginEdit(column, 0);
-            Application.DoEvents();
-            Assert.Equal(new DateTime(2024, 3, 15), picker.Value);
-            picker.Value = new DateTime(2024, 5, 1);
-            grid.EndEdit(column, 0, false);
-            Assert.Equal(new DateTime(2024, 5, 1), (DateTime)table.Rows[0]["Due"]);
         }
 
         [Fact]
